@@ -1,4 +1,3 @@
-using RENVETO_Buspro_and_RF_ZiGBee;
 using Newtonsoft.Json;
 using System;
 using System.Collections.ObjectModel;

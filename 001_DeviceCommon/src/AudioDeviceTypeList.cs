@@ -1,4 +1,3 @@
-using LanguageProvider;
 using System;
 
 namespace DeviceCommon

@@ -7,7 +7,7 @@ using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Linq;
 using System.Windows.Forms;
-using static CommonUserControl.CommonFunction;
+using static DeviceCommon.CommonFunction;
 
 namespace DeviceCommon
 {

@@ -1,4 +1,3 @@
-using DataBaseLibrary;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -705,7 +704,7 @@ namespace DeviceCommon
                 sndBuf = new byte[] { (byte)LoopID };
             }
 
-            if (HDLUDP.AddBufToSndList(ref sndBuf, (int)HDLSSDPProtocal.UDPCmd.SetQueryProductRemark, device.SubnetID, device.DeviceID, false, true, true, CsConst.minAllWirelessDeviceType.Contains(device.DeviceType), device.DeviceIP, device, isNeedReply: true, btfirstCmd: (byte)LoopID))
+            if (HDLUDP.AddBufToSndList(ref sndBuf, (int)HDLSSDPProtocal.UDPCmd.SetQueryProductRemark, device.SubnetID, device.DeviceID, false, true, true, CsConst.minAllWirelessDeviceType.Contains(device.DeviceType), device.DeviceIP, device, true, (byte)LoopID))
             {
                 byte[] remarkByte = new byte[20];
                 // The name sits at reply bytes 26..45.
@@ -1125,7 +1124,7 @@ namespace DeviceCommon
                 sndBuf[0] = (byte)LoopID;
                 sndBuf[1] = i;
                 int cmdIndex = (int)HDLSSDPProtocal.UDPCmd.ModuleSoundAndLightWhenDoorbellCallCountMinRange;
-                if (HDLUDP.AddBufToSndList(ref sndBuf, cmdIndex, temp.SubnetID, temp.DeviceID, false, true, true, CsConst.minAllWirelessDeviceType.Contains(temp.DeviceType), temp.DeviceIP, temp, isNeedReply: true, btfirstCmd: sndBuf[0], btSecondCmd: i))
+                if (HDLUDP.AddBufToSndList(ref sndBuf, cmdIndex, temp.SubnetID, temp.DeviceID, false, true, true, CsConst.minAllWirelessDeviceType.Contains(temp.DeviceType), temp.DeviceIP, temp, true, sndBuf[0], i))
                 {
                     ControlTargets myKeyTarget = new ControlTargets(temp.ProjectGuid, FunctionGuid);
                     myKeyTarget.ID = i;
@@ -1182,7 +1181,7 @@ namespace DeviceCommon
                         sndBuf[7] = myKeyTarget.Param3;
                         sndBuf[8] = myKeyTarget.Param4;
                         int cmdIndex = (int)HDLSSDPProtocal.UDPCmd.ModuleDryContactSetMode;
-                        if (HDLUDP.AddBufToSndList(ref sndBuf, cmdIndex, temp.SubnetID, temp.DeviceID, false, true, true, CsConst.minAllWirelessDeviceType.Contains(temp.DeviceType), temp.DeviceIP, temp, isNeedReply: true, btfirstCmd: sndBuf[0], btSecondCmd: sndBuf[1]))
+                        if (HDLUDP.AddBufToSndList(ref sndBuf, cmdIndex, temp.SubnetID, temp.DeviceID, false, true, true, CsConst.minAllWirelessDeviceType.Contains(temp.DeviceType), temp.DeviceIP, temp, true, sndBuf[0], sndBuf[1]))
                         {
                             myKeyTarget.isSaveTargets = false;
                             CommonFunction.TimeBetwnNext(20, temp);
@@ -1251,7 +1250,7 @@ namespace DeviceCommon
                         }
                         sndBuf[1] = DryContactStatus;
                         sndBuf[2] = i;
-                        if (HDLUDP.AddBufToSndList(ref sndBuf, cmdIndex, temp.SubnetID, temp.DeviceID, false, true, true, CsConst.minAllWirelessDeviceType.Contains(temp.DeviceType), temp.DeviceIP, temp, isNeedReply: true, btfirstCmd: sndBuf[0], btSecondCmd: DryContactStatus, btThirdCmd: i))
+                        if (HDLUDP.AddBufToSndList(ref sndBuf, cmdIndex, temp.SubnetID, temp.DeviceID, false, true, true, CsConst.minAllWirelessDeviceType.Contains(temp.DeviceType), temp.DeviceIP, temp, true, sndBuf[0], DryContactStatus, i))
                         {
                         }
                         else
@@ -1261,7 +1260,7 @@ namespace DeviceCommon
                     }
                     else
                     {
-                        if (HDLUDP.AddBufToSndList(ref sndBuf, cmdIndex, temp.SubnetID, temp.DeviceID, false, true, true, CsConst.minAllWirelessDeviceType.Contains(temp.DeviceType), temp.DeviceIP, temp, isNeedReply: true, btfirstCmd: sndBuf[0], btSecondCmd: i))
+                        if (HDLUDP.AddBufToSndList(ref sndBuf, cmdIndex, temp.SubnetID, temp.DeviceID, false, true, true, CsConst.minAllWirelessDeviceType.Contains(temp.DeviceType), temp.DeviceIP, temp, true, sndBuf[0], i))
                         {
                         }
                         else
@@ -1395,7 +1394,7 @@ namespace DeviceCommon
                                 sndBuf[7] = myKeyTarget.Param2;
                                 sndBuf[8] = myKeyTarget.Param3;
                                 sndBuf[9] = myKeyTarget.Param4;
-                                if (HDLUDP.AddBufToSndList(ref sndBuf, cmdIndex, device.SubnetID, device.DeviceID, false, true, true, CsConst.minAllWirelessDeviceType.Contains(device.DeviceType), device.DeviceIP, device, isNeedReply: true, btfirstCmd: sndBuf[0], btSecondCmd: sndBuf[1], btThirdCmd: sndBuf[2]))
+                                if (HDLUDP.AddBufToSndList(ref sndBuf, cmdIndex, device.SubnetID, device.DeviceID, false, true, true, CsConst.minAllWirelessDeviceType.Contains(device.DeviceType), device.DeviceIP, device, true, sndBuf[0], sndBuf[1], sndBuf[2]))
                                 {
                                     myKeyTarget.isSaveTargets = false;
                                     CommonFunction.TimeBetwnNext(20, device);
@@ -1415,7 +1414,7 @@ namespace DeviceCommon
                                 }
                                 else
                                 {
-                                    if (HDLUDP.AddBufToSndList(ref sndBuf, cmdIndex, device.SubnetID, device.DeviceID, false, true, true, CsConst.minAllWirelessDeviceType.Contains(device.DeviceType), device.DeviceIP, device, isNeedReply: true, btfirstCmd: sndBuf[0], btSecondCmd: sndBuf[1]))
+                                    if (HDLUDP.AddBufToSndList(ref sndBuf, cmdIndex, device.SubnetID, device.DeviceID, false, true, true, CsConst.minAllWirelessDeviceType.Contains(device.DeviceType), device.DeviceIP, device, true, sndBuf[0], sndBuf[1]))
                                     {
                                         myKeyTarget.isSaveTargets = false;
                                         CommonFunction.TimeBetwnNext(20, device);

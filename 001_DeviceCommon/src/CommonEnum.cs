@@ -10,6 +10,15 @@ namespace DeviceCommon
         {
             Success = 0x0,
             Failed = 0x1,
+            Fail = Failed,
+        }
+        /// <summary>
+        /// 与ControlCommonCscont.LanguageID的取值一致
+        /// </summary>
+        public enum LanguageID
+        {
+            English = 0,
+            Chinese = 1,
         }
         /// <summary>
         /// The high byte groups functions by category and the low byte picks the variant, e.g.

@@ -1,17 +1,12 @@
-using ControlTargets;
+using static DeviceCommon.ControlTargets;
 using Newtonsoft.Json;
-using SharpConfig;
-using SHS.GateWay;
-using SHS.Scene;
 using Shared;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using static SHS.GateWay.GateWayCommon;
-using static SHS.GateWay.GateWayCommon.SchedulerRunFunction1;
-using static SHS.GateWay.SceneRunInfo;
+using static DeviceCommon.GateWayCommon;
 namespace DeviceCommon
 {
     public partial class CommonFunction

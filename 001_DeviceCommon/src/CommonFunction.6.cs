@@ -1,6 +1,5 @@
-using GateWayCommon;
+using static DeviceCommon.GateWayCommon;
 using CommonUserControl;
-using LocalIFaceSqlerver;
 using Newtonsoft.Json;
 using Microsoft.Win32;    //RegistryKey
 using System.IO.Ports;
@@ -114,7 +113,7 @@ namespace DeviceCommon
         /// </summary>
         public static string OpenFileDialog(string strFilter, string strCaption)
         {
-            OpenFileDialog dlg = new OpenFileDialog();
+            System.Windows.Forms.OpenFileDialog dlg = new System.Windows.Forms.OpenFileDialog();
             dlg.Filter = strFilter;
             dlg.FilterIndex = 1;
             // RestoreDirectory puts the process's current directory back after the dialog closes.

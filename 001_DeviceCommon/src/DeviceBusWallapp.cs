@@ -412,7 +412,7 @@ namespace DeviceCommon
                             }
                             else if (temp.Type == CommonEnum.FunctionList.HVAC)
                             {
-                                HVAC curtai = new HVAC();
+                                Shared.HVAC curtai = new Shared.HVAC();
                                 curtai.SubnetID = bSubnetID;
                                 curtai.DeviceID = bDeviceID;
                                 curtai.Name = temp.Name;

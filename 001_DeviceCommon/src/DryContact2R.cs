@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Xml.Serialization;
 using Newtonsoft.Json;
-using RENVETO.Framework.Common;
 
 namespace DeviceCommon
 {

@@ -4,7 +4,6 @@ using System.Collections.Specialized;
 using System.Linq;
 using System.Xml.Serialization;
 using Newtonsoft.Json;
-using RENVETO.Framework.Common;
 
 namespace DeviceCommon
 {

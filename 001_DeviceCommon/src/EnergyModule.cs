@@ -28,7 +28,7 @@ namespace DeviceCommon
                 {
                     if (item is EnergyMeter)
                     {
-                        (item as EnergyMeter).PropertyChanged += new PropertyChangeDelegate(MyEnergyMeterList_PropertyChanged);
+                        (item as EnergyMeter).PropertyChanged += new FunctionBasic.PropertyChangeDelegate(MyEnergyMeterList_PropertyChanged);
                         
 
                     }

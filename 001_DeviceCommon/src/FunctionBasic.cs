@@ -3,7 +3,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using Newtonsoft.Json ;
 using CommonUserControl;
-using PanelAC;
+using static DeviceCommon.PanelAC;
 
 namespace DeviceCommon
 {
@@ -893,7 +893,7 @@ namespace DeviceCommon
         public event PropertyChangeDelegate PropertyChanged;
 
         //属性改变时调用此方法  
-        protected virtual void NotifyPropertyChanged(object property, string propertyName)
+        protected virtual void NotifyPropertyChanged(object property = null, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = "")
         {
             // The change time is updated even when nobody is subscribed, so it tracks every
             // notified change, not only observed ones.

@@ -8,8 +8,8 @@ using System.Windows.Forms;
 using CommonUserControl.Properties;
 using DeviceCommon;
 using System.Drawing.Text;
-using SensorBasic;
-using SensorBasic.SensorLogic;
+using static DeviceCommon.SensorBasic;
+using static DeviceCommon.SensorBasic.SensorLogic;
 
 namespace DeviceCommon
 {

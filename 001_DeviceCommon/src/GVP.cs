@@ -1,4 +1,4 @@
-using DeviceConvert;
+using static DeviceCommon.DeviceConvert;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;

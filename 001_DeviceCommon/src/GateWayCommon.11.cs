@@ -11,10 +11,7 @@ using System.Security.Cryptography;
 using CommonUserControl;
 using DeviceCommon;
 using MQTTnet;
-using MQTTnet.Packets;
 using Newtonsoft.Json;
-using OfflineConfigTool;
-using static DeviceCommon.FunctionDataCache;
 
 namespace DeviceCommon
 {

@@ -1,4 +1,3 @@
-using PriroTorFramework;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -9,8 +8,8 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using static SplashForm.CommonFunction;
-using static SplashForm.KNXUDPReceive;
+using static DeviceCommon.CommonFunction;
+using static DeviceCommon.KNXUDPReceive;
 namespace DeviceCommon
 {
 	#region Gateway

@@ -11,15 +11,9 @@ using System.Text;
 using DeviceCommon;
 using DeviceCommon.Zigbee;
 using Newtonsoft.Json;
-using NewEIBC_Config.GateWaySystemSetup.CloundData;
-using NewEIBC_Config.CloundPlatform.DataUpoad;
-using static CustomDev.CustomUIData;
-using NewEIBC_Config.KNX;
-using NewEIBC_Config;
 using CommonUserControl;
 using static DeviceCommon.Zigbee.ZigbeeDeviceBasic;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement.ProgressBar;
-using static DeviceCommon.ProjectPrimordial;
 
 namespace DeviceCommon
 {
@@ -584,7 +578,7 @@ namespace DeviceCommon
                                             {
                                                 byte[] array = new byte[length];
                                                 Array.Copy(byteList.ToArray(), curIndex, array, 0, length);
-                                                this.Receive(this, strArray1[i], length, strArray1[i + 2], array);
+                                                Receive(this, strArray1[i], length, strArray1[i + 2], array);
 
                                                 // Only the message's own span is removed, from its
                                                 // Topic line through its body. The removal is
@@ -632,7 +626,7 @@ namespace DeviceCommon
                         tmp.BytesData = arayTmp1;
                         tmp.ReceiveLength = arayTmp1.Length;
 
-                        this.Gateway_receiveEvent(this, "hex", "hex", tmp);
+                        Gateway_receiveEvent(this, "hex", "hex", tmp);
 
                     }
                     else

@@ -1,5 +1,4 @@
 using DeviceCommon.Zigbee;
-using RENVETOObject;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -306,15 +305,15 @@ namespace DeviceCommon
         {
             UploadProjectInfoToClound.TopicObj TmpRequest = new UploadProjectInfoToClound.TopicObj();
 
-            TmpRequest.id = this.getMessageID();
-            TmpRequest.time_stamp = Shared.CommonFunction.ConvertDateTimeLong13().ToString();
+            TmpRequest.id = getMessageID();
+            TmpRequest.time_stamp = CommonFunction.ConvertDateTimeLong13().ToString();
 
             string GetGatewayRoomListStr = null;
 
             if (KNXUDP.FinalTcpSendArray(ref GetGatewayRoomListStr, this.tcpClient, TmpRequest, TmpRequest.id, getRoomListTopic, this, true))
             {
                 Gateway_receiveEvent(this, getRoomListTopic, GetGatewayRoomListStr, null);
-                Shared.CommonFunction.TimeBetwnNext(BackupMaxSendByteOnce, this);
+                CommonFunction.TimeBetwnNext(BackupMaxSendByteOnce, this);
             }
             else
                 return false;
@@ -332,8 +331,8 @@ namespace DeviceCommon
 
             FloorName.ForEach(t => t.parentId = null);
 
-            this.spacesInfo.time_stamp = Shared.CommonFunction.ConvertDateTimeLong13().ToString();
-            this.spacesInfo.id = this.getMessageID();
+            this.spacesInfo.time_stamp = CommonFunction.ConvertDateTimeLong13().ToString();
+            this.spacesInfo.id = getMessageID();
 
             string GetGatewayRoomListStr = null;
 
@@ -342,7 +341,7 @@ namespace DeviceCommon
                 // The unsaved flag is cleared only after the gateway has answered, so a failed
                 // save can be retried.
                 this.spacesInfo.isSaveSpacesInfo = false;
-                Shared.CommonFunction.TimeBetwnNext(20, this);
+                CommonFunction.TimeBetwnNext(20, this);
             }
             else
                 return false;
@@ -365,15 +364,15 @@ namespace DeviceCommon
                 TmpRequest.objects.Add(this.spacesInfo.objects[i].uid);
             }
 
-            TmpRequest.id = this.getMessageID();
-            TmpRequest.time_stamp = Shared.CommonFunction.ConvertDateTimeLong13().ToString();
+            TmpRequest.id = getMessageID();
+            TmpRequest.time_stamp = CommonFunction.ConvertDateTimeLong13().ToString();
 
             string GetGatewayHomeBindListStr = null;
 
             if (KNXUDP.FinalTcpSendArray(ref GetGatewayHomeBindListStr, this.tcpClient, TmpRequest, TmpRequest.id, getRoomBindListTopic, this, true))
             {
                 Gateway_receiveEvent(this, getRoomBindListTopic, GetGatewayHomeBindListStr, null);
-                Shared.CommonFunction.TimeBetwnNext(BackupMaxSendByteOnce, this);
+                CommonFunction.TimeBetwnNext(BackupMaxSendByteOnce, this);
             }
             else
                 return false;
@@ -383,9 +382,9 @@ namespace DeviceCommon
 
         public bool addRoomBindCover()
         {
-            this.myHomeBindList.id = this.getMessageID();
+            this.myHomeBindList.id = getMessageID();
 
-            this.myHomeBindList.time_stamp = Shared.CommonFunction.ConvertDateTimeLong13().ToString();
+            this.myHomeBindList.time_stamp = CommonFunction.ConvertDateTimeLong13().ToString();
 
             // Bindings for rooms no longer in spacesInfo are dropped before the upload; walking
             // backwards keeps the indices valid while removing.
@@ -414,7 +413,7 @@ namespace DeviceCommon
             if (KNXUDP.FinalTcpSendArray(ref GetGatewayHomeBindListStr, this.tcpClient, this.myHomeBindList, this.myHomeBindList.id, addRoomBindCoverTopic, this, true))
             {
                 this.myHomeBindList.isSaveBind = false;
-                Shared.CommonFunction.TimeBetwnNext(20, this);
+                CommonFunction.TimeBetwnNext(20, this);
             }
             else
                 return false;
@@ -426,7 +425,7 @@ namespace DeviceCommon
         {
             UploadProjectInfoToClound.TopicObj TmpRequest = new UploadProjectInfoToClound.TopicObj();
 
-            TmpRequest.id = this.getMessageID();
+            TmpRequest.id = getMessageID();
             TmpRequest.time_stamp = CommonFunction.ConvertDateTimeLong13().ToString();
 
             string GetOidDeviceListStr = null;
@@ -434,7 +433,7 @@ namespace DeviceCommon
             if (KNXUDP.FinalTcpSendArray(ref GetOidDeviceListStr, this.tcpClient, TmpRequest, TmpRequest.id, getDeviceListTopic, this, true))
             {
                 Gateway_receiveEvent(this, getDeviceListTopic, GetOidDeviceListStr, null);
-                Shared.CommonFunction.TimeBetwnNext(BackupMaxSendByteOnce, this);
+                CommonFunction.TimeBetwnNext(BackupMaxSendByteOnce, this);
             }
             else
                 return false;
@@ -446,7 +445,7 @@ namespace DeviceCommon
         {
             UploadProjectInfoToClound.TopicObj TmpRequest = new UploadProjectInfoToClound.TopicObj();
 
-            TmpRequest.id = this.getMessageID();
+            TmpRequest.id = getMessageID();
             TmpRequest.time_stamp = CommonFunction.ConvertDateTimeLong13().ToString();
 
             string GetOidDeviceListStr = null;
@@ -454,7 +453,7 @@ namespace DeviceCommon
             if (KNXUDP.FinalTcpSendArray(ref GetOidDeviceListStr, this.tcpClient, TmpRequest, TmpRequest.id, getFunctionListTopic, this, true))
             {
                 Gateway_receiveEvent(this, getFunctionListTopic, GetOidDeviceListStr, null);
-                Shared.CommonFunction.TimeBetwnNext(BackupMaxSendByteOnce, this);
+                CommonFunction.TimeBetwnNext(BackupMaxSendByteOnce, this);
             }
             else
                 return false;
@@ -469,7 +468,7 @@ namespace DeviceCommon
         {
             sidLists TmpRequest = new sidLists();
 
-            TmpRequest.id = this.getMessageID();
+            TmpRequest.id = getMessageID();
             TmpRequest.time_stamp = CommonFunction.ConvertDateTimeLong13().ToString();
 
             TmpRequest.objects = new ObservableCollection<sidObject>();
@@ -484,7 +483,7 @@ namespace DeviceCommon
             if (KNXUDP.FinalTcpSendArray(ref getFunctionAttributeStr, this.tcpClient, TmpRequest, TmpRequest.id, getFunctionAttributeTopic, this, true))
             {
                 Gateway_receiveEvent(this, getFunctionAttributeTopic, getFunctionAttributeStr, null);
-                Shared.CommonFunction.TimeBetwnNext(BackupMaxSendByteOnce, this);
+                CommonFunction.TimeBetwnNext(BackupMaxSendByteOnce, this);
             }
             else
                 return false;
@@ -496,7 +495,7 @@ namespace DeviceCommon
         {
             AddDeviceDBKNX TmpRequest = new AddDeviceDBKNX();
 
-            TmpRequest.id = this.getMessageID();
+            TmpRequest.id = getMessageID();
             TmpRequest.time_stamp = CommonFunction.ConvertDateTimeLong13().ToString();
             TmpRequest.driver_name = "knx";
             // GatewayTypeEnumTmp is set before sending so the reply handler knows which driver the
@@ -508,7 +507,7 @@ namespace DeviceCommon
             if (KNXUDP.FinalTcpSendArray(ref GetOidDeviceListStr, this.tcpClient, TmpRequest, TmpRequest.id, readDriverconfigTopic, this, true))
             {
                 Gateway_receiveEvent(this, readDriverconfigTopic, GetOidDeviceListStr, null);
-                Shared.CommonFunction.TimeBetwnNext(BackupMaxSendByteOnce, this);
+                CommonFunction.TimeBetwnNext(BackupMaxSendByteOnce, this);
             }
             else
                 return false;
@@ -520,7 +519,7 @@ namespace DeviceCommon
         {
             AddDeviceDBBUS TmpRequest = new AddDeviceDBBUS();
 
-            TmpRequest.id = this.getMessageID();
+            TmpRequest.id = getMessageID();
            TmpRequest.time_stamp = CommonFunction.ConvertDateTimeLong13().ToString();
             TmpRequest.driver_name = "buspro";
             GatewayTypeEnumTmp = GatewayTypeEnum.BUS;
@@ -530,7 +529,7 @@ namespace DeviceCommon
             if (KNXUDP.FinalTcpSendArray(ref GetOidDeviceListStr, this.tcpClient, TmpRequest, TmpRequest.id, readDriverconfigTopic, this, true))
             {
                 Gateway_receiveEvent(this, readDriverconfigTopic, GetOidDeviceListStr, null);
-                Shared.CommonFunction.TimeBetwnNext(BackupMaxSendByteOnce, this);
+                CommonFunction.TimeBetwnNext(BackupMaxSendByteOnce, this);
             }
             else
                 return false;
@@ -540,7 +539,7 @@ namespace DeviceCommon
 
         public bool ReadAKCurtainMotorConfigInfo(AKCurtainMotor temp)
         {
-            temp.id = this.getMessageID();
+            temp.id = getMessageID();
             temp.time_stamp = CommonFunction.ConvertDateTimeLong13().ToString();
 
             // Exactly one driver config is marked active, the one being read, so the reply is
@@ -559,7 +558,7 @@ namespace DeviceCommon
             {
                 Gateway_receiveEvent(this, readDriverconfigTopic, GetOidDeviceListStr, null);
 
-                Shared.CommonFunction.TimeBetwnNext(BackupMaxSendByteOnce, this);
+                CommonFunction.TimeBetwnNext(BackupMaxSendByteOnce, this);
             }
             else
                 return false;
@@ -569,7 +568,7 @@ namespace DeviceCommon
 
         public bool SavemyAKCurtainMotor(AKCurtainMotor temp)
         {
-            temp.id = this.getMessageID();
+            temp.id = getMessageID();
             temp.time_stamp = CommonFunction.ConvertDateTimeLong13().ToString();
 
             temp.driver_name = temp.driver_name;
@@ -585,7 +584,7 @@ namespace DeviceCommon
                 // in the config are marked for deletion.
                 SysGatewayDriverChannel(temp);
 
-                Shared.CommonFunction.TimeBetwnNext(20, this);
+                CommonFunction.TimeBetwnNext(20, this);
             }
             else
                 return false;
@@ -636,7 +635,7 @@ namespace DeviceCommon
         {
             AddDeviceDBAIPlus TmpRequest = new AddDeviceDBAIPlus();
 
-            TmpRequest.id = this.getMessageID();
+            TmpRequest.id = getMessageID();
             TmpRequest.time_stamp = CommonFunction.ConvertDateTimeLong13().ToString();
             TmpRequest.driver_name = "AI+";
 
@@ -647,7 +646,7 @@ namespace DeviceCommon
             if (KNXUDP.FinalTcpSendArray(ref GetOidDeviceListStr, this.tcpClient, TmpRequest, TmpRequest.id, readDriverconfigTopic, this, true))
             {
                 Gateway_receiveEvent(this, readDriverconfigTopic, GetOidDeviceListStr, null);
-                Shared.CommonFunction.TimeBetwnNext(BackupMaxSendByteOnce, this);
+                CommonFunction.TimeBetwnNext(BackupMaxSendByteOnce, this);
             }
             else
                 return false;
@@ -661,7 +660,7 @@ namespace DeviceCommon
         /// </summary>
         public bool AddDeviceDBToGWDriverKnx()
         {
-            myAddDeviceDBToGWDriverKnx.id = this.getMessageID();
+            myAddDeviceDBToGWDriverKnx.id = getMessageID();
             myAddDeviceDBToGWDriverKnx.time_stamp = CommonFunction.ConvertDateTimeLong13().ToString();
             myAddDeviceDBToGWDriverKnx.driver_name = "knx";
 
@@ -669,7 +668,7 @@ namespace DeviceCommon
 
             if (KNXUDP.FinalTcpSendArray(ref EditDriverconfigStr, this.tcpClient, myAddDeviceDBToGWDriverKnx, myAddDeviceDBToGWDriverKnx.id, editDriverconfigTopic, this, true))
             {
-                Shared.CommonFunction.TimeBetwnNext(20, this);
+                CommonFunction.TimeBetwnNext(20, this);
             }
             else
                 return false;

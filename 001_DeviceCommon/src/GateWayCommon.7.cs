@@ -7,7 +7,6 @@ using System.Net.Sockets;
 using System.Windows.Forms;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Common;
 
 namespace DeviceCommon
 {

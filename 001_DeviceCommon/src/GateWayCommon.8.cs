@@ -3,12 +3,7 @@ using Microsoft.Win32;
 using Newtonsoft.Json;
 using MQTTnet;
 using MQTTnet.Protocol;
-using MQTTnet.Client.Options;
-using MQTTnet.Client.Publishing;
-using MQTTnet.Client.Receiving;
-using MQTTnet.Client.Disconnecting;
 using MQTTnet.Client;
-using SplashForm;
 using System;
 using System.Collections.Concurrent;
 using System.IO.Ports;
@@ -18,7 +13,6 @@ using System.Net.Sockets;
 using System.Windows.Forms;
 using Shared.Library;
 using Shared.Library.DaliSchedule;
-using CommonEnum = DeviceCommon.Enum;
 using TEST = System.Windows.Forms;
 
 namespace DeviceCommon

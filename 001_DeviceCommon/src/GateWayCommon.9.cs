@@ -10,7 +10,6 @@ using System.Data.Odbc;
 using Newtonsoft.Json;
 using MQTTnet;
 using MQTTnet.Client;
-using MQTTnet.Adapter;
 using System.Timers;
 namespace DeviceCommon
 {

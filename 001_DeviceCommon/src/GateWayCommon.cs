@@ -3,18 +3,14 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Net.Sockets;
 using System.Windows.Forms;
-using MQTTnet.Client.Unsubscribing;
 using CommonUserControl;
 using Newtonsoft.Json;
 using DeviceCommon;
 using Newtonsoft.Json.Serialization;
 using Shared;
-using UserControlDeviceList;
-using DeivceControl.Gateway;
 using MQTTnet;
 using System.IO.Compression;
 using DeviceCommon.Zigbee;
-using DeviceCommon.MqttClient;
 
 namespace DeviceCommon
 {

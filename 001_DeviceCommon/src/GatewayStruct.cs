@@ -1,9 +1,7 @@
 using System;
 using System.Linq;
 using HDLDPSConfig.Networks;
-using HDLDPSConfig.Common;
 using System.Collections.ObjectModel;
-using HDLDPSConfig.Panels;
 using Newtonsoft.Json;
 
 namespace DeviceCommon

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Collections.ObjectModel;
-using RENVETO_Buspro_and_RF_ZIGBEE.Class;
-using RENVETO_Buspro_and_RF_ZIGBEE.CommonBase;
 using Newtonsoft.Json;
 
 namespace DeviceCommon

@@ -1207,6 +1207,13 @@ namespace DeviceCommon
             ICryptoTransform cTransform = rDel.CreateEncryptor();
             return cTransform.TransformFinalBlock(toEncryptArray, 0, toEncryptArray.Length);
         }
+        /// <summary>
+        /// 驱动文件 (.zip_sec / .hdlipk_sec) 解密，密钥取自设置 CsConst.DriverFileAesKey；未设置时返回 null
+        /// </summary>
+        public static byte[] AesDecryptByte(byte[] toEncryptArray)
+        {
+            return string.IsNullOrEmpty(CsConst.DriverFileAesKey) ? null : AesDecryptByte(toEncryptArray, CsConst.DriverFileAesKey);
+        }
         public static byte[] AesDecryptByte(byte[] toEncryptArray, string key)
         {
             try

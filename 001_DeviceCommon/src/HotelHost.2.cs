@@ -1,11 +1,6 @@
-using RENVETOMessagePacket.Common;
-using RENVETOMessagePacket.Common.Message;
-using RENVETOMessagePacket.MessageCenter;
 using Newtonsoft.Json;
 using System;
 using System.Linq;
-using ComponentObject;
-using ComponentObject.ACPanel;
 
 namespace DeviceCommon
 {
@@ -164,7 +159,7 @@ namespace DeviceCommon
 						// The loop ID in array[0] is passed on as an extra key. The flag is
 						// cleared only when the frame is queued; if queuing fails the whole save
 						// stops and every remaining flag keeps its pending state.
-						if (HDLUDP.AddBufToSndList(ref array, 8330, SubnetID, DeviceID, isAck: false, isMultiple: true, needResend: true, isWrieTable: false, DeviceIP, this, ishasChecksum: true, array[0], withoutDeviceType: false))
+						if (HDLUDP.AddBufToSndList(ref array, 8330, SubnetID, DeviceID, false, true, true, false, DeviceIP, this, true, array[0], false))
 						{
 							curtainChannel.isSaveForwardOnDelay = false;
 							CommonFunction.TimeBetwnNext(20, this);
@@ -214,7 +209,7 @@ namespace DeviceCommon
 						hVACFunction.HotelHostACType,
 						hVACFunction.HotelHostACNum
 					};
-					if (!HDLUDP.AddBufToSndList(ref array, 8564, base.SubnetID, base.DeviceID, isAck: false, isMultiple: true, needResend: true, isWrieTable: false, DeviceIP, this, ishasChecksum: true, array[0], withoutDeviceType: false))
+					if (!HDLUDP.AddBufToSndList(ref array, 8564, base.SubnetID, base.DeviceID, false, true, true, false, DeviceIP, this, true, array[0], false))
 					{
 						return false;
 					}
@@ -396,8 +391,8 @@ namespace DeviceCommon
 						array[4] = item.BindScene;
 					    array[5] = item.Delay;
 					    //房间状态
-					    if (HDLUDP.AddBufToSndList(ref array, 32798, SubnetID, DeviceID, isAck: false, isMultiple: true, needResend: true,
-						    isWrieTable: false, DeviceIP, this, ishasChecksum: true, array[0], array[1], withoutDeviceType: false))
+					    if (HDLUDP.AddBufToSndList(ref array, 32798, SubnetID, DeviceID, false, true, true,
+						    false, DeviceIP, this, true, array[0], array[1], false))
 					    {
 						    item.isSaveInfo = false;
 						    CommonFunction.TimeBetwnNext(10, this);
@@ -433,7 +428,7 @@ namespace DeviceCommon
 					Convert.ToByte(RoomOccupiedLeaveDelay / 256),
 					Convert.ToByte(RoomOccupiedLeaveDelay % 256)
 				};
-					if (HDLUDP.AddBufToSndList(ref array, 8350, SubnetID, DeviceID, isAck: false, isMultiple: true, needResend: true, isWrieTable: false, DeviceIP, this, ishasChecksum: false))
+					if (HDLUDP.AddBufToSndList(ref array, 8350, SubnetID, DeviceID, false, true, true, false, DeviceIP, this, false))
 					{
 						isSaveRoomOccupiedLeaveDelay = false;
 						CommonFunction.TimeBetwnNext(20, this);
@@ -460,7 +455,7 @@ namespace DeviceCommon
 						if (sensorInfo.Enable == 1)
 							array[i / 8 + 1] = CommonFunction.SetBit(array[i / 8 + 1], i % 8);
 					}
-					if (!HDLUDP.AddBufToSndList(ref array, 8273, SubnetID, DeviceID, isAck: false, isMultiple: true, needResend: true, isWrieTable: CsConst.minAllWirelessDeviceType.Contains(DeviceType), DeviceIP, this, ishasChecksum: true, array[0], withoutDeviceType: false))
+					if (!HDLUDP.AddBufToSndList(ref array, 8273, SubnetID, DeviceID, false, true, true, CsConst.minAllWirelessDeviceType.Contains(DeviceType), DeviceIP, this, true, array[0], false))
 					{
 						return false;
 					}
@@ -503,7 +498,7 @@ namespace DeviceCommon
 								array[1 + 3 * j + 2] = sensorInfo3.ChannelID;
 							}
 						}
-						if (!HDLUDP.AddBufToSndList(ref array, 8301, SubnetID, DeviceID, isAck: false, isMultiple: true, needResend: true, isWrieTable: CsConst.minAllWirelessDeviceType.Contains(DeviceType), DeviceIP, this, ishasChecksum: true, array[0], withoutDeviceType: false))
+						if (!HDLUDP.AddBufToSndList(ref array, 8301, SubnetID, DeviceID, false, true, true, CsConst.minAllWirelessDeviceType.Contains(DeviceType), DeviceIP, this, true, array[0], false))
 						{
 							return false;
 						}

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using System.Linq;
-using HDLUDPDll;
-using MQTTUDPSHARE;
 
 namespace DeviceCommon
 {

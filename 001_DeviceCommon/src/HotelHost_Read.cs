@@ -150,9 +150,9 @@ namespace DeviceCommon
                         bufferResponseHelp = new byte[1] { (byte)channelCurtain.LoopID };
                         if (HDLUDP.AddBufToSndList(ref bufferResponseHelp,
                             0x2088, SubnetID, DeviceID,
-                            hasACK: false, needResp: true, needWaitAckOrRespBack: true,
-                            IsForWirelessDevice: false, DeviceIP: this.DeviceIP, busRCU: this,
-                            needComfireBufferAndResultBuffer: true, bufferConfirm: bufferResponseHelp[0]))
+                            false, true, true,
+                            false, this.DeviceIP, this,
+                            true, bufferResponseHelp[0]))
                         {
                             // Each timing is a big-endian 16-bit value made from two reply bytes,
                             // for example bytes 0x01 and 0x2C give 1 * 256 + 44 = 300.
@@ -212,9 +212,9 @@ namespace DeviceCommon
                             bufferResponseHelp = new byte[1] { (byte)itemHVACFunction.LoopID };
                             if (HDLUDP.AddBufToSndList(ref bufferResponseHelp,
                                 0x2172, SubnetID, DeviceID,
-                                hasACK: false, needResp: true, needWaitAckOrRespBack: true,
-                                IsForWirelessDevice: false, DeviceIP: this.DeviceIP, busRCU: this,
-                                needComfireBufferAndResultBuffer: true, bufferConfirm: bufferResponseHelp[0]))
+                                false, true, true,
+                                false, this.DeviceIP, this,
+                                true, bufferResponseHelp[0]))
                             {
                                 // Reply byte 26 is the AC type and byte 27 the AC number for this
                                 // loop.
@@ -253,7 +253,7 @@ namespace DeviceCommon
                     }
                     else
                     {
-                        if (!this.myAdditionalNormalPanle.ReadButtonMode(DoorbellOrHotelHostThirdPart: (byte)0))
+                        if (!this.myAdditionalNormalPanle.ReadButtonMode((byte)0))
                         {
                             return false;
                         }
@@ -318,7 +318,7 @@ namespace DeviceCommon
                         return false;
                     }
 
-                    if (!this.ReadChannelInfo(ChannelCount: 30))      //读取通道备注
+                    if (!this.ReadChannelInfo(30))      //读取通道备注
                     {
                         return false;
                     }
@@ -341,7 +341,7 @@ namespace DeviceCommon
                         // fetched from the device.
                         if (!this.isReadDefaultConfig)
                         {
-                            if (!dryKey.ReadTargets(this, Timini: 0))      //读取干接点目标
+                            if (!dryKey.ReadTargets(this, 0))      //读取干接点目标
                             {
                                 return false;
                             }
@@ -363,8 +363,8 @@ namespace DeviceCommon
                     bufferResponseHelp = null;
                     if (HDLUDP.AddBufToSndList(ref bufferResponseHelp,
                         0x708A, SubnetID, DeviceID,
-                        hasACK: false, needResp: true, needWaitAckOrRespBack: true, IsForWirelessDevice: false,
-                        DeviceIP: this.DeviceIP, busRCU: this, needComfireBufferAndResultBuffer: false))
+                        false, true, true, false,
+                        this.DeviceIP, this, false))
                     {
                         // In default-configuration mode the device count is ignored and 50 is
                         // kept.
@@ -386,9 +386,9 @@ namespace DeviceCommon
                     bufferResponseHelp = new byte[2] { 0x01, 0x01 };
                     if (HDLUDP.AddBufToSndList(ref bufferResponseHelp,
                         0x708E, SubnetID, DeviceID,
-                        hasACK: false, needResp: true, needWaitAckOrRespBack: true, IsForWirelessDevice: false,
-                        DeviceIP: this.DeviceIP, busRCU: this, needComfireBufferAndResultBuffer: true,
-                        bufferConfirm: bufferResponseHelp[0], bufferConfirm2: bufferResponseHelp[1]))
+                        false, true, true, false,
+                        this.DeviceIP, this, true,
+                        bufferResponseHelp[0], bufferResponseHelp[1]))
                     {
                         if (this.isReadDefaultConfig)
                         {
@@ -525,10 +525,10 @@ namespace DeviceCommon
                             Convert.ToByte(((int)itemStatus.ID) %256), 0x01 };
                         if (HDLUDP.AddBufToSndList(ref bufferResponseHelp,
                             0x801E, SubnetID, DeviceID,
-                            hasACK: false, needResp: true, needWaitAckOrRespBack: true,
-                            IsForWirelessDevice: false, DeviceIP: this.DeviceIP,
-                            busRCU: this, needComfireBufferAndResultBuffer: true,
-                            bufferConfirm: bufferResponseHelp[0], bufferConfirm2: bufferResponseHelp[1]))
+                            false, true, true,
+                            false, this.DeviceIP,
+                            this, true,
+                            bufferResponseHelp[0], bufferResponseHelp[1]))
                         {
                             // Reply bytes 28, 29 and 30 hold enable, bound scene and delay.
                             itemStatus.Enable = bufferResponseHelp[28];
@@ -553,9 +553,9 @@ namespace DeviceCommon
                     bufferResponseHelp = null;
                     if (HDLUDP.AddBufToSndList(ref bufferResponseHelp,
                         0x2090, SubnetID, DeviceID,
-                        hasACK: false, needResp: true, needWaitAckOrRespBack: true,
-                        IsForWirelessDevice: false, DeviceIP: this.DeviceIP, busRCU: this,
-                        needComfireBufferAndResultBuffer: false))//读取房间被占用时间间隔
+                        false, true, true,
+                        false, this.DeviceIP, this,
+                        false))//读取房间被占用时间间隔
                     {
                         // The occupied-leave delay is a big-endian 16-bit value taken from reply
                         // bytes 25 and 26.
@@ -608,9 +608,9 @@ namespace DeviceCommon
                         bufferResponseHelp = new byte[1] { i };
                         if (HDLUDP.AddBufToSndList(ref bufferResponseHelp,
                             0x206B, SubnetID, DeviceID,
-                            hasACK: false, needResp: true, needWaitAckOrRespBack: true,
-                            IsForWirelessDevice: CsConst.minAllWirelessDeviceType.Contains(this.DeviceType), DeviceIP: this.DeviceIP, busRCU: this,
-                            needComfireBufferAndResultBuffer: true, bufferConfirm: bufferResponseHelp[0]))
+                            false, true, true,
+                            CsConst.minAllWirelessDeviceType.Contains(this.DeviceType), this.DeviceIP, this,
+                            true, bufferResponseHelp[0]))
                         {
                             for (byte j = 0; j < 16; j++)
                             {
@@ -637,9 +637,9 @@ namespace DeviceCommon
                     bufferResponseHelp = new byte[1] { 0x04 };
                     if (HDLUDP.AddBufToSndList(ref bufferResponseHelp,
                         0x204F, SubnetID, DeviceID,
-                        hasACK: false, needResp: true, needWaitAckOrRespBack: true,
-                        IsForWirelessDevice: CsConst.minAllWirelessDeviceType.Contains(this.DeviceType), DeviceIP: this.DeviceIP, busRCU: this,
-                        needComfireBufferAndResultBuffer: true, bufferConfirm: bufferResponseHelp[0]))
+                        false, true, true,
+                        CsConst.minAllWirelessDeviceType.Contains(this.DeviceType), this.DeviceIP, this,
+                        true, bufferResponseHelp[0]))
                     {
                         byte[] helpByteList = new byte[32];
                         // 32 bytes of enable bits cover 256 sensors, one bit each.

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using Newtonsoft.Json;
-using RENVETOLocalClient;
 using System.Data;
 using System.ComponentModel;
 using System.Collections.Specialized;

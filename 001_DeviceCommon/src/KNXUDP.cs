@@ -11,7 +11,6 @@ using System.Windows.Forms;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using CommonUserControl;
-using SplashForm;
 
 using MQTTnet;
 

@@ -540,21 +540,21 @@ namespace DeviceCommon
                         // which pushes the delays further back.
                         if (LightBasicTmp.LoadType == 1)
                         {
-                            LightBasicTmp.Type = global::CommonEnum.FunctionList.LightSwitch;
+                            LightBasicTmp.Type = DeviceCommon.CommonEnum.FunctionList.LightSwitch;
                             LightBasicTmp.OnDelay = bytSend[49];
                             LightBasicTmp.OFFDelay = bytSend[50];
 
                         }
                         else if (LightBasicTmp.LoadType == 2)
                         {
-                            LightBasicTmp.Type = global::CommonEnum.FunctionList.LightSwitch;
+                            LightBasicTmp.Type = DeviceCommon.CommonEnum.FunctionList.LightSwitch;
                             LightBasicTmp.SetBindFunctionSubnetIDAndDeviceID(bytSend[49], bytSend[50]);
                             LightBasicTmp.OnDelay = bytSend[52];
                             LightBasicTmp.OFFDelay = bytSend[53];
                         }
                         else if (LightBasicTmp.LoadType == 3)
                         {
-                            LightBasicTmp.Type = global::CommonEnum.FunctionList.LightDimming;
+                            LightBasicTmp.Type = DeviceCommon.CommonEnum.FunctionList.LightDimming;
                             LightBasicTmp.Minimum = bytSend[49];
                             LightBasicTmp.MaxLimit = bytSend[50];
                             LightBasicTmp.DimmingMode = bytSend[52];
@@ -563,7 +563,7 @@ namespace DeviceCommon
                         }
                         else if (LightBasicTmp.LoadType == 4)
                         {
-                            LightBasicTmp.Type = global::CommonEnum.FunctionList.LightDimming;
+                            LightBasicTmp.Type = DeviceCommon.CommonEnum.FunctionList.LightDimming;
                             LightBasicTmp.SetBindFunctionSubnetIDAndDeviceID(bytSend[49], bytSend[50]);
                             LightBasicTmp.Minimum = bytSend[52];
                             LightBasicTmp.MaxLimit = bytSend[53];

@@ -17,6 +17,7 @@ namespace DeviceCommon
     [Serializable]
     public class Logic : DeviceBasic
     {
+        public static int Table_Link_Template_Byte_Index = 18;//表中模板链接标志起始字节: 4 组, 每组 8 字节, 最后一组用到第 43 字节
         /// <summary>
         /// Serialized marker string, read back through LogicJsonMark.
         /// </summary>

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using CommonUserControl;
 using CommonUserControl.CustomControls;
-using DeviceCommon.CustomControl;
 using DeviceCommon.Properties;
 using MQTTnet;
 using Newtonsoft.Json;

@@ -769,7 +769,7 @@ namespace DeviceCommon
             try
             {
                 byte[] outBuffer = null;
-                if (HDLUDP.AddBufToSndList(ref outBuffer, 13647, SubnetID, DeviceID, endRead: false, isPanel: true, isWirePanel: true, isNHPanel: false, isFYPanel: true,
+                if (HDLUDP.AddBufToSndList(ref outBuffer, 13647, SubnetID, DeviceID, false, true, true, false, true,
                     DeviceIP, this))
                 {
                     // Defaults to 4 groups when the device type is in none of the group-count
@@ -813,7 +813,7 @@ namespace DeviceCommon
             {
                 // The list is sent as-is, so its length sets the payload length.
                 byte[] outBuffer = ButtonCombination.ToArray();
-                if (HDLUDP.AddBufToSndList(ref outBuffer, 13645, SubnetID, DeviceID, endRead: false, isPanel: true, isWirePanel: true, isNHPanel: false, isFYPanel: true, DeviceIP, this))
+                if (HDLUDP.AddBufToSndList(ref outBuffer, 13645, SubnetID, DeviceID, false, true, true, false, true, DeviceIP, this))
                 {
                     CommonFunction.TimeBetwnNext(20, this);
                 }

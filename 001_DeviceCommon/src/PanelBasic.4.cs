@@ -1,6 +1,3 @@
-using ControlCommonClass.CommonUserControl;
-using ControlCommonClass.LanguageString;
-using DeviceCommon.Common;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;

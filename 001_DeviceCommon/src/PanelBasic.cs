@@ -1,8 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
-using CsConst;
-using CommonFunction;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using Newtonsoft.Json;
@@ -577,11 +575,11 @@ namespace DeviceCommon
             {
                 if (_BroadcastTemperatueDeviceGuid != Guid.Empty)
                 {
-                    if(CsConst.CsConst.myProjectList.Where(p => p.ProjectGuid == ProjectGuid).Count() > 0)
+                    if(CsConst.myProjectList.Where(p => p.ProjectGuid == ProjectGuid).Count() > 0)
                     {
-                        if(CsConst.CsConst.myProjectList.Where(p => p.ProjectGuid == ProjectGuid).FirstOrDefault().myDeviceList.Where(t => t.DeviceGuid == _BroadcastTemperatueDeviceGuid).Count() > 0)
+                        if(CsConst.myProjectList.Where(p => p.ProjectGuid == ProjectGuid).FirstOrDefault().myDeviceList.Where(t => t.DeviceGuid == _BroadcastTemperatueDeviceGuid).Count() > 0)
                         {
-                            var dev = CsConst.CsConst.myProjectList.Where(p => p.ProjectGuid == ProjectGuid).FirstOrDefault().myDeviceList.Where(t => t.DeviceGuid == _BroadcastTemperatueDeviceGuid).FirstOrDefault();
+                            var dev = CsConst.myProjectList.Where(p => p.ProjectGuid == ProjectGuid).FirstOrDefault().myDeviceList.Where(t => t.DeviceGuid == _BroadcastTemperatueDeviceGuid).FirstOrDefault();
                             return dev.SubnetID;
                         }
                         else
@@ -605,12 +603,12 @@ namespace DeviceCommon
             // the pair is only matched once both halves are set.
             private set { _BroadcastSubnetID = value;
                 bool tag = false;
-                if (CsConst.CsConst.myProjectList.Where(p => p.ProjectGuid == ProjectGuid).Count() > 0)
+                if (CsConst.myProjectList.Where(p => p.ProjectGuid == ProjectGuid).Count() > 0)
                 {
-                    var p1 = CsConst.CsConst.myProjectList.Where(p => p.ProjectGuid == ProjectGuid).FirstOrDefault();
+                    var p1 = CsConst.myProjectList.Where(p => p.ProjectGuid == ProjectGuid).FirstOrDefault();
                     // The current guid is passed in, so the lookup has it to go on as well as the
                     // two IDs. If a device is found, its guid becomes the new binding.
-                    var dev = CommonFunction.CommonFunction.GetDeviceBySubnetIDAndDeviceID(_BroadcastSubnetID, _BroadcastDeviceID,p1,_BroadcastTemperatueDeviceGuid);
+                    var dev = CommonFunction.GetDeviceBySubnetIDAndDeviceID(_BroadcastSubnetID, _BroadcastDeviceID,p1,_BroadcastTemperatueDeviceGuid);
                     if(dev != null)
                     {
                         BroadcastTemperatueDeviceGuid = dev.DeviceGuid;
@@ -646,11 +644,11 @@ namespace DeviceCommon
             {
                 if (_BroadcastTemperatueDeviceGuid != Guid.Empty)
                 {
-                    if (CsConst.CsConst.myProjectList.Where(p => p.ProjectGuid == ProjectGuid).Count() > 0)
+                    if (CsConst.myProjectList.Where(p => p.ProjectGuid == ProjectGuid).Count() > 0)
                     {
-                        if (CsConst.CsConst.myProjectList.Where(p => p.ProjectGuid == ProjectGuid).FirstOrDefault().myDeviceList.Where(t => t.DeviceGuid == _BroadcastTemperatueDeviceGuid).Count() > 0)
+                        if (CsConst.myProjectList.Where(p => p.ProjectGuid == ProjectGuid).FirstOrDefault().myDeviceList.Where(t => t.DeviceGuid == _BroadcastTemperatueDeviceGuid).Count() > 0)
                         {
-                            var dev = CsConst.CsConst.myProjectList.Where(p => p.ProjectGuid == ProjectGuid).FirstOrDefault().myDeviceList.Where(t => t.DeviceGuid == _BroadcastTemperatueDeviceGuid).FirstOrDefault();
+                            var dev = CsConst.myProjectList.Where(p => p.ProjectGuid == ProjectGuid).FirstOrDefault().myDeviceList.Where(t => t.DeviceGuid == _BroadcastTemperatueDeviceGuid).FirstOrDefault();
                             return dev.DeviceID;
                         }
                         else
@@ -673,10 +671,10 @@ namespace DeviceCommon
             private set {
                 _BroadcastDeviceID = value;
                 bool tag = false;
-                if (CsConst.CsConst.myProjectList.Where(p => p.ProjectGuid == ProjectGuid).Count() > 0)
+                if (CsConst.myProjectList.Where(p => p.ProjectGuid == ProjectGuid).Count() > 0)
                 {
-                    var p1 = CsConst.CsConst.myProjectList.Where(p => p.ProjectGuid == ProjectGuid).FirstOrDefault();
-                    var dev = CommonFunction.CommonFunction.GetDeviceBySubnetIDAndDeviceID(_BroadcastSubnetID, _BroadcastDeviceID, p1, _BroadcastTemperatueDeviceGuid);
+                    var p1 = CsConst.myProjectList.Where(p => p.ProjectGuid == ProjectGuid).FirstOrDefault();
+                    var dev = CommonFunction.GetDeviceBySubnetIDAndDeviceID(_BroadcastSubnetID, _BroadcastDeviceID, p1, _BroadcastTemperatueDeviceGuid);
                     if (dev != null)
                     {
                         BroadcastTemperatueDeviceGuid = dev.DeviceGuid;

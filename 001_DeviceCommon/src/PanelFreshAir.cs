@@ -1,6 +1,5 @@
-using HDLUDP;
 using Newtonsoft.Json;
-using PanelAC;
+using static DeviceCommon.PanelAC;
 using System;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;

@@ -1,7 +1,6 @@
 using MQTTnet;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using SplashForm;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -338,7 +337,7 @@ namespace DeviceCommon
                                     // With a default recall, the target bytes are still read from
                                     // the device but the type is forced to no-control.
                                     if (isReadDefaultConfig)
-                                        myTarget.Type = (byte)ControlTargetType.doNotControlAnyLoop;
+                                        myTarget.Type = (byte)CommonEnum.TargetControlType.Invalid;
                                     else
                                         myTarget.Type = ControlTargets.ChangeTypeAsPanelType(date[DataCode.IndexofPayload + 2]);
                                     myTarget.SetSubnetIDAndDeviceID(date[DataCode.IndexofPayload + 3], date[DataCode.IndexofPayload + 4], this);
@@ -365,7 +364,7 @@ namespace DeviceCommon
                                     myTarget.ID = j;
                                     myTarget.isNeedChangeType = true;
                                     if (isReadDefaultConfig)
-                                        myTarget.Type = (byte)ControlTargetType.doNotControlAnyLoop;
+                                        myTarget.Type = (byte)CommonEnum.TargetControlType.Invalid;
                                     else
                                         myTarget.Type = ControlTargets.ChangeTypeAsPanelType(date[DataCode.IndexofPayload + 2]);
                                     myTarget.SetSubnetIDAndDeviceID(date[DataCode.IndexofPayload + 3], date[DataCode.IndexofPayload + 4], this);
@@ -853,7 +852,7 @@ namespace DeviceCommon
                         {
                             // In a full write, targets of no-control type or type 255 are not
                             // sent, and they are just marked saved.
-                            if (((PageIndex == DeviceReadPageDefine.AllInfo) && ((myTarget.Type == (byte)ControlTargetType.doNotControlAnyLoop) || (myTarget.Type == 255))))
+                            if (((PageIndex == DeviceReadPageDefine.AllInfo) && ((myTarget.Type == (byte)CommonEnum.TargetControlType.Invalid) || (myTarget.Type == 255))))
                             {
                                 myTarget.isSaveTargets = false;
                                 continue;
@@ -894,7 +893,7 @@ namespace DeviceCommon
                     {
                         if (PageIndex == DeviceReadPageDefine.AllInfo || myTarget.isSaveTargets)
                         {
-                            if (((PageIndex == DeviceReadPageDefine.AllInfo) && ((myTarget.Type == (byte)ControlTargetType.doNotControlAnyLoop) || (myTarget.Type == 255))))
+                            if (((PageIndex == DeviceReadPageDefine.AllInfo) && ((myTarget.Type == (byte)CommonEnum.TargetControlType.Invalid) || (myTarget.Type == 255))))
                             {
                                 myTarget.isSaveTargets = false;
                                 continue;

@@ -13,11 +13,7 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Xml;
 using System.Data;
-using MQTTnet.Client.Subscribing;
-using BYhisto;
 using CommonUserControl;
-using SplashForm;
-using MQTTnet.Packets;
 using static DeviceCommon.UploadProjectInfoToClound;
 
 namespace DeviceCommon

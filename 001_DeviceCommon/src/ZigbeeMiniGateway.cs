@@ -1,4 +1,4 @@
-using GateWayCommon;
+using static DeviceCommon.GateWayCommon;
 using MQTTnet;
 using MQTTnet.Client;
 using Newtonsoft.Json;

@@ -299,6 +299,7 @@ namespace EvtaLia._5
             this.Name = "FrmDALIDimming";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Load += new System.EventHandler(this.FrmDALIDimming_Load);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.FrmDALIDimming_FormClosed);
             ((System.ComponentModel.ISupportInitialize)(this.numF)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.numA)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.numW)).EndInit();

@@ -9,7 +9,7 @@ namespace EvtaLia._5
     public partial class FrmCommunication : Form
     {
         /// <summary>
-        /// Created per operation, released with Marshal.ReleaseComObject and set back to null, so
+        /// Created per operation, released with Marshal.ReleaseComObject when it is a COM object and set back to null, so
         /// the next use creates a new one.
         /// </summary>
         private IConnectionManager ptrConnectionManager = null;
@@ -55,7 +55,7 @@ namespace EvtaLia._5
             // Release runs whether or not applying succeeded.
             if (ptrConnectionManager != null)
             {
-                Marshal.ReleaseComObject(ptrConnectionManager);
+                if (Marshal.IsComObject(ptrConnectionManager)) Marshal.ReleaseComObject(ptrConnectionManager);
                 ptrConnectionManager = null;
             }
         }
@@ -100,7 +100,7 @@ namespace EvtaLia._5
             }
             if (ptrConnectionManager != null)
             {
-                Marshal.ReleaseComObject(ptrConnectionManager);
+                if (Marshal.IsComObject(ptrConnectionManager)) Marshal.ReleaseComObject(ptrConnectionManager);
                 ptrConnectionManager = null;
             }
         }
@@ -162,7 +162,7 @@ namespace EvtaLia._5
             }
             if (ptrConnectionManager != null)
             {
-                Marshal.ReleaseComObject(ptrConnectionManager);
+                if (Marshal.IsComObject(ptrConnectionManager)) Marshal.ReleaseComObject(ptrConnectionManager);
                 ptrConnectionManager = null;
             }
             // The list is reloaded so that connections added or renamed while configuring appear.
@@ -190,7 +190,7 @@ namespace EvtaLia._5
                 }
                 if (pfcConnection != null)
                 {
-                    Marshal.ReleaseComObject(pfcConnection);
+                    if (Marshal.IsComObject(pfcConnection)) Marshal.ReleaseComObject(pfcConnection);
                     pfcConnection = null;
                 }
             }

@@ -888,7 +888,7 @@ namespace EvtaLia._5
                                 
                                 b = true;
 
-                                Marshal.ReleaseComObject(_conn);
+                                if (Marshal.IsComObject(_conn)) Marshal.ReleaseComObject(_conn);
                             }
                         }
 
@@ -965,12 +965,12 @@ namespace EvtaLia._5
                             _conn.Mode = ConnectionMode.Eibnet;
                         }
                     }
-                    Marshal.ReleaseComObject(_ptrMemoryAccess);
+                    if (Marshal.IsComObject(_ptrMemoryAccess)) Marshal.ReleaseComObject(_ptrMemoryAccess);
                     _ptrMemoryAccess = null;
                 }
                 if (_conn != null)
                 {
-                    Marshal.ReleaseComObject(_conn);
+                    if (Marshal.IsComObject(_conn)) Marshal.ReleaseComObject(_conn);
                     _conn = null;
                 }
                 // b becomes true only after the type check passes.

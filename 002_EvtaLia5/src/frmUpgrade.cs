@@ -412,7 +412,7 @@ namespace EvtaLia._5
                             if (!_ptrMemoryAccess.Equals(0))
                             {
                                 byte[] reg = null;
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject(conn);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject(conn)) System.Runtime.InteropServices.Marshal.ReleaseComObject(conn);
                                 reg = (byte[])_ptrMemoryAccess.Read(0, 15, EIBA.Interop.Falcon.EibPropertyDataType.PDT_GENERIC_10, 1, 1);
                                 for (int i = 2; i < 10; i++)
                                 {
@@ -437,12 +437,12 @@ namespace EvtaLia._5
             {
                 if (_ptrMemoryAccess != null)
                 {
-                    Marshal.ReleaseComObject(_ptrMemoryAccess);
+                    if (Marshal.IsComObject(_ptrMemoryAccess)) Marshal.ReleaseComObject(_ptrMemoryAccess);
                     _ptrMemoryAccess = null;
                 }
                 if (conn != null)
                 {
-                    Marshal.ReleaseComObject(conn);
+                    if (Marshal.IsComObject(conn)) Marshal.ReleaseComObject(conn);
                     conn = null;
                 }
                 if (!isSuccess)
@@ -515,7 +515,7 @@ namespace EvtaLia._5
                                 }
                                 strSeqnumBeforeUpgrade = strSeqnumBeforeUpgrade.Substring(0, strSeqnumBeforeUpgrade.Length - 1);
                                 isSuccess = true;
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject(conn);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject(conn)) System.Runtime.InteropServices.Marshal.ReleaseComObject(conn);
                             }
                         }
                     }
@@ -529,12 +529,12 @@ namespace EvtaLia._5
             {
                 if (_ptrMemoryAccess != null)
                 {
-                    Marshal.ReleaseComObject(_ptrMemoryAccess);
+                    if (Marshal.IsComObject(_ptrMemoryAccess)) Marshal.ReleaseComObject(_ptrMemoryAccess);
                     _ptrMemoryAccess = null;
                 }
                 if (conn != null)
                 {
-                    Marshal.ReleaseComObject(conn);
+                    if (Marshal.IsComObject(conn)) Marshal.ReleaseComObject(conn);
                     conn = null;
                 }
                 if (!isSuccess)
@@ -752,7 +752,7 @@ namespace EvtaLia._5
                                 reg = _ptrMemoryAccess.Read(0, 15, EIBA.Interop.Falcon.EibPropertyDataType.PDT_GENERIC_10, 1, 1);
                                 strtmp1 = ((byte[])reg)[0] + " " + ((byte[])reg)[1] + " " + strtmp1;
                                 _ptrMemoryAccess.Write(0, 15, EIBA.Interop.Falcon.EibPropertyDataType.PDT_GENERIC_10, 1, 1, strtmp1, false);
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject(conn);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject(conn)) System.Runtime.InteropServices.Marshal.ReleaseComObject(conn);
                                 isSuccess = true;
                             }
                         }
@@ -764,12 +764,12 @@ namespace EvtaLia._5
             {
                 if (_ptrMemoryAccess != null)
                 {
-                    Marshal.ReleaseComObject(_ptrMemoryAccess);
+                    if (Marshal.IsComObject(_ptrMemoryAccess)) Marshal.ReleaseComObject(_ptrMemoryAccess);
                     _ptrMemoryAccess = null;
                 }
                 if (conn != null)
                 {
-                    Marshal.ReleaseComObject(conn);
+                    if (Marshal.IsComObject(conn)) Marshal.ReleaseComObject(conn);
                     conn = null;
                 }
                 if (!isSuccess)
@@ -836,7 +836,7 @@ namespace EvtaLia._5
                                 {
                                     _ptrMemoryAccess.Write(0, 11, EIBA.Interop.Falcon.EibPropertyDataType.PDT_GENERIC_06, 1, 1, strtmp1, false);
                                     //修改完魔数，seqnum也改为升级前的值
-                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(conn);
+                                    if (System.Runtime.InteropServices.Marshal.IsComObject(conn)) System.Runtime.InteropServices.Marshal.ReleaseComObject(conn);
                                     isSuccess = true;
                                 }
                             }
@@ -848,12 +848,12 @@ namespace EvtaLia._5
                 {
                     if (_ptrMemoryAccess != null)
                     {
-                        Marshal.ReleaseComObject(_ptrMemoryAccess);
+                        if (Marshal.IsComObject(_ptrMemoryAccess)) Marshal.ReleaseComObject(_ptrMemoryAccess);
                         _ptrMemoryAccess = null;
                     }
                     if (conn != null)
                     {
-                        Marshal.ReleaseComObject(conn);
+                        if (Marshal.IsComObject(conn)) Marshal.ReleaseComObject(conn);
                         conn = null;
                     }
                     if (!isSuccess)

@@ -145,19 +145,19 @@ namespace KnxCommunication
             // if it is not null, and each field is cleared afterwards.
             if (this._ptrMemoryAccess2 != null)
             {
-                Marshal.ReleaseComObject(this._ptrMemoryAccess2);
+                if (Marshal.IsComObject(this._ptrMemoryAccess2)) Marshal.ReleaseComObject(this._ptrMemoryAccess2);
                 this._ptrMemoryAccess2 = null;
             }
 
             if (this._ptrMemoryAccess != null)
             {
-                Marshal.ReleaseComObject(this._ptrMemoryAccess);
+                if (Marshal.IsComObject(this._ptrMemoryAccess)) Marshal.ReleaseComObject(this._ptrMemoryAccess);
                 this._ptrMemoryAccess = null;
             }
 
             if (this.idevice != null)
             {
-                Marshal.ReleaseComObject(this.idevice);
+                if (Marshal.IsComObject(this.idevice)) Marshal.ReleaseComObject(this.idevice);
                 this.idevice = null;
             }
 
@@ -942,7 +942,7 @@ namespace KnxCommunication
                                         idevice = new DeviceClass();
                                         idevice.Connection = (IConnection)ptrConnection;
                                         idevice.Reset();
-                                        Marshal.ReleaseComObject(ptrConnection);
+                                        if (Marshal.IsComObject(ptrConnection)) Marshal.ReleaseComObject(ptrConnection);
 
                                         this.calculationWorker.ReportProgress(100, strValue);
                                     }
@@ -992,26 +992,26 @@ namespace KnxCommunication
             // does not clear the caller's variable, so the caller must not use it afterwards.
             if (this._ptrMemoryAccess2 != null)
             {
-                Marshal.ReleaseComObject(this._ptrMemoryAccess2);
+                if (Marshal.IsComObject(this._ptrMemoryAccess2)) Marshal.ReleaseComObject(this._ptrMemoryAccess2);
                 this._ptrMemoryAccess2 = null;
             }
 
             if (this._ptrMemoryAccess != null)
             {
-                Marshal.ReleaseComObject(this._ptrMemoryAccess);
+                if (Marshal.IsComObject(this._ptrMemoryAccess)) Marshal.ReleaseComObject(this._ptrMemoryAccess);
                 this._ptrMemoryAccess = null;
             }
 
             if (this.idevice != null)
             {
-                Marshal.ReleaseComObject(this.idevice);
+                if (Marshal.IsComObject(this.idevice)) Marshal.ReleaseComObject(this.idevice);
                 this.idevice = null;
             }
 
             //关闭连接
             if (ptrConnection != null)
             {
-                Marshal.ReleaseComObject(ptrConnection);
+                if (Marshal.IsComObject(ptrConnection)) Marshal.ReleaseComObject(ptrConnection);
                 ptrConnection = null;
             }
             #endregion

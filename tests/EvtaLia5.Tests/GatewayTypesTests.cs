@@ -1,0 +1,52 @@
+using DeviceCommon;
+using Newtonsoft.Json;
+using Xunit;
+
+namespace EvtaLia5.Tests
+{
+    public class GatewayTypesTests
+    {
+        [Fact]
+        public void LogicAndSecurityObjectsKeepTheGatewayJsonShape()
+        {
+            string json = "{\"id\":\"7\",\"time_stamp\":\"1\",\"objects\":[{\"sid\":\"s1\",\"enable\":\"true\",\"relation\":\"or\",\"gatewayId\":42," +
+                "\"cycle\":{\"type\":\"week\",\"value\":[\"1\",\"3\"]}," +
+                "\"input\":[{\"sid\":\"a\",\"condition_type\":\"status\",\"condition\":[{\"key\":\"on_off\",\"comparator\":\"=\",\"value\":\"on\",\"data_type\":\"string\"}]}]," +
+                "\"output\":[{\"sid\":\"b\",\"target_type\":\"0\",\"status\":[{\"key\":\"brightness\",\"value\":\"50\"}]}]}]}";
+
+            var list = JsonConvert.DeserializeObject<GateWayCommon.logicResponse>(json);
+            var logic = list.objects[0];
+            Assert.Equal(42L, logic.gatewayId);
+            Assert.Equal("on_off", logic.input[0].condition[0].key);
+            Assert.Equal("50", logic.output[0].status[0].value);
+            Assert.Equal(new[] { "1", "3" }, logic.cycle.value);
+
+            // A new logic (as the list topic creates) can take inputs and cycle values at once.
+            var fresh = new GateWayCommon.LogicObject();
+            fresh.cycle.value.Add("1");
+            fresh.input.Add(new GateWayCommon.LogicInput());
+            fresh.input[0].condition.Add(new GateWayCommon.InputFunction { key = "k" });
+            Assert.Equal("k", fresh.input[0].condition[0].key);
+
+            // Security inputs keep their bypass through a project save (SaveSecurityBypassSetting casts them).
+            var security = new GateWayCommon.SecurityObject { sid = "x" };
+            security.input.Add(new GateWayCommon.SecurityInput { sid = "in", bypass = "true" });
+            var back = JsonConvert.DeserializeObject<GateWayCommon.SecurityObject>(JsonConvert.SerializeObject(security));
+            Assert.Equal("true", back.input[0].bypass);
+        }
+
+        [Fact]
+        public void ChangingAGatewaySettingMarksItForSavingAndTheMarkSurvivesAProjectRoundTrip()
+        {
+            var oid = new GateWayCommon.gateWayOid();
+            oid.ip_address = "127.0.0.1";
+            oid.dhcp = "false";
+            oid.isSavedhcp = false; // as after reading it from the gateway
+
+            var back = JsonConvert.DeserializeObject<GateWayCommon.gateWayOid>(JsonConvert.SerializeObject(oid));
+            Assert.True(back.isSaveip_address);
+            Assert.False(back.isSavedhcp);
+            Assert.Equal("127.0.0.1", back.ip_address);
+        }
+    }
+}
