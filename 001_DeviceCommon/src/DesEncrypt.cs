@@ -35,7 +35,7 @@ namespace DeviceCommon
                     return Encoding.UTF8.GetString(transform.TransformFinalBlock(file, 0, file.Length));
                 }
             }
-            catch (CryptographicException)
+            catch (System.Exception)
             {
                 return text;
             }
