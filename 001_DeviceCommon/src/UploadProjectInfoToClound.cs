@@ -1697,6 +1697,42 @@ namespace DeviceCommon
                 RetObj = new GetDriverListByDriverTypeIDRespon();
             return RetObj;
         }
+        /// <summary>
+        /// 按产品型号、CPU 与协议类型获取云端固件列表 (strGetFirewareList)
+        /// </summary>
+        public static List<GetFireWareTypeListRespone> GetFireWareTypeListFunction(AccountInfo AccountInfoTmp, string productType, string cpu, string protocolType)
+        {
+            List<GetFireWareTypeListRespone> RetObj = new List<GetFireWareTypeListRespone>();
+            GetFireWareTypeListStruct ParamObj = new GetFireWareTypeListStruct();
+            ParamObj.appKey = "<APP_KEY>";
+            ParamObj.timestamp = CommonFunction.GetTimestampInt();
+            ParamObj.productType = productType;
+            ParamObj.cpu = cpu;
+            ParamObj.protocolType = protocolType;
+            ParamObj.sign = CommonFunction.GetLoginSign(ParamObj, "");
+            string strParam = JsonConvert.SerializeObject(ParamObj);
+            CloundStruct.CloundReceiveDataNew rm_item = CommonHttpHlper.GetObjectbyPostURLToCloundNew(strGetFirewareList, strParam, true, AccountInfoTmp);
+            if (rm_item.code == 0 && rm_item.data != null && rm_item.data.ToString() != "{}")
+                RetObj = JsonConvert.DeserializeObject<List<GetFireWareTypeListRespone>>(JsonConvert.SerializeObject(rm_item.data));
+            if (RetObj == null)
+                RetObj = new List<GetFireWareTypeListRespone>();
+            return RetObj;
+        }
+        [Serializable]
+        public class GetFireWareTypeListStruct : SignAutograph
+        {
+            public string productType { set; get; }
+            public string cpu { set; get; }
+            public string protocolType { set; get; }
+        }
+        [Serializable]
+        public class GetFireWareTypeListRespone
+        {
+            public string distributedMark { set; get; }
+            public string firmwareVersion { set; get; }
+            public string md5 { set; get; }
+            public string encryptionFileUrl { set; get; }
+        }
         public static List<GetDriverCodeTypeRespone> GetDriverCodeTypeList(AccountInfo AccountInfoTmp)
         {
             List<GetDriverCodeTypeRespone> RetObj = new List<GetDriverCodeTypeRespone>();

@@ -1,0 +1,185 @@
+using System;
+using System.Drawing;
+using System.Threading;
+using System.Windows.Forms;
+using EIBA.Interop.Falcon;
+using EvtaLia._5;
+using KnxCommunication;
+using Xunit;
+
+namespace EvtaLia5.Tests
+{
+    // The device editors FrmMain's Edit opens (issue 10): each one opened for a device row, one item changed,
+    // saved and read back through DeviceInfo; downloads and DALI telegrams answered by the Falcon stand-in.
+    public class EditorsTests
+    {
+        private static DataGridView Grid()
+        {
+            var grid = new DataGridView { AllowUserToAddRows = false };
+            for (int i = 0; i < 6; i++) grid.Columns.Add("c" + i, "c" + i);
+            return grid;
+        }
+
+        private static int Device(string address, string model)
+        {
+            if (DeviceInfo.Exists(address)) DeviceInfo.Delete(Convert.ToInt32(DeviceInfo.GetDeviceInfobyAddress(address)[0]));
+            return DeviceInfo.Add(address, model, "r");
+        }
+
+        private static byte[] ReadMemory(string address, int start, int length)
+        {
+            var conn = (IConnectionCustom)new ClassCreatorClass().CreateInstanceLic("Falcon.ConnectionObject", tagCLSCTX.CLSCTX_LOCAL_SERVER, "", "Demo");
+            var manager = new ConnectionManagerClass();
+            conn.TargetAddress = address;
+            conn.Open2(manager.GetDefaultConnection().guidEdi, manager.GetDefaultConnection().Parameters);
+            var mem = new MemoryAccessClass { Connection = (IConnection)conn };
+            return (byte[])mem.Read(length, start);
+        }
+
+        private static CompleteStatus Download(string address, int type, byte[] data)
+        {
+            var knx = new KnxFalconCommunicate();
+            var done = new ManualResetEventSlim();
+            CompleteStatus result = CompleteStatus.Error;
+            knx.ProgressChanged += e => { };
+            knx.DownloadResult += e => { result = e.Result; done.Set(); };
+            knx.DownloadInfoToDevice(0, address, data, null, 0x0E57, 0, type, null);
+            Assert.True(done.Wait(60000));
+            return result;
+        }
+
+        [Fact]
+        public void DlpPanelPictureIsSavedAndDownloaded()
+        {
+            int id = Device("1.1.101", "DLP Panel 00");
+            var frm = new FrmEditDlpPanel(0, id, "1.1.101", "DLP Panel 00", "r", Grid());
+            var red = new Bitmap(16, 16);
+            using (var g = Graphics.FromImage(red)) g.Clear(Color.Red);
+            frm.SetPicture(0, red);
+            frm.SavePictures();
+            var pics = DeviceInfo.ShowButtonStatusList("Show mode 0", "Work mode 1");
+            Assert.Equal(Color.Red.ToArgb(), new Bitmap(pics[0].Img).GetPixel(3, 3).ToArgb());
+
+            byte[] data = DeviceInfo.GetDataForPicList(0, pics.ToArray());
+            Assert.Equal(CompleteStatus.Success, Download("1.1.101", 0, data));
+            int last = (data.Length - 1) / 12 * 12;
+            Assert.Equal(data[last], ReadMemory("1.1.101", 0, 1)[0]);
+        }
+
+        [Fact]
+        public void MptlcPictureIsSavedAndDownloaded()
+        {
+            int id = Device("1.1.102", "MPTLC 06");
+            var frm = new FrmMPTLC(6, id, "1.1.102", "MPTLC 06", "r", Grid());
+            var blue = new Bitmap(16, 16);
+            using (var g = Graphics.FromImage(blue)) g.Clear(Color.Blue);
+            frm.SetPicture(0, blue);
+            frm.SavePictures();
+            var pics = DeviceInfo.ShowButtonStatusListForMPLC(1, 0, 6, 0, id);
+            Assert.Single(pics);
+            Assert.Equal(Color.Blue.ToArgb(), new Bitmap(pics[0].Img).GetPixel(3, 3).ToArgb());
+
+            // the download checks the MPTLC signature at the start address first
+            var c = (IConnectionCustom)new ClassCreatorClass().CreateInstanceLic("Falcon.ConnectionObject", tagCLSCTX.CLSCTX_LOCAL_SERVER, "", "Demo");
+            var manager = new ConnectionManagerClass();
+            c.TargetAddress = "1.1.102";
+            c.Open2(manager.GetDefaultConnection().guidEdi, manager.GetDefaultConnection().Parameters);
+            new MemoryAccessClass { Connection = (IConnection)c }.Write(0, "6 33 49 16 0");
+            Assert.Equal(CompleteStatus.Success, Download("1.1.102", 6, frm.GetDownloadData()));
+        }
+
+        [Fact]
+        public void IrCodeIsSavedAndDownloaded()
+        {
+            int id = Device("1.1.103", "IR Learner 20");
+            var frm = new FrmIRLearner(20, id, "1.1.103", "IR Learner 20", "r", Grid());
+            Assert.True(frm.AddCode(0, 5, "TV on", "01 02 03 04 05 06 07 08 09 0A 0B 0C 0D"));
+            Assert.True(frm.SaveCodes());
+            var codes = new FrmIRLearner(20, id, "1.1.103", "IR Learner 20", "r", Grid()).GridCodes();
+            Assert.Equal(5, codes[0].ID);
+            Assert.Equal("TV on", codes[0].Remark);
+
+            byte[] data = frm.GetDownloadData();
+            Assert.Equal(CompleteStatus.Success, Download("1.1.103", 20, data));
+            int last = (data.Length - 1) / 12 * 12;
+            Assert.Equal(data[last], ReadMemory("1.1.103", 0, 1)[0]);
+        }
+
+        [Fact]
+        public void DaliEditorSavesGroupAddressesAndReadsTheGateway()
+        {
+            SimulatedLine.AddDaliGateway("2/0/1", "2/0/2");
+            int id = Device("1.1.104", "DALI Gateway 02");
+            Assert.True(DeviceInfo.AlterDALIGroupAddress("2/0/1", "2/0/2", id));
+            var frm = new frmDALI(2, id, "1.1.104", "DALI Gateway 02", "r", Grid());
+            Assert.Equal("2/0/1", frm.DL.Requeststring);
+            Assert.True(frm.SaveDevice());
+            Assert.True(frm.DL.readAddressInfoAsUSB());
+            Assert.True(frm.DL.addressinfo[7].IsExsit);
+            Assert.False(frm.DL.addressinfo[8].IsExsit);
+        }
+
+        private static DALI Gateway(string req, string resp)
+        {
+            SimulatedLine.AddDaliGateway(req, resp);
+            return new DALI { Requeststring = req, Responsestring = resp };
+        }
+
+        private static bool WaitFor(Func<bool> flag)
+        {
+            for (int i = 0; i < 100 && !flag(); i++) Thread.Sleep(50);
+            return flag();
+        }
+
+        [Fact]
+        public void DaliAddressChangeIsAnswered()
+        {
+            DALI dl = Gateway("2/1/1", "2/1/2");
+            PublicVariable.IsAddressManageSuccess = false;
+            dl._ptrGroupDataTransfer.Write(dl.Requeststring, Priority.Priority_Low, 6, false, "0 2 255 255 3 20 0 0 0 0 0 0 0 0");
+            Assert.True(WaitFor(() => PublicVariable.IsAddressManageSuccess));
+            Assert.True(dl.readAddressInfoAsUSB());
+            Assert.True(dl.addressinfo[20].IsExsit);
+            Assert.False(dl.addressinfo[3].IsExsit);
+        }
+
+        [Fact]
+        public void DaliLevelChangeIsAnswered()
+        {
+            DALI dl = Gateway("2/2/1", "2/2/2");
+            PublicVariable.IsModifyMaxLevelSuccess = false;
+            dl._ptrGroupDataTransfer.Write(dl.Requeststring, Priority.Priority_Low, 6, false, "0 37 255 255 1 4 200 0 0 0 0 0 0 0");
+            Assert.True(WaitFor(() => PublicVariable.IsModifyMaxLevelSuccess));
+            Assert.True(dl.readAddressInfoAsUSB());
+            Assert.Equal(200, dl.addressinfo[4].MAX_LEVEL_POS);
+        }
+
+        [Fact]
+        public void DaliGroupMembershipIsWritten()
+        {
+            DALI dl = Gateway("2/3/1", "2/3/2");
+            Assert.True(dl.readAddressInfoAsUSB());
+            dl.addressinfo[2].GroupInclude[5] = 1;
+            Assert.True(dl.DownInfotoDALIasUSB());
+            var check = new DALI { Requeststring = "2/3/1", Responsestring = "2/3/2" };
+            Assert.True(check.readAddressInfoAsUSB());
+            Assert.Equal(1, check.addressinfo[2].GroupInclude[5]);
+            Assert.Equal(0, check.addressinfo[2].GroupInclude[4]);
+        }
+
+        [Fact]
+        public void DaliSceneIsUploaded()
+        {
+            DALI dl = Gateway("2/4/1", "2/4/2");
+            Assert.True(dl.readAddressInfoAsUSB());
+            DALI.SceneInfo scene = dl.addressinfo[1].mySceneInfo[3];
+            scene.ScenePercent = 150;
+            scene.isSaveScenePercent = true;
+            Assert.True(dl.WriteSceneInfo());
+            var check = new DALI { Requeststring = "2/4/1", Responsestring = "2/4/2" };
+            Assert.True(check.readAddressInfoAsUSB());
+            Assert.True(check.DownloadSceneInfo());
+            Assert.Equal(150, check.addressinfo[1].mySceneInfo[3].ScenePercent);
+        }
+    }
+}

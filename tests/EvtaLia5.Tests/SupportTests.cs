@@ -1,0 +1,87 @@
+using System;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using EIBA.Interop.Falcon;
+using EvtaLia._5;
+using Xunit;
+
+namespace EvtaLia5.Tests
+{
+    public class SupportTests
+    {
+        [Fact]
+        public void LanguageIdWrittenBySwitchIsReadBackAtStart()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".ini");
+            try
+            {
+                PublicVariable.iniDefault = new IniReaderWriter(file);
+                // what FrmMain.tsmiEnglish_Click / tsmiChinese_Click write
+                PublicVariable.iniDefault.WriteValue("Language", "LanguageID", "0");
+                PublicFunction.ReadProgramNameAndVersion();
+                Assert.Equal(PublicVariable.constEnglish, PublicVariable.ProgramLanguage);
+
+                PublicVariable.iniDefault.WriteValue("Language", "LanguageID", "1");
+                PublicFunction.ReadProgramNameAndVersion();
+                Assert.Equal(PublicVariable.constChanese, PublicVariable.ProgramLanguage);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void ReadLanguagePutsTheIniCaptionOnTheFormsControl()
+        {
+            // Localization reads Language\Eng.ini under the program (here: test output) folder, section = form name, key = control name
+            new IniReaderWriter(AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\', '/') + "\\Language\\Eng.ini").WriteValue("SupportTestForm", "btnOk", "Confirm");
+            PublicVariable.ProgramLanguage = PublicVariable.constEnglish;
+            using (Form frm = new Form { Name = "SupportTestForm" })
+            {
+                Panel pnl = new Panel();
+                Button btn = new Button { Name = "btnOk", Text = "OK" };
+                pnl.Controls.Add(btn);
+                frm.Controls.Add(pnl);
+                Localization.ReadLanguage(frm);
+                Assert.Equal("Confirm", btn.Text);
+            }
+        }
+
+        [Fact]
+        public void DaliAddressChangeReplySetsTheSuccessFlag()
+        {
+            SimulatedLine.AddDaliGateway("1/0/21", "1/0/22");
+            DALI dl = new DALI { Requeststring = "1/0/21", Responsestring = "1/0/22" };
+            PublicVariable.IsAddressManageSuccess = false;
+            // the telegram FrmChangeAddress sends: move short address 3 to the free address 40
+            dl._ptrGroupDataTransfer.Write(dl.Requeststring, Priority.PriorityLow, 6, false, "0 2 255 255 3 40 00 00 00 00 00 00 00 00");
+            DateTime start = DateTime.Now;
+            while (!PublicVariable.IsAddressManageSuccess && (DateTime.Now - start).TotalSeconds < 5)
+                Thread.Sleep(10);
+            Assert.True(PublicVariable.IsAddressManageSuccess);
+
+            // the gateway now reports 40 present and 3 free
+            PublicVariable.calculationWorker = null;
+            Assert.True(dl.readAddressInfoAsUSB());
+            Assert.True(dl.addressinfo[40].IsExsit);
+            Assert.False(dl.addressinfo[3].IsExsit);
+            // DALI.Dimming saves the model with Json.NET; the link object stays out
+            Assert.DoesNotContain("_ptrGroupDataTransfer", Newtonsoft.Json.JsonConvert.SerializeObject(dl));
+        }
+
+        [Fact]
+        public void MemoryReadFillsDeviceInfoAndMode()
+        {
+            PublicVariable.calculationWorker = null;
+            MemorryReadAndWrite rw = new MemorryReadAndWrite();
+            Assert.True(rw.Run("1.1.9", 6, 1));
+            Assert.True(PublicVariable.isReadUpgradeDeviceInfoSuccess);
+            Assert.Equal("DALI-GW", PublicVariable.UpgradeDeviceInfoTmp.strProductType);
+            Assert.True(rw.Run("1.1.9", 9, 0));
+            Assert.True(rw.Run("1.1.9", 10, 0));
+            Assert.Equal("Boot", PublicVariable.strCurMode);
+        }
+    }
+}
