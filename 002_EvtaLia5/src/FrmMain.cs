@@ -220,17 +220,21 @@ namespace EvtaLia._5
             {
                 string file1 = Application.StartupPath;
                 // The .inf file in the program folder is copied into this Falcon directory only
-                // when it is absent there; an existing file is never overwritten. If the copy
-                // throws, the catch also skips the skin and interface setup below.
+                // when it is absent there; an existing file is never overwritten. A failed copy
+                // (no such folder, no write rights) does not skip the skin and interface setup below.
                 string file2 = "C:\\Program Files (x86)\\Common Files\\EIBA sc\\Falcon\\USB";//Falcon安装目录下USB目录中
                 string file3 = "Oci702.inf";
                 string srcPath = System.IO.Path.Combine(file1, file3);
                 string destPath = System.IO.Path.Combine(file2, file3);
 
-                if (!System.IO.File.Exists(destPath))
+                try
                 {
-                    System.IO.File.Copy(srcPath, destPath);
+                    if (!System.IO.File.Exists(destPath))
+                    {
+                        System.IO.File.Copy(srcPath, destPath);
+                    }
                 }
+                catch { }
 
                 // SetSkin blanks the system-menu captions whenever a skin file is chosen. This
                 // second SetSkinTest call reads them back from the language file, so it must stay

@@ -1020,8 +1020,8 @@ namespace EvtaLia._5
                     if (File.Exists(saveFileDialog1.FileName.ToString()))
                         File.Delete(saveFileDialog1.FileName.ToString());
                     string fileAllName = saveFileDialog1.FileName.ToString();
-                    string fileName = fileAllName.Substring(fileAllName.LastIndexOf("\\") + 1);
-                    string loc = fileAllName.Substring(0, fileAllName.LastIndexOf("\\"));
+                    string fileName = Path.GetFileName(fileAllName);
+                    string loc = Path.GetDirectoryName(fileAllName);
                     Cursor.Current = Cursors.WaitCursor;
                     DataTable curTable = ExcelHelp.GetDgvToTable(dgvListA);
                     ExcelHelp.StreamExport(curTable, fileName, loc);
