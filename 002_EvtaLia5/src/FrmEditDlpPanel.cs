@@ -132,7 +132,7 @@ namespace EvtaLia._5
         private void LoadBagList()
         {
             cbBag.Items.Clear();
-            OleDbDataReader odr = OledbHelper.ExecuteReader("select ID,Address from BagLink where BagType=@BagType order by ID", OledbHelper.DbDataConnString, new OleDbParameter("@BagType", 0));
+            OleDbDataReader odr = OledbHelper.ExecuteReader("select ID,Address from BagLink where BagType=@BagType order by ID", OledbHelper.DbDataConnString, new OleDbParameter("@BagType", (object)0));
             while (odr.Read()) cbBag.Items.Add(odr.GetValue(0) + ":" + odr.GetValue(1));
             odr.Close();
         }

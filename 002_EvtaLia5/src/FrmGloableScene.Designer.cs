@@ -670,6 +670,8 @@ namespace EvtaLia._5
             // 
             this.imgs.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imgs.ImageStream")));
             this.imgs.TransparentColor = System.Drawing.Color.Transparent;
+            // The resx has none of these images (missing art): blank placeholders in their place.
+            if (this.imgs.Images.Count == 0) this.imgs.Images.AddRange(new System.Drawing.Image[] { new System.Drawing.Bitmap(16, 16), new System.Drawing.Bitmap(16, 16) });
             this.imgs.Images.SetKeyName(0, "1460384900_checked-green-rounded-01.png");
             this.imgs.Images.SetKeyName(1, "1460441652_Block.png");
             // 

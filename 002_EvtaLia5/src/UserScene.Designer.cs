@@ -230,6 +230,8 @@ namespace EvtaLia._5
             // 
             this.img.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("img.ImageStream")));
             this.img.TransparentColor = System.Drawing.Color.Transparent;
+            // The resx has none of these images (missing art): blank placeholders in their place.
+            if (this.img.Images.Count == 0) this.img.Images.AddRange(new System.Drawing.Image[] { new System.Drawing.Bitmap(16, 16), new System.Drawing.Bitmap(16, 16) });
             this.img.Images.SetKeyName(0, "0");
             this.img.Images.SetKeyName(1, "iconfinder_Energy_Energy_Bulb_Lamp_Electric_Light_3911242.png");
             // 

@@ -44,7 +44,10 @@ namespace EvtaLia5.Tests
             knx.ProgressChanged += e => { };
             knx.DownloadResult += e => { result = e.Result; done.Set(); };
             knx.DownloadInfoToDevice(0, address, data, null, 0x0E57, 0, type, null);
-            Assert.True(done.Wait(60000));
+            // The editor made this thread a WinForms thread: the worker posts its result to its message loop.
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            while (!done.IsSet && watch.ElapsedMilliseconds < 5000) { Application.DoEvents(); Thread.Sleep(5); }
+            Assert.True(done.IsSet);
             return result;
         }
 
