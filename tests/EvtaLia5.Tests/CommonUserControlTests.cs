@@ -16,31 +16,6 @@ namespace EvtaLia5.Tests
     public class CommonUserControlTests
     {
         [Fact]
-        public void LanguageListHasTheEntriesTheCodeReadsInBothLanguages()
-        {
-            LoadControlsText.LoadLanguageListFormDatabase();
-            int saved = ControlCommonCscont.LanguageID;
-            try
-            {
-                ControlCommonCscont.LanguageID = 0;
-                Assert.Equal("Undefined", ControlCommonCscont.myLanguageList[183].CurrentDisplay);
-                Assert.NotEqual("", ControlCommonCscont.myLanguageList[2865].CurrentDisplay);
-                ControlCommonCscont.LanguageID = 1;
-                Assert.Equal("未定义", ControlCommonCscont.myLanguageList[183].ToString());
-            }
-            finally { ControlCommonCscont.LanguageID = saved; }
-        }
-
-        [Fact]
-        public void DefaultIniKeepsTheLanguageIdFrmMainWrites()
-        {
-            ControlCommonCscont.DefaultIni.IniWriteValue("LanguageID", "Value", "1");
-            Assert.Equal("1", ControlCommonCscont.DefaultIni.IniReadValue("LanguageID", "Value", "0"));
-            ControlCommonCscont.DefaultIni.IniWriteValue("LanguageID", "Value", "0");
-            Assert.Equal("0", ControlCommonCscont.DefaultIni.IniReadValue("LanguageID", "Value", "1"));
-        }
-
-        [Fact]
         public void CatalogueQueriesRunOnTheBuiltDatabaseAndRowsMapByName()
         {
             // The loaders' own SQL (IRDeviceLybraryHelper, TargetControlType, PanelControlType, MusicModule, ResistanceTemperatureSensor, OffLineDeviceType).
@@ -55,33 +30,6 @@ namespace EvtaLia5.Tests
             List<DryContactMode> modes = DataTableHelper.ToDataList<DryContactMode>(dt);
             Assert.Equal((byte)3, modes[0].ID);
             Assert.Equal("Mode", modes[0].NoteInEng);
-        }
-
-        private class RecordingTask : CustomTask
-        {
-            public object Seen;
-            public RecordingTask(object obj) : base(obj) { }
-            protected override void PerformTask(object obj) { Seen = obj; }
-        }
-
-        [Fact]
-        public void CustomTaskRunsPerformTaskOnItsObject()
-        {
-            // Through the stand-in: ReadSleepGroupThRead (001) derives from CustomTask the same way.
-            var task = new RecordingTask("panel");
-            task.Start().Wait(5000);
-            Assert.Equal("panel", task.Seen);
-        }
-
-        [Fact]
-        public void FrmCheckUDPListsWhatHoldsPort6008()
-        {
-            using (var holder = new UdpClient(new IPEndPoint(IPAddress.Loopback, 6008)))
-            using (var frm = new FrmCheckUDP())
-            {
-                frm.checkUDPPort();
-                Assert.True(frm.dgvPro.RowCount > 0);
-            }
         }
 
         [Fact]

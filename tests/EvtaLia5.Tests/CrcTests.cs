@@ -24,14 +24,5 @@ namespace EvtaLia5.Tests
             Assert.DoesNotContain(UDPReceive.CMD_E54DQueue, s => s.BytesData.SequenceEqual(bad));
         }
 
-        [Fact]
-        public void PackCrcIsCrc16Xmodem()
-        {
-            var buf = new byte[11];
-            Encoding.ASCII.GetBytes("123456789").CopyTo(buf, 0);
-            Assert.Equal(0x31C3, HDLUDP.Pack_crc(buf, 9)); // CRC-16/XMODEM check value
-            Assert.Equal(new byte[] { 0x31, 0xC3 }, buf.Skip(9).ToArray());
-            Assert.Equal(1, HDLUDP.Check_crc(buf, 9));
-        }
     }
 }

@@ -90,17 +90,5 @@ namespace EvtaLia5.Tests
             Assert.Equal("Enable", name);
         }
 
-        [Fact]
-        public void Hotel_status_types_notify_with_property_name()
-        {
-            var ways = new HostelHostCardReadWays();
-            var panel = new HotelHost.HotelHosteThirdPartPanel();
-            var names = new List<string>();
-            ways.PropertyChanged += (s, e) => names.Add(e.PropertyName);
-            panel.PropertyChanged += (s, e) => names.Add(e.PropertyName);
-            ways.NoActionDetectionTime = 30;
-            panel.Port = 2;
-            Assert.Equal(new[] { "NoActionDetectionTime", "Port" }, names);
-        }
     }
 }

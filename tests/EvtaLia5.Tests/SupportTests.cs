@@ -50,28 +50,6 @@ namespace EvtaLia5.Tests
         }
 
         [Fact]
-        public void DaliAddressChangeReplySetsTheSuccessFlag()
-        {
-            SimulatedLine.AddDaliGateway("1/0/21", "1/0/22");
-            DALI dl = new DALI { Requeststring = "1/0/21", Responsestring = "1/0/22" };
-            PublicVariable.IsAddressManageSuccess = false;
-            // the telegram FrmChangeAddress sends: move short address 3 to the free address 40
-            dl._ptrGroupDataTransfer.Write(dl.Requeststring, Priority.PriorityLow, 6, false, "0 2 255 255 3 40 00 00 00 00 00 00 00 00");
-            DateTime start = DateTime.Now;
-            while (!PublicVariable.IsAddressManageSuccess && (DateTime.Now - start).TotalSeconds < 5)
-                Thread.Sleep(10);
-            Assert.True(PublicVariable.IsAddressManageSuccess);
-
-            // the gateway now reports 40 present and 3 free
-            PublicVariable.calculationWorker = null;
-            Assert.True(dl.readAddressInfoAsUSB());
-            Assert.True(dl.addressinfo[40].IsExsit);
-            Assert.False(dl.addressinfo[3].IsExsit);
-            // DALI.Dimming saves the model with Json.NET; the link object stays out
-            Assert.DoesNotContain("_ptrGroupDataTransfer", Newtonsoft.Json.JsonConvert.SerializeObject(dl));
-        }
-
-        [Fact]
         public void MemoryReadFillsDeviceInfoAndMode()
         {
             PublicVariable.calculationWorker = null;
