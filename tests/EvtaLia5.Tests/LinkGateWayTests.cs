@@ -12,7 +12,7 @@ namespace EvtaLia5.Tests
     public class LinkGateWayTests
     {
         [Fact]
-        public async Task ModifyNetworkInfoSendsOnlyTheChangedIpToTheGatewayAndFollowsIt()
+        public void ModifyNetworkInfoSendsOnlyTheChangedIpToTheGatewayAndFollowsIt()
         {
             var gate = new GateWayCommon();
             gate.objects.device_mac = "AABBCCDDEEFF";
@@ -52,7 +52,8 @@ namespace EvtaLia5.Tests
                     form.Controls["txtIP"].Text = "127.0.0.2";
                     Assert.True(form.SaveInfo());
                 }
-                string sent = await fake;
+                Assert.True(fake.Wait(10000), "the gateway got no edit message");
+                string sent = fake.Result;
                 Assert.Contains("Topic:/user/AABBCCDDEEFF/custom/gateway/edit", sent);
                 Assert.Contains("\"ip_address\":\"127.0.0.2\"", sent);
                 Assert.DoesNotContain("netmask", sent);
