@@ -57,7 +57,7 @@ namespace EvtaLia._5
             for (int i = 0; i < 64; i++)
                 addressinfo.Add(new AddressInfo((byte)i));
             for (int i = 0; i < 16; i++)
-                myGroupInfoList.Add(new GroupInfo((byte)i));
+                myGroupInfoList.Add(new GroupInfo((byte)(i + 1)));
         }
 
         /// <summary>

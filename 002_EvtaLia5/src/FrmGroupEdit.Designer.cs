@@ -95,6 +95,84 @@ namespace EvtaLia._5
             isOpen = false;
         }
 
+        /// <summary>
+        /// 16个组按钮的单击：选中该组（pnlA0_Click的组版本），地址的+/-按钮改为编辑该组成员，
+        /// 再按输出/调光模式开关该组或打开调光窗口；图片由OutPutClickState或returnFilckerStatue画出。
+        /// </summary>
+        private void pnlG0_Click(object sender, EventArgs e)
+        {
+            // pnlG0_MouseDown has already shown the lock notice for this press.
+            if (isLock) return;
+            try
+            {
+                int id = Convert.ToInt32((sender as Button).Tag);
+                // Flicker bookkeeping as in pnlA0_Click: a second click on the same group stops it.
+                if (!isStopFlicker)
+                {
+                    isStopFlicker = (GroupID == id);
+                    isChangedAddresWhenFlicker = !isStopFlicker;
+                    if (!isStopFlicker && isSelectDevice) SelAddressBeforFlicker = SelAddressTag;
+                    else if (!isStopFlicker && isSelectGroup) SelAddressBeforFlicker = GroupID;
+                }
+                else
+                {
+                    isStopTimer = false;
+                    isStopFlicker = false;
+                }
+                if (isSelectDevice)
+                {
+                    isSelDeviceOrGroupBeforClick = 1;
+                    isStopFlicker = false;
+                    isChangedAddresWhenFlicker = true;
+                }
+                else if (isSelectGroup)
+                    isSelDeviceOrGroupBeforClick = 2;
+                if (ReFlicker)
+                {
+                    isStopFlicker = false;
+                    isStopTimer = false;
+                    ReFlicker = false;
+                }
+                if (isCloseOthers)
+                    broacaseAll(0);
+                btnClearGroup.Enabled = true;
+                GroupID = id;
+                isSelectGroup = true;
+                isSelectDevice = false;
+                // 地址的+/-按钮（btnA0_Click）编辑本组成员；组的+/-按钮只属于选中的地址
+                for (int i = 0; i < 64; i++)
+                {
+                    Button btntmp = this.Controls.Find("btnA" + i, true)[0] as Button;
+                    btntmp.Visible = DL.addressinfo[i].IsExsit;
+                    btntmp.Text = PublicVariable.groupAddressInfo[GroupID, i] == 1 ? "-" : "+";
+                }
+                for (int i = 0; i < 16; i++)
+                    this.Controls.Find("btnG" + i, true)[0].Visible = false;
+                GetCurrentClick();
+                showDgv();
+                // As TurnOnAndOffAddress: an off group is sent the cbMax level, an on group the cbMin level.
+                if (!isChooseDimming)
+                    GroupOutput_Click(PublicVariable.DALIGroupStatue[GroupID] == 0 ? 1 : 0);
+                OutPutClickState();
+                if (isFlicker)
+                    returnFilckerStatue();
+                if (isStopFlicker && isFlicker)
+                {
+                    twinkleForUSB(2, Convert.ToByte(GroupID));
+                    SelAddressBeforFlicker = GroupID;
+                }
+                if (isChooseDimming)
+                {
+                    DALI.GroupInfo g = DL.myGroupInfoList.Find(p => p.ID == GroupID + 1);
+                    new FrmDALIDimming(DeviceType, DeviceIndex, null, DL, GroupID, null, g, 2).ShowDialog();
+                }
+            }
+            catch (Exception ex)
+            {
+                System.Diagnostics.Debug.WriteLine(ex.ToString());
+            }
+        }
+
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
@@ -209,6 +287,7 @@ namespace EvtaLia._5
                 int x = i % 4 * 70, y = i / 4 * 60;
                 Button pnl = new Button { Name = "pnlG" + i, Tag = i, Text = "G" + (i + 1), Location = new Point(x + 16, y), Size = new Size(48, 48),
                     FlatStyle = FlatStyle.Flat, ImageAlign = ContentAlignment.TopCenter, TextAlign = ContentAlignment.BottomCenter, AllowDrop = true };
+                pnl.Click += new EventHandler(this.pnlG0_Click);
                 pnl.MouseDown += new MouseEventHandler(this.pnlG0_MouseDown);
                 pnl.DragEnter += new DragEventHandler(this.pnlG0_DragEnter);
                 pnl.DragDrop += new DragEventHandler(this.pnlG0_DragDrop);
@@ -288,12 +367,16 @@ namespace EvtaLia._5
         /// <summary>
         /// The form's files load their pictures with Image.FromFile(Application.StartupPath + "\\N.png");
         /// libgdiplus under Mono opens a path as it is given, so the separator is mended here first.
+        /// When the form is hosted by another program (the tests), the pictures are taken from beside this assembly.
         /// </summary>
         private static class Image
         {
             public static System.Drawing.Image FromFile(string path)
             {
-                return System.Drawing.Image.FromFile(path.Replace('\\', System.IO.Path.DirectorySeparatorChar));
+                path = path.Replace('\\', System.IO.Path.DirectorySeparatorChar);
+                if (!System.IO.File.Exists(path))
+                    path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(FrmGroupEdit).Assembly.Location), System.IO.Path.GetFileName(path));
+                return System.Drawing.Image.FromFile(path);
             }
         }
 

@@ -171,6 +171,27 @@ namespace EvtaLia5.Tests
         }
 
         [Fact]
+        public void DaliGroupIsSelectedAndSwitchedOn()
+        {
+            PublicVariable.iniOthers = new IniReaderWriter(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "forms-no-language.ini"));
+            DALI dl = Gateway("2/5/1", "2/5/2");
+            Assert.True(dl.readAddressInfoAsUSB());
+            dl.addressinfo[3].GroupInclude[6] = 1;
+            Assert.True(dl.DownInfotoDALIasUSB());
+            Assert.True(dl.readAddressInfoAsUSB());
+            using (var frm = new FrmGroupEdit(dl, 2, 0, "1.1.105", null))
+            {
+                frm.Show();
+                ((Button)frm.Controls.Find("pnlG6", true)[0]).PerformClick();
+                Assert.Equal("-", frm.Controls.Find("btnA3", true)[0].Text);
+                ((ToolStrip)frm.Controls.Find("tsMain", true)[0]).Items["tsl1"].PerformClick();
+            }
+            var check = new DALI { Requeststring = "2/5/1", Responsestring = "2/5/2" };
+            Assert.True(WaitFor(() => check.readAddressInfoAsUSB() && check.addressinfo[3].bytPercent > 0));
+            Assert.Equal(0, check.addressinfo[4].bytPercent);
+        }
+
+        [Fact]
         public void DaliSceneIsUploaded()
         {
             DALI dl = Gateway("2/4/1", "2/4/2");
