@@ -77,16 +77,7 @@ namespace EvtaLia._5
         {
             ClassCreatorClass creator = new ClassCreatorClass();
             IConnectionCustom conn = (IConnectionCustom)creator.CreateInstanceLic("Falcon.ConnectionObject", tagCLSCTX.CLSCTX_LOCAL_SERVER, "", "Demo");
-            IConnectionManager manager = new ConnectionManagerClass();
-            FalconConnection falcon = manager.GetDefaultConnection();
-            for (int i = 0; i < manager.Count; i++)
-            {
-                if (KnxFalconCommunicate.strInterface == manager.Item(i).Name)
-                {
-                    falcon = manager.Item(i);
-                    break;
-                }
-            }
+            FalconConnection falcon = MemorryReadAndWrite.ChosenInterface();
             if (conn.Open2(falcon.guidEdi, falcon.Parameters) != DeviceOpenError.DOE_ok)
                 throw new InvalidOperationException("KNX interface \"" + falcon.Name + "\" cannot be opened");
             IGroupDataTransfer transfer = new GroupDataTransferClass();

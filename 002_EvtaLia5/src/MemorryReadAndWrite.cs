@@ -151,21 +151,26 @@ namespace EvtaLia._5
         internal static IConnectionCustom3 OpenConnection(string address, ConnectionMode mode)
         {
             IConnectionCustom3 conn = (IConnectionCustom3)new ClassCreatorClass().CreateInstanceLic("Falcon.ConnectionObject", tagCLSCTX.CLSCTX_LOCAL_SERVER, "", "Demo");
-            IConnectionManager manager = new ConnectionManagerClass();
-            FalconConnection falcon = manager.GetDefaultConnection();
-            for (int i = 0; i < manager.Count; i++)
-            {
-                if (KnxFalconCommunicate.strInterface == manager.Item(i).Name)
-                {
-                    falcon = manager.Item(i);
-                    break;
-                }
-            }
+            FalconConnection falcon = ChosenInterface();
             conn.Mode = mode;
             conn.TargetAddress = address;
             if (conn.Open2(falcon.guidEdi, falcon.Parameters) != DeviceOpenError.DOE_ok)
                 throw new InvalidOperationException("KNX interface \"" + falcon.Name + "\" cannot be opened");
             return conn;
+        }
+
+        /// <summary>
+        /// 当前选择的接口：KnxFalconCommunicate.strInterface，否则默认接口
+        /// </summary>
+        internal static FalconConnection ChosenInterface()
+        {
+            IConnectionManager manager = new ConnectionManagerClass();
+            for (int i = 0; i < manager.Count; i++)
+            {
+                if (KnxFalconCommunicate.strInterface == manager.Item(i).Name)
+                    return manager.Item(i);
+            }
+            return manager.GetDefaultConnection();
         }
 
         internal static void Release(object obj)
