@@ -68,7 +68,7 @@ namespace DeviceCommon
 
         private static int Unknown(string name)
         {
-            throw new NotSupportedException("The bus command " + name + " is not known.");
+            throw UnknownBusCommand.For("RENVETOWriteCMD." + name);
         }
     }
 }

@@ -349,11 +349,6 @@ namespace DeviceCommon
         #endregion
 
         #region 查找
-        public static DeviceBasic GetDeviceBySubnetIDAndDeviceID(byte SubnetID, byte DeviceID, ProjectStruct Project, Guid deviceguid)
-        {
-            return CommonFunction.GetDeviceBySubnetIDAndDeviceID(SubnetID, DeviceID, Project, deviceguid);
-        }
-
         //本设备所有功能块 (公共字段/属性中的 FunctionBasic 及其集合)
         protected IEnumerable<FunctionBasic> GetAllFunctionBasic()
         {

@@ -11,8 +11,6 @@ using System.Linq;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Windows.Forms;
-using Shared.Library;
-using Shared.Library.DaliSchedule;
 using TEST = System.Windows.Forms;
 
 namespace DeviceCommon

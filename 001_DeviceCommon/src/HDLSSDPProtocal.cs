@@ -6,20 +6,20 @@ namespace DeviceCommon
     {
         /// <summary>
         /// 总线操作码（回复为操作码+1）。代码中只给出了E000公共读目标命令（ButtonBasic）；
-        /// 其余的数值代码中没有出现，暂为0（未知），需按协议文档填写。
+        /// 其余的数值代码中没有出现：取用时抛出 NotSupportedException，而不发送猜测的命令。
         /// </summary>
-        public enum UDPCmd
+        public static class UDPCmd
         {
-            SetQueryButtonLogic = 0xE000,//读按键目标（E000公共命令）
-            QueryOutputButtonLogic = 0,
-            QueryOutputButton20Logic = 0,
-            SetOutputButtonLogic = 0,
-            SetOutputButton20Logic = 0,
-            SetQueryProductRemark = 0,
-            SetQueryKeyDownDelay = 0,
-            KeyNameReadCMD = 0,
-            ModuleSoundAndLightWhenDoorbellCallCountMinRange = 0,
-            ModuleDryContactSetMode = 0,
+            public const int SetQueryButtonLogic = 0xE000;//读按键目标（E000公共命令）
+            public static int QueryOutputButtonLogic => throw UnknownBusCommand.For("UDPCmd.QueryOutputButtonLogic");
+            public static int QueryOutputButton20Logic => throw UnknownBusCommand.For("UDPCmd.QueryOutputButton20Logic");
+            public static int SetOutputButtonLogic => throw UnknownBusCommand.For("UDPCmd.SetOutputButtonLogic");
+            public static int SetOutputButton20Logic => throw UnknownBusCommand.For("UDPCmd.SetOutputButton20Logic");
+            public static int SetQueryProductRemark => throw UnknownBusCommand.For("UDPCmd.SetQueryProductRemark");
+            public static int SetQueryKeyDownDelay => throw UnknownBusCommand.For("UDPCmd.SetQueryKeyDownDelay");
+            public static int KeyNameReadCMD => throw UnknownBusCommand.For("UDPCmd.KeyNameReadCMD");
+            public static int ModuleSoundAndLightWhenDoorbellCallCountMinRange => throw UnknownBusCommand.For("UDPCmd.ModuleSoundAndLightWhenDoorbellCallCountMinRange");
+            public static int ModuleDryContactSetMode => throw UnknownBusCommand.For("UDPCmd.ModuleDryContactSetMode");
         }
     }
 

@@ -134,8 +134,3 @@ namespace Shared
         public List<Common> GlobalSceneDeviceList { get; set; }
     }
 }
-
-// GateWayCommon.8.cs imports these namespaces without using anything from them; a namespace must hold a
-// type to be visible from another assembly.
-namespace Shared.Library { internal static class NamespaceMarker { } }
-namespace Shared.Library.DaliSchedule { internal static class NamespaceMarker { } }

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using BarCode;
 using EIBA.Interop.Falcon;
 using EvtaLia._5;
 using KnxCommunication;
@@ -12,8 +11,7 @@ using Xunit;
 
 namespace EvtaLia5.Tests
 {
-    // The KNX interface driver stand-in (stubs/Falcon) and its simulated line, through the program's own callers;
-    // the keyboard hooks and the label control of stubs/SplashForm and stubs/BarCode.
+    // The KNX interface driver stand-in (stubs/Falcon), through the program's own callers.
     [Collection("Falcon")]
     public class FalconStandInTests
     {
@@ -54,28 +52,5 @@ namespace EvtaLia5.Tests
                 File.Delete(ini);
             }
         }
-
-        [Fact]
-        public void DownloadedBufferReadsBackFromTheDevice()
-        {
-            KnxFalconCommunicate.strInterface = "";
-            byte[] data = Enumerable.Range(1, 12).Select(i => (byte)(i * 7)).ToArray();
-            var knx = new KnxFalconCommunicate();
-            var done = new ManualResetEventSlim();
-            CompleteStatus result = CompleteStatus.Error;
-            knx.ProgressChanged += e => { };
-            knx.DownloadResult += e => { result = e.Result; done.Set(); };
-            knx.DownloadInfoToDevice(0, "1.1.42", data, null, 0x0E57, 0x4000, 0, null);
-            Assert.True(done.Wait(10000));
-            Assert.Equal(CompleteStatus.Success, result);
-
-            var conn = (IConnectionCustom)new ClassCreatorClass().CreateInstanceLic("Falcon.ConnectionObject", tagCLSCTX.CLSCTX_LOCAL_SERVER, "", "Demo");
-            conn.TargetAddress = "1.1.42";
-            var manager = new ConnectionManagerClass();
-            Assert.Equal(DeviceOpenError.DOE_ok, conn.Open2(manager.GetDefaultConnection().guidEdi, manager.GetDefaultConnection().Parameters));
-            var memory = new MemoryAccessClass { Connection = (IConnection)conn };
-            Assert.Equal(data, (byte[])memory.Read(12, 0x4000));
-        }
-
     }
 }

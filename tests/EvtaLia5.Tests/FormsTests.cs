@@ -19,10 +19,6 @@ namespace EvtaLia5.Tests
         {
             // Language texts are not needed here; an absent file reads as "".
             PublicVariable.iniOthers = new IniReaderWriter(Path.Combine(Path.GetTempPath(), "forms-no-language.ini"));
-            // Application.StartupPath is the test host's folder; the schema files sit beside this assembly.
-            string dir = Path.GetDirectoryName(typeof(FormsTests).Assembly.Location);
-            OledbHelper.DbConnString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Path.Combine(dir, "DataBase", "Catalogue.mdb");
-            OledbHelper.DbDataConnString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Path.Combine(dir, "DataBase", "DeviceData.mdb");
         }
 
         private static T C<T>(Form f, string name) where T : Control => (T)f.Controls.Find(name, true)[0];

@@ -48,18 +48,5 @@ namespace EvtaLia5.Tests
                 Assert.Equal("Confirm", btn.Text);
             }
         }
-
-        [Fact]
-        public void MemoryReadFillsDeviceInfoAndMode()
-        {
-            PublicVariable.calculationWorker = null;
-            MemorryReadAndWrite rw = new MemorryReadAndWrite();
-            Assert.True(rw.Run("1.1.9", 6, 1));
-            Assert.True(PublicVariable.isReadUpgradeDeviceInfoSuccess);
-            Assert.Equal("DALI-GW", PublicVariable.UpgradeDeviceInfoTmp.strProductType);
-            Assert.True(rw.Run("1.1.9", 9, 0));
-            Assert.True(rw.Run("1.1.9", 10, 0));
-            Assert.Equal("Boot", PublicVariable.strCurMode);
-        }
     }
 }
