@@ -317,6 +317,15 @@ namespace EvtaLia._5
             dgv.Rows.Add(str);
         }
 
+        //--表格中该设备的行（按第4列id），没有时为null
+        public static DataGridViewRow FindDeviceRow(DataGridView dgv, int id)
+        {
+            if (dgv != null)
+                foreach (DataGridViewRow row in dgv.Rows)
+                    if (Convert.ToString(row.Cells[4].Value) == id.ToString()) return row;
+            return null;
+        }
+
         //将数据库中得设备添加至表格
         public static void ReadDeviceListToDatagridView(DataGridView dgv)
         {

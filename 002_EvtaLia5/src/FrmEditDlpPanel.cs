@@ -114,9 +114,8 @@ namespace EvtaLia._5
                 else if (cbPicSet.SelectedIndex == 2) DeviceInfo.AlterPicAddressForMPT3(pic.ButtonMode, cbShowMode.Text, pic.ImageID, pic);
                 else DeviceInfo.AlterPicAddressForMPT(pic.ButtonMode, cbShowMode.Text, pic.ImageID, pic);
             }
-            if (dgvDevice != null)
-                foreach (DataGridViewRow row in dgvDevice.Rows)
-                    if (Convert.ToString(row.Cells[4].Value) == DeviceIndex.ToString()) row.Cells[3].Value = txtRemark.Text;
+            DataGridViewRow row = DeviceInfo.FindDeviceRow(dgvDevice, DeviceIndex);
+            if (row != null) row.Cells[3].Value = txtRemark.Text;
         }
 
         /// <summary>

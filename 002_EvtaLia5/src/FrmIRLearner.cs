@@ -80,9 +80,8 @@ namespace EvtaLia._5
         public bool SaveCodes()
         {
             DeviceInfo.AlterDeviceRemark(txtRemark.Text, DeviceIndex);
-            if (dgvDevice != null)
-                foreach (DataGridViewRow row in dgvDevice.Rows)
-                    if (Convert.ToString(row.Cells[4].Value) == DeviceIndex.ToString()) row.Cells[3].Value = txtRemark.Text;
+            DataGridViewRow row = DeviceInfo.FindDeviceRow(dgvDevice, DeviceIndex);
+            if (row != null) row.Cells[3].Value = txtRemark.Text;
             return IrCodeClass.SaveIRCodeListToDB(GridCodes(), DeviceIndex);
         }
 

@@ -117,9 +117,8 @@ namespace EvtaLia._5
                     new OleDbParameter("@ImagePic", PngBytes((Image)dgvPic[4, i].Value)), new OleDbParameter("@WorkMode", WorkMode),
                     new OleDbParameter("@ImageIndex", Convert.ToInt32(dgvPic[6, i].Value)), new OleDbParameter("@ImagePosition", Convert.ToInt32(dgvPic[1, i].Value)));
             }
-            if (dgvDevice != null)
-                foreach (DataGridViewRow row in dgvDevice.Rows)
-                    if (Convert.ToString(row.Cells[4].Value) == DeviceIndex.ToString()) row.Cells[3].Value = txtRemark.Text;
+            DataGridViewRow row = DeviceInfo.FindDeviceRow(dgvDevice, DeviceIndex);
+            if (row != null) row.Cells[3].Value = txtRemark.Text;
         }
 
         private static byte[] PngBytes(Image img)

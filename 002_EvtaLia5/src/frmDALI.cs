@@ -64,13 +64,12 @@ namespace EvtaLia._5
             DL.Requeststring = txtRequest.Text.Trim();
             DL.Responsestring = txtResponse.Text.Trim();
             bool ok = DeviceInfo.AlterDALIGroupAddress(DL.Requeststring, DL.Responsestring, DeviceIndex);
-            if (dgvDevice != null)
-                foreach (DataGridViewRow row in dgvDevice.Rows)
-                    if (Convert.ToString(row.Cells[4].Value) == DeviceIndex.ToString())
-                    {
-                        row.Cells[1].Value = strAddress;
-                        row.Cells[3].Value = txtRemark.Text;
-                    }
+            DataGridViewRow row = DeviceInfo.FindDeviceRow(dgvDevice, DeviceIndex);
+            if (row != null)
+            {
+                row.Cells[1].Value = strAddress;
+                row.Cells[3].Value = txtRemark.Text;
+            }
             return ok;
         }
 
