@@ -10,7 +10,7 @@ namespace EvtaLia._5.DB.SFactoryDB
     /// </summary>
     public class ProductBatchQuery
     {
-        private static string connectionString = "server=172.16.25.78;Database=renvetoProductCheckDb;user id=sa;pwd=<password>";
+        private static string connectionString = DbConfig.connectionString;
 
         /// <summary>
         /// Creates the batch table. It throws if the table already exists. The column list has no

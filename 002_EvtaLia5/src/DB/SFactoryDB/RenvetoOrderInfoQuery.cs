@@ -10,7 +10,7 @@ namespace EvtaLia._5.DB.SFactoryDB
     /// </summary>
     public class RenvetoOrderInfoQuery
     {
-        private static string connectionString = "server=203.0.113.10;Database=renvetoProductCheckDb;user id=sa;pwd=<password>";
+        private static string connectionString = DbConfig.connectionString;
         public void CreateTable()
         {
             using (SqlConnection connection = new SqlConnection(connectionString))

@@ -8,9 +8,10 @@ namespace EvtaLia._5.DB.SFactoryDB
     public class DbConfig
     {
         /// <summary>
-        /// Used by every log query below to reach the factory SQL Server database.
+        /// Used by every query of the factory SQL Server database: [SFactoryDB] ConnectionString of
+        /// CommunicationMode.ini, or the literal when the key is absent.
         /// </summary>
-        public static readonly string connectionString = @"server=203.0.113.10;Database=renvetoProductCheckDb;user id=sa;pwd=YOUR_PASSWORD";
+        public static readonly string connectionString = PublicVariable.iniDefault?.ReadValue("SFactoryDB", "ConnectionString", null) ?? @"server=203.0.113.10;Database=renvetoProductCheckDb;user id=sa;pwd=YOUR_PASSWORD";
     }
     /// <summary>
     /// One row of the renveto_log table; ActionType 1 marks an error log and 2 an operation log.
