@@ -1,6 +1,6 @@
 -- The factory database renvetoProductCheckDb as the SFactoryDB classes read it: int columns are read with (int),
--- bigint columns with (long). test_status and print_status default to 0, since rows are written without them and
--- findBySn reads both.
+-- bigint columns with (long). test_status, print_status and dcm default to 0, since rows are written without them and
+-- findBySn reads them.
 CREATE TABLE renveto_product_SN (
     id bigint PRIMARY KEY,
     count int,
@@ -20,6 +20,7 @@ CREATE TABLE renveto_product_SN (
     order_id bigint,
     test_status int DEFAULT 0,
     print_status int DEFAULT 0,
+    dcm int DEFAULT 0,
     remark varchar(100)
 );
 CREATE TABLE renveto_order_info (

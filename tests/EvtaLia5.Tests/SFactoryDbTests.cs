@@ -50,8 +50,8 @@ namespace EvtaLia5.Tests
         private static void AddSn(string sn, long serialNo, int status, int testStatus, long orderId)
         {
             using (var connection = new SqlConnection(DbConfig.connectionString))
-            using (var command = new SqlCommand(@"INSERT INTO renveto_product_SN (id, count, sn, serial_no, status, deleted, region, tenant_id, create_time, create_people, modify_time, modify_people, companyNo, order_id, test_status)
-                VALUES (@id, 1, @sn, @serialNo, @status, 0, 20, 20, @id, 'admin', @id, 'admin', 1, @orderId, @testStatus)", connection))
+            using (var command = new SqlCommand(@"INSERT INTO renveto_product_SN (id, count, sn, serial_no, status, deleted, region, tenant_id, create_time, create_people, modify_time, modify_people, companyNo, order_id, test_status, dcm)
+                VALUES (@id, 1, @sn, @serialNo, @status, 0, 20, 20, @id, 'admin', @id, 'admin', 1, @orderId, @testStatus, 1)", connection))
             {
                 command.Parameters.AddWithValue("@id", serialNo);
                 command.Parameters.AddWithValue("@sn", sn);
@@ -85,6 +85,7 @@ namespace EvtaLia5.Tests
         {
             AddSn("30801318810100000201", 0x000100000201, 1, 1, 0);
             Assert.Equal(0, ProductSNQuery.findBySn(1, "30801318810100000201").PrintStatus);
+            Assert.Equal(1, ProductSNQuery.findBySn(1, "30801318810100000201").dcm); // the S panel's customer DCM check
 
             Assert.True(ProductSNQuery.UpdateTestStatus("30801318810100000201", 1, 1));
             Assert.Equal(1, ProductSNQuery.findBySn(1, "30801318810100000201").PrintStatus);

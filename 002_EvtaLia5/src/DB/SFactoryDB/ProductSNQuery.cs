@@ -630,8 +630,8 @@ namespace EvtaLia._5.DB.SFactoryDB
 
         /// <summary>
         /// Returns the first matching row that is not deleted, whatever its status, or null. This
-        /// is the only lookup that also reads test_status and print_status, and both must be
-        /// non-NULL for the casts to succeed.
+        /// is the only lookup that also reads test_status, print_status and the customer dcm the S
+        /// panel checks, and all must be non-NULL for the casts to succeed.
         /// </summary>
         public static ProductSN findBySn(long companyNo,string sn)
         {
@@ -664,6 +664,7 @@ namespace EvtaLia._5.DB.SFactoryDB
                             productSN.CreateTime = (long)reader["create_time"];
                             productSN.TestStatus = (int)reader["test_status"];
                             productSN.PrintStatus = (int)reader["print_status"];
+                            productSN.dcm = (int)reader["dcm"];
                             return productSN;
                         }
                     }
