@@ -4,7 +4,10 @@
 //   <FalconConnections Default="Simulated KNX line">
 //     <Connection Name="Simulated KNX line" Edi="{guid}" Parameters="Line=Simulated;MaxApdu=55" LocalAddress="4607" />
 //     <DaliGateway Request="1/0/1" Response="1/0/2" />
+//     <Memory Device="1.1.20" Address="0" Data="10 33 49 16 2" />
 //   </FalconConnections>
+// A Memory entry presets bytes (decimal) of a device's memory at an address; the default one is an MPTLC (type 14)
+// whose signature the download reads at the catalogue's start address 0.
 // Every connection leads to the same simulated line (SimulatedLine.cs).
 using System;
 using System.Collections.Generic;
@@ -93,7 +96,8 @@ namespace EIBA.Interop.Falcon
             var doc = new XDocument(new XElement("FalconConnections", new XAttribute("Default", "Simulated KNX line"),
                 new XElement("Connection", new XAttribute("Name", "Simulated KNX line"), new XAttribute("Edi", SimulatedEdi.ToString("B")),
                     new XAttribute("Parameters", "Line=Simulated;MaxApdu=55"), new XAttribute("LocalAddress", 0x11FF)),
-                new XElement("DaliGateway", new XAttribute("Request", "1/0/1"), new XAttribute("Response", "1/0/2"))));
+                new XElement("DaliGateway", new XAttribute("Request", "1/0/1"), new XAttribute("Response", "1/0/2")),
+                new XElement("Memory", new XAttribute("Device", "1.1.20"), new XAttribute("Address", 0), new XAttribute("Data", "10 33 49 16 2"))));
             doc.Save(FilePath);
             return doc;
         }
@@ -135,6 +139,14 @@ namespace EIBA.Interop.Falcon
             lock (Sync)
                 return Document().Root.Elements("DaliGateway")
                     .Select(e => new KeyValuePair<string, string>((string)e.Attribute("Request"), (string)e.Attribute("Response"))).ToList();
+        }
+
+        /// <summary>(memory address, bytes) preset for the device at an individual address.</summary>
+        internal static List<KeyValuePair<int, byte[]>> MemoryPresets(int individualAddress)
+        {
+            lock (Sync)
+                return Document().Root.Elements("Memory").Where(e => SimulatedLine.ParseIndividual((string)e.Attribute("Device")) == individualAddress)
+                    .Select(e => new KeyValuePair<int, byte[]>((int)e.Attribute("Address"), Bytes.Parse((string)e.Attribute("Data")))).ToList();
         }
     }
 }

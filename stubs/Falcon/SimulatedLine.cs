@@ -3,7 +3,8 @@
 // - Devices by individual address, created on first use, each with a 64 KB memory image and properties that
 //   reads return as writes left them. A new device holds: 0xFF00 device info (product id 0x12 0x34, app version
 //   0x11, revision 0x02, 12 bytes type "DALI-GW", 12 bytes CPU "STM32"), 0xFF20 wave version 1.0, 0xFF30 mode 1
-//   (APP; 2 = Boot). Writing a first byte 0x02 at 0xFFFA makes 0xFFFA..+11 read "IR V1.02".
+//   (APP; 2 = Boot). Writing a first byte 0x02 at 0xFFFA makes 0xFFFA..+11 read "IR V1.02". The settings file's
+//   Memory entries preset bytes of one device; writes leave them as they are (the device's own, e.g. its signature).
 // - Group telegrams go out in order on a bus thread to every GroupDataTransferClass with an open connection.
 // - DALI gateways (the settings file's DaliGateway entries; default request 1/0/1, response 1/0/2) hold 64
 //   ballasts (0..7 present) and 16 groups. Request, 14 bytes: b0=0, b1=cmd, b2=255, b3=255, b4..b13 parameters.
@@ -50,7 +51,7 @@ namespace EIBA.Interop.Falcon
             int ia = ParseIndividual(individualAddress);
             lock (devices)
             {
-                if (!devices.TryGetValue(ia, out var d)) devices[ia] = d = new SimDevice();
+                if (!devices.TryGetValue(ia, out var d)) devices[ia] = d = new SimDevice(FalconSettings.MemoryPresets(ia));
                 return d;
             }
         }
@@ -106,13 +107,16 @@ namespace EIBA.Interop.Falcon
         private readonly Dictionary<long, byte[]> properties = new Dictionary<long, byte[]>();
         internal int MaskVersion = 0x07B0;
         internal int Restarts;
+        private readonly List<KeyValuePair<int, byte[]>> presets;
 
-        internal SimDevice()
+        internal SimDevice(List<KeyValuePair<int, byte[]>> presets)
         {
+            this.presets = presets;
             var info = new byte[] { 0x12, 0x34, 0x11, 0x02 }.Concat(Ascii("DALI-GW", 12)).Concat(Ascii("STM32", 12)).ToArray();
             info.CopyTo(memory, 0xFF00);
             memory[0xFF20] = 1;
             memory[0xFF30] = 1;
+            foreach (var p in presets) p.Value.CopyTo(memory, p.Key);
         }
 
         private static byte[] Ascii(string s, int n)
@@ -133,6 +137,7 @@ namespace EIBA.Interop.Falcon
             {
                 data.CopyTo(memory, address);
                 if (address == 0xFFFA && data.Length > 0 && data[0] == 0x02) Ascii("IR V1.02", 12).CopyTo(memory, 0xFFFA);
+                foreach (var p in presets) p.Value.CopyTo(memory, p.Key);
             }
         }
 

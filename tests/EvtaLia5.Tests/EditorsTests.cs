@@ -72,23 +72,18 @@ namespace EvtaLia5.Tests
         [Fact]
         public void MptlcPictureIsSavedAndDownloaded()
         {
-            int id = Device("1.1.102", "MPTLC 06");
-            var frm = new FrmMPTLC(6, id, "1.1.102", "MPTLC 06", "r", Grid());
+            // the simulated line's default settings preset the MPTLC signature the download checks at 1.1.20
+            System.IO.File.Delete(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(SimulatedLine).Assembly.Location), "FalconConnections.xml"));
+            int id = Device("1.1.20", "MPTLC 14");
+            var frm = new FrmMPTLC(14, id, "1.1.20", "MPTLC 14", "r", Grid());
             var blue = new Bitmap(16, 16);
             using (var g = Graphics.FromImage(blue)) g.Clear(Color.Blue);
             frm.SetPicture(0, blue);
             frm.SavePictures();
-            var pics = DeviceInfo.ShowButtonStatusListForMPLC(1, 0, 6, 0, id);
+            var pics = DeviceInfo.ShowButtonStatusListForMPLC(1, 0, 14, 0, id);
             Assert.Single(pics);
             Assert.Equal(Color.Blue.ToArgb(), new Bitmap(pics[0].Img).GetPixel(3, 3).ToArgb());
-
-            // the download checks the MPTLC signature at the start address first
-            var c = (IConnectionCustom)new ClassCreatorClass().CreateInstanceLic("Falcon.ConnectionObject", tagCLSCTX.CLSCTX_LOCAL_SERVER, "", "Demo");
-            var manager = new ConnectionManagerClass();
-            c.TargetAddress = "1.1.102";
-            c.Open2(manager.GetDefaultConnection().guidEdi, manager.GetDefaultConnection().Parameters);
-            new MemoryAccessClass { Connection = (IConnection)c }.Write(0, "6 33 49 16 0");
-            Assert.Equal(CompleteStatus.Success, Download("1.1.102", 6, frm.GetDownloadData()));
+            Assert.Equal(CompleteStatus.Success, Download("1.1.20", 14, frm.GetDownloadData()));
         }
 
         [Fact]
