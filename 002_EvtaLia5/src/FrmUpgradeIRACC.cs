@@ -45,7 +45,8 @@ namespace EvtaLia._5
             if (!CheckAddress()) return;
             FrmDownloadShow frm = new FrmDownloadShow(txtAddress.Text.Trim(), (byte)12);
             frm.ShowDialog();
-            lbStatus.Text = PublicVariable.iniOthers.ReadValue(strSection, PublicVariable.isReadIRACCVersionSucccess ? "00002" : "00003");
+            lbStatus.Text = PublicVariable.isReadIRACCVersionSucccess ? PublicVariable.iniOthers.ReadValue(strSection, "00002") + ": " + PublicVariable.strIRACCVersion
+                : PublicVariable.iniOthers.ReadValue(strSection, "00003");
         }
 
         private void btnUpgrade_Click(object sender, EventArgs e)

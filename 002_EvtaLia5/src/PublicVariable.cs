@@ -75,6 +75,8 @@ namespace EvtaLia._5
         public static volatile bool isReadUpgradeDeviceInfoSuccess;
         public static volatile bool isUpgradeDeviceInfoSuccess;
         public static volatile bool isReadIRACCVersionSucccess;
+        /// <summary>IR(ACC) version text of the last successful read</summary>
+        public static string strIRACCVersion = "";
         public static bool isSupportUpgradebyReadInfo;
         public static bool isNeedCheckUpradeFirmware = true;
         public static bool isNeedCheckOTAUpgrade;

@@ -7,7 +7,7 @@ namespace EvtaLia._5
 {
     /// <summary>
     /// 无连接方式读写设备内存，用于读取IR(ACC)版本号：
-    /// 先在0xFFFA写入0x02，再读回12字节版本；isReadIRACCVersion置位后收到的有效回复置PublicVariable.isReadIRACCVersionSucccess
+    /// 先在0xFFFA写入0x02，再读回12字节版本；isReadIRACCVersion置位后收到的有效回复置PublicVariable.isReadIRACCVersionSucccess，版本文本存PublicVariable.strIRACCVersion
     /// </summary>
     public class myConnectionlessClass
     {
@@ -56,7 +56,10 @@ namespace EvtaLia._5
                     while (!isStop && !isReadIRACCVersion)
                         Thread.Sleep(10);
                     if (!isStop && receiveData != null && receiveData.Length > 0 && receiveData[0] != 0)
+                    {
+                        PublicVariable.strIRACCVersion = PublicFunction.Byte2String(receiveData).Trim();
                         PublicVariable.isReadIRACCVersionSucccess = true;
+                    }
                 }
                 catch
                 {
