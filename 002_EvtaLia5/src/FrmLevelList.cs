@@ -29,7 +29,10 @@ namespace EvtaLia._5
             foreach (DALI.AddressInfo info in DL.addressinfo)
             {
                 if (!info.IsExsit) continue;
-                dgvLevel.Rows.Add("A" + info.ID, info.MIN_LEVEL_POS, info.MAX_LEVEL_POS, info.POWER_ON_LEVEL_POS, info.SYSTEM_FAILURE_LEVEL_POS);
+                // As text: the grid keeps what is typed and Modify reports a level out of range (Mono parses an
+                // edit to the type of the value it replaces and silently drops one a byte can't hold).
+                dgvLevel.Rows.Add("A" + info.ID, info.MIN_LEVEL_POS.ToString(), info.MAX_LEVEL_POS.ToString(),
+                    info.POWER_ON_LEVEL_POS.ToString(), info.SYSTEM_FAILURE_LEVEL_POS.ToString());
             }
         }
 

@@ -159,8 +159,12 @@ namespace EvtaLia5.Tests
             {
                 var grid = C<DataGridView>(f, "dgvLevel");
                 Assert.Equal(8, grid.RowCount);
-                grid[1, 0].Value = "300";
+                grid.CurrentCell = grid[1, 0];
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = "300"; // typed into the cell
+                grid.EndEdit();
                 Click(f, "btnModify");
+                Assert.EndsWith(" A0", C<Label>(f, "lbStatus").Text); // the range error, not "OK"
                 Assert.Equal(1, dl.addressinfo[0].MIN_LEVEL_POS); // out of range: nothing sent
                 grid[1, 0].Value = "20";
                 grid[4, 2].Value = "100";
