@@ -220,6 +220,8 @@ namespace EvtaLia._5
                 this.tslOff, this.cbMin, this.cbMax, new ToolStripSeparator(), this.tslcbAll, this.btnAll, new ToolStripSeparator(),
                 this.tsl5, this.tsl6, this.tsl7, this.tsl8, this.tslColor, this.tslDrag, this.tslHint, this.tsm1, this.tsm2, this.tslCurrentGroup });
             this.tsMain.Name = "tsMain";
+            // two rows at the form's width: in one row Mono paints the overflowing items over the first ones
+            this.tsMain.LayoutStyle = ToolStripLayoutStyle.Flow;
             SetItem(this.tsbWrite, "tsbWrite", "Write", null, this.tsbWrite_Click);
             SetItem(this.tsbLock, "tsbLock", "Lock", null, this.tsbLock_Click);
             SetItem(this.tsl1, "tsl1", "Group on", 1, this.tsl1_Click);
@@ -254,7 +256,7 @@ namespace EvtaLia._5
             this.tslcbAll.SelectedIndexChanged += new EventHandler(this.tslcbAll_SelectedIndexChanged);
             this.tslCurrentGroup.Name = "tslCurrentGroup";
             // 64个地址：灯按钮pnlA、组成员按钮btnA、拖动选择chbA、亮度标签lbPercent
-            this.pnlAddress.Location = new Point(4, 30);
+            this.pnlAddress.Location = new Point(4, 56);
             this.pnlAddress.Size = new Size(8 * 76, 8 * 70);
             this.pnlAddress.Name = "pnlAddress";
             for (int i = 0; i < 64; i++)
@@ -279,7 +281,7 @@ namespace EvtaLia._5
                 this.pnlAddress.Controls.AddRange(new Control[] { btn, pnl, chb, lb });
             }
             // 16个组：组按钮pnlG、地址成员按钮btnG
-            this.pnlGroup.Location = new Point(620, 30);
+            this.pnlGroup.Location = new Point(620, 56);
             this.pnlGroup.Size = new Size(4 * 70, 4 * 60);
             this.pnlGroup.Name = "pnlGroup";
             for (int i = 0; i < 16; i++)
@@ -298,25 +300,25 @@ namespace EvtaLia._5
                 this.pnlGroup.Controls.AddRange(new Control[] { btn, pnl });
             }
             this.picFlickerA.Name = "picFlickerA";
-            this.picFlickerA.Location = new Point(620, 276);
+            this.picFlickerA.Location = new Point(620, 302);
             this.picFlickerA.Size = new Size(16, 16);
             this.picFlickerA.BackColor = Color.Orange;
             this.picFlickerA.Visible = false;
             this.picFlickerG.Name = "picFlickerG";
-            this.picFlickerG.Location = new Point(640, 276);
+            this.picFlickerG.Location = new Point(640, 302);
             this.picFlickerG.Size = new Size(16, 16);
             this.picFlickerG.BackColor = Color.Orange;
             this.picFlickerG.Visible = false;
             this.btnClearGroup.Name = "btnClearGroup";
             this.btnClearGroup.Text = "Clear";
-            this.btnClearGroup.Location = new Point(660, 272);
+            this.btnClearGroup.Location = new Point(660, 298);
             this.btnClearGroup.Size = new Size(110, 26);
             this.btnClearGroup.Enabled = false;
             this.btnClearGroup.Click += new EventHandler(this.btnClearGroup_Click);
             this.btnClearGroup.MouseHover += new EventHandler(this.btnClearGroup_MouseHover);
             this.btnClearAll.Name = "btnClearAll";
             this.btnClearAll.Text = "Clear all";
-            this.btnClearAll.Location = new Point(780, 272);
+            this.btnClearAll.Location = new Point(780, 298);
             this.btnClearAll.Size = new Size(110, 26);
             this.btnClearAll.Click += new EventHandler(this.btnClearAll_Click);
             this.btnClearAll.MouseHover += new EventHandler(this.btnClearAll_MouseHover);
@@ -329,10 +331,10 @@ namespace EvtaLia._5
             this.dgvState.AllowUserToDeleteRows = false;
             this.dgvState.ReadOnly = true;
             this.dgvState.RowHeadersVisible = false;
-            this.dgvState.Location = new Point(620, 306);
+            this.dgvState.Location = new Point(620, 332);
             this.dgvState.Size = new Size(270, 280);
             // FrmGroupEdit
-            this.ClientSize = new Size(900, 600);
+            this.ClientSize = new Size(900, 626);
             this.Controls.Add(this.pnlAddress);
             this.Controls.Add(this.pnlGroup);
             this.Controls.Add(this.picFlickerA);
