@@ -14,7 +14,8 @@ namespace DeviceCommon
     /// <summary>
     /// RS232/RS485 转换器的读写命令。Only RS232ToBusMode follows from the code: RS232.cs writes the mode
     /// with 58414 and keeps it matched to this read (read = write - 2). No line of the code shows the
-    /// other codes, so reading one throws NotSupportedException rather than send a guessed command.
+    /// other codes: they are UnknownBusCommand.NotShown, and sending one throws NotSupportedException
+    /// rather than send a guessed command (offline and default-config devices read as usual).
     /// </summary>
     public static class RENVETOWriteCMD
     {
@@ -68,7 +69,7 @@ namespace DeviceCommon
 
         private static int Unknown(string name)
         {
-            throw UnknownBusCommand.For("RENVETOWriteCMD." + name);
+            return UnknownBusCommand.Named("RENVETOWriteCMD." + name);
         }
     }
 }

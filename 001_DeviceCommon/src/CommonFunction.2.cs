@@ -775,7 +775,7 @@ namespace DeviceCommon
                 temp.LastAutoSaveTime = DateTime.Now;
                 var settings = new JsonSerializerSettings
                 {
-                    ContractResolver = new LimitPropsContractResolver(new string[] { "ProjectStructList" })
+                    ContractResolver = new LimitPropsContractResolver(new string[] { "ProjectStructList" }, false)
                 };
                 // The project list is left out of this pass and then written by hand, one project
                 // at a time, so that no single string holds the whole document.
@@ -842,7 +842,7 @@ namespace DeviceCommon
                 temp.LastAutoSaveTime = DateTime.Now;
                 var settings = new JsonSerializerSettings
                 {
-                    ContractResolver = new LimitPropsContractResolver(new string[] { "ProjectStructList" })
+                    ContractResolver = new LimitPropsContractResolver(new string[] { "ProjectStructList" }, false)
                 };
                 string strTmp = JsonConvert.SerializeObject(temp, settings);
 
@@ -864,7 +864,7 @@ namespace DeviceCommon
                     var settingsProject = new JsonSerializerSettings
                     {
                         NullValueHandling = NullValueHandling.Ignore,
-                        ContractResolver = new LimitPropsContractResolver(new string[] { "myDeviceList" }),
+                        ContractResolver = new LimitPropsContractResolver(new string[] { "myDeviceList" }, false),
                     };
                     strTmp = JsonConvert.SerializeObject(project, Formatting.None, settingsProject);
                     sw.Write(strTmp);

@@ -280,10 +280,9 @@ namespace DeviceCommon
                         break;
                     }
                 }
-                // LoopID is set only on the even slot. A new channel read on the odd slot has no
-                // loop ID until then.
-                if (i % 2 == 0)
-                    tmpChannel.LoopID = i / 2;
+                // Both slots of a loop set its ID, so the backward slot finds the channel its
+                // forward slot added.
+                tmpChannel.LoopID = (i + 1) / 2;
                 //通道名字读取
                 sndBuf = new byte[] { i };
                 if (HDLUDP.AddBufToSndList(ref sndBuf, 61454, SubnetID, DeviceID, false, true, true, CsConst.minAllWirelessDeviceType.Contains(DeviceType), DeviceIP, this) == true)
@@ -385,9 +384,9 @@ namespace DeviceCommon
                     }
                     else return false;
                 }
-                // A new channel is added only after its backward slot, so each loop is added once
-                // with both halves filled.
-                if (isNewChannel && i % 2 == 0)
+                // A new channel is added at its forward slot, so each loop is added once with both
+                // halves filled.
+                if (isNewChannel)
                 {
                     myCurtainChannel.Add(tmpChannel);
 

@@ -12,12 +12,11 @@ namespace DeviceCommon
     [Serializable]
     public class DeviceBasic
     {
-        // 总线命令: 读备注 0x000E (回复 0x000F, HDLUDP 把 15 当作搜索回复处理), 写备注 0x0010.
-        // No line of the code sends 0x000E/0x0010, 0xEFFD or 0xE5F5: these values are assumed.
+        // 总线命令: 读备注 0x000E (HDLUDP 处理它的回复 0x000F, 与搜索回复一起), 写备注 0x0010 (读 = 写 - 2).
+        // No line of the code shows the firmware version or activation commands: HDLUDP routes 0xE5F6, the
+        // reply to 0xE5F5, as an address changed by a button press, not as an activation status.
         protected const int CmdReadRemark = 0x000E;
         protected const int CmdWriteRemark = 0x0010;
-        protected const int CmdReadFirmware = 0xEFFD;
-        protected const int CmdReadActiveStatus = 0xE5F5;
         // 回复报文中数据区的起始位置 (the device classes read bufbyte[25] as the first payload byte)
         protected const int PayloadIndex = 25;
 
@@ -313,31 +312,24 @@ namespace DeviceCommon
             return false;
         }
 
-        //读固件版本: 回复数据区为版本字符串
+        //读固件版本、激活状态: 命令代码中没有给出
         public bool ReadDeviceFireWare()
         {
-            byte[] bufbyte = null;
-            if (!HDLUDP.AddBufToSndList(ref bufbyte, CmdReadFirmware, SubnetID, DeviceID, false, true, true, CsConst.minAllWirelessDeviceType.Contains(DeviceType), DeviceIP, this))
-                return false;
-            if (bufbyte != null && bufbyte.Length > PayloadIndex)
-            {
-                // the packet's length byte (bufbyte[16]) covers the frame from byte 16 to the 2 crc bytes
-                int len = Math.Min(bufbyte.Length - PayloadIndex, Math.Max(0, bufbyte[16] + 16 - 2 - PayloadIndex));
-                byte[] bytVersion = new byte[len];
-                Array.Copy(bufbyte, PayloadIndex, bytVersion, 0, len);
-                FirmwareVersion = CommonFunction.Byte2String(bytVersion).Trim();
-            }
-            CommonFunction.TimeBetwnNext(10, this);
-            return true;
+            return UnknownCommand(nameof(ReadDeviceFireWare));
         }
 
-        //读固件激活状态: 数据区第一个字节为 1 表示已激活
         public bool GetDeviceFireActiveStatus()
         {
-            byte[] bufbyte = null;
-            if (!HDLUDP.AddBufToSndList(ref bufbyte, CmdReadActiveStatus, SubnetID, DeviceID, false, true, true, CsConst.minAllWirelessDeviceType.Contains(DeviceType), DeviceIP, this))
-                return false;
-            return bufbyte != null && bufbyte.Length > PayloadIndex && bufbyte[PayloadIndex] == 1;
+            return UnknownCommand(nameof(GetDeviceFireActiveStatus));
+        }
+
+        // A method whose bus command no line of the code shows sends nothing: with no bus exchange
+        // needed (default config or offline device, where HDLUDP itself answers without sending) it
+        // succeeds and keeps the current values; otherwise it throws instead of sending a guessed command.
+        protected bool UnknownCommand(string method)
+        {
+            if (isReadDefaultConfig || DeviceAddType == CommonEnum.DeviceAddType.OffLineAdd) return true;
+            throw UnknownBusCommand.For(GetType().Name + "." + method);
         }
 
         //存储设备信息到设备对象中: 当前地址即设备所用地址

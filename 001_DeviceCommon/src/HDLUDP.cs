@@ -1089,6 +1089,7 @@ namespace DeviceCommon
                 dataPack = new byte[1200];//假装读取成功
                 return true;
             }
+            if (command == UnknownBusCommand.NotShown) throw UnknownBusCommand.For(UnknownBusCommand.LastNamed);
             bool isSucceed = false;
             try
             {

@@ -203,10 +203,22 @@ namespace DeviceCommon
 
     /// <summary>
     /// Raised by Read*/Save*/Test methods whose bus command code and payload layout no line of
-    /// this code base shows; they fail loudly rather than send a guessed command.
+    /// this code base shows; they fail loudly rather than send a guessed command. A named command
+    /// code that is not shown is NotShown: HDLUDP.AddBufToSndList raises this for it, after its
+    /// own answer for offline and default-config devices.
     /// </summary>
     internal static class UnknownBusCommand
     {
+        internal const int NotShown = -1;
+        [ThreadStatic]
+        internal static string LastNamed;
+
+        internal static int Named(string name)
+        {
+            LastNamed = name;
+            return NotShown;
+        }
+
         internal static NotSupportedException For(string method)
         {
             return new NotSupportedException(method + ": the bus command and payload layout are not known in this code base.");

@@ -128,15 +128,7 @@ namespace DeviceCommon
         }
 
         // No line of the code shows the bus commands or payloads of the methods below (remote
-        // project/server, MQTT, URL, gateway id, hotel remarks, room config, analog info). They
-        // send nothing: with no bus exchange needed (default config or offline device, where
-        // HDLUDP itself answers without sending) they succeed and keep the current values;
-        // otherwise they throw instead of sending a guessed command.
-        protected bool UnknownCommand(string method)
-        {
-            if (isReadDefaultConfig || DeviceAddType == CommonEnum.DeviceAddType.OffLineAdd) return true;
-            throw new NotSupportedException(GetType().Name + "." + method + ": the bus command and payload layout are not known in this code base.");
-        }
+        // project/server, MQTT, URL, gateway id, hotel remarks, room config, analog info): see UnknownCommand.
         public bool ReadCustomMQTTPublishInfo() { return UnknownCommand(nameof(ReadCustomMQTTPublishInfo)); }
         public bool ReadCustomMQTTSecretKey() { return UnknownCommand(nameof(ReadCustomMQTTSecretKey)); }
         public bool ReadCustomMqttServerAddress() { return UnknownCommand(nameof(ReadCustomMqttServerAddress)); }

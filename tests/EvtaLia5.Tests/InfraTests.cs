@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
+using System.Linq;
 using DeviceCommon;
 using Newtonsoft.Json;
 using Xunit;
@@ -71,6 +73,38 @@ namespace EvtaLia5.Tests
             string text = "{\"myCompanyProjectTypeEnum\":1}";
             Assert.Equal(text, DesEncrypt.Decrypt(DesEncrypt.Encrypt(text), "x"));
             Assert.Equal("raw", DesEncrypt.Decrypt(new byte[] { 1, 2, 3 }, "raw"));
+        }
+
+        [Fact]
+        public void ASavedCompanyProjectOpensAgainWithItsDevices()
+        {
+            var project = new ProjectStruct { ProjectGuid = Guid.NewGuid(), ProjectName = "Home" };
+            project.myDeviceList.Add(new CurtainModule { ProjectGuid = project.ProjectGuid, DeviceGuid = Guid.NewGuid(), SubnetID = 1, DeviceID = 10, Remark = "Curtain" });
+            project.myDeviceList.Add(new GateWayCommon { ProjectGuid = project.ProjectGuid, DeviceGuid = Guid.NewGuid(), Remark = "Gateway", IPAddressForConnectTmp = "127.0.0.2" });
+            var company = new CompanyProject { CompanyProjectGuid = Guid.NewGuid() };
+            company.ProjectStructList.Add(project);
+            string path = Path.GetTempFileName();
+            CompanyProject opened = null;
+            try
+            {
+                Assert.True(CommonFunction.SaveAsCompanyProject(company, path));
+                opened = CommonFunction.GetCompanyProject(path);
+                Assert.NotNull(opened);
+                ProjectStruct back = Assert.Single(opened.ProjectStructList);
+                Assert.Equal("Home", back.ProjectName);
+                Assert.Equal(new[] { typeof(CurtainModule), typeof(GateWayCommon) }, back.myDeviceList.Select(d => d.GetType()));
+                Assert.Equal(new[] { "Curtain", "Gateway" }, back.myDeviceList.Select(d => d.Remark));
+                Assert.Equal("127.0.0.2", ((GateWayCommon)back.myDeviceList[1]).IPAddressForConnectTmp);
+            }
+            finally
+            {
+                File.Delete(path);
+                if (opened != null)
+                {
+                    CsConst.myCompanyProject.Remove(opened);
+                    CsConst.myProjectList.RemoveAll(p => opened.ProjectStructList.Contains(p));
+                }
+            }
         }
 
         [Fact]
