@@ -1,9 +1,13 @@
 // Example: the part of DeviceCommon's caller (the configuration program, not in this repository) that opens the
-// bus socket and calls the device classes, run against stubs/BusDevice.
-// Usage: DeviceCommonExample.exe [bus ip:port] [gateway ip] [project file]
-//   (defaults 127.0.0.2:6000, the bus ip, DeviceCommonExample.project in the current folder)
+// bus socket and calls the device classes, run against stubs/BusDevice; then the remote link, through the broker
+// that the cloud (stubs/CloudServer) names and the remote gateway of stubs/BusDevice there.
+// Usage: DeviceCommonExample.exe [bus ip:port] [gateway ip] [project file] [cloud url] [remote gateway id] [AES key]
+//   (defaults 127.0.0.2:6000, the bus ip, DeviceCommonExample.project in the current folder, http://127.0.0.1:8090,
+//   and the stand-in's 4242 and 0123456789abcdef)
 using System;
 using System.IO;
+using System.Threading;
+using CommonUserControl;
 using DeviceCommon;
 
 namespace DeviceCommonExample
@@ -15,6 +19,7 @@ namespace DeviceCommonExample
             string[] bus = (args.Length > 0 ? args[0] : "127.0.0.2:6000").Split(':');
             string gatewayIP = args.Length > 1 ? args[1] : bus[0];
             string projectFile = Path.GetFullPath(args.Length > 2 ? args[2] : "DeviceCommonExample.project");
+            string cloudUrl = args.Length > 3 ? args[3] : "http://127.0.0.1:8090";
             CsConst.myDestIP = bus[0];
             CsConst.myDesPort = int.Parse(bus[1]);
             HDLUDP.IniTheSocket();
@@ -64,6 +69,22 @@ namespace DeviceCommonExample
             Console.WriteLine("Project " + projectFile + " opened again with:");
             foreach (DeviceBasic device in opened.ProjectStructList[0].myDeviceList)
                 Console.WriteLine("  " + Describe(device) + " \"" + device.Remark + "\"");
+
+            // The remote link: the cloud's MQTT connect info, the remote gateway's id and key, the bus over the broker.
+            ControlCommonCscont.DefaultIni.IniWriteValue("Clound", "BaseUrl", cloudUrl);
+            Check(AccountInfo.GetSignObject("user@example.com", "<PASSWORD>").code == 0, "sign in to the cloud at " + cloudUrl);
+            var account = new AccountInfo { Account = "user@example.com", accessToken = CommonHelper.SignResponeDataTm.headerPrefix + CommonHelper.SignResponeDataTm.accessToken };
+            Check(UploadProjectInfoToClound.GetMQTTConnectInfo(account) == 0, "get the MQTT connect info");
+            CsConst.CurrentRemoteGateway.gatewayId = long.Parse(args.Length > 4 ? args[4] : "4242");
+            CsConst.CurrentRemoteGateway.aesKey = args.Length > 5 ? args[5] : "0123456789abcdef";
+            Console.WriteLine("Cloud connect info: broker " + CsConst.CurrentRemoteGateway.url + ", client id " + CsConst.CurrentRemoteGateway.clientId);
+            HDLUDP.SignMqttServer();
+            for (int i = 0; i < 100 && CsConst.myRemoteConnecType != CsConst.RemoteConnecType.MQTT; i++) Thread.Sleep(50);
+            Check(CsConst.myRemoteConnecType == CsConst.RemoteConnecType.MQTT, "connect to the broker");
+            var remote = new DeviceBasic { SubnetID = curtain.SubnetID, DeviceID = curtain.DeviceID };
+            Check(remote.ReadDeviceRemark(), "read the remark over MQTT");
+            Console.WriteLine(Describe(remote) + " read over MQTT through gateway " + CsConst.CurrentRemoteGateway.gatewayId + ": remark \"" + remote.Remark + "\"");
+            HDLUDP.CloaseMqtt();
             return 0;
         }
 

@@ -73,7 +73,7 @@ namespace EvtaLia5.Tests
         private readonly int oldPort = CsConst.myDesPort;
         public string Address { get; }
 
-        public BusDeviceStandIn()
+        public BusDeviceStandIn(string options = "")
         {
             if (!socketOpen)
             {
@@ -86,7 +86,7 @@ namespace EvtaLia5.Tests
             int port = ((IPEndPoint)probe.Client.LocalEndPoint).Port;
             probe.Close();
             string exe = Path.Combine(Path.GetDirectoryName(typeof(BusDeviceStandIn).Assembly.Location), "BusDevice.exe");
-            process = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" --udp " + Address + ":" + port + " --tcp " + Address + ":8586") { UseShellExecute = false });
+            process = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" --udp " + Address + ":" + port + " --tcp " + Address + ":8586 " + options) { UseShellExecute = false });
             var watch = Stopwatch.StartNew();
             while (true)
             {

@@ -31,7 +31,7 @@ namespace EvtaLia5.Tests
                 .Concat(Encoding.ASCII.GetBytes(type.PadRight(12, '\0'))).Concat(Encoding.ASCII.GetBytes("STM32".PadRight(12, '\0')))
                 .Concat(Enumerable.Range(0, 300).Select(i => (byte)i)).ToArray();
 
-        private static int FreePort()
+        internal static int FreePort()
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
