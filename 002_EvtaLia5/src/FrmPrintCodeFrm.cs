@@ -71,16 +71,17 @@ namespace EvtaLia._5
             this.startSnCheck.Add(6, "308013193");
             this.deviceInfoComboxs.SelectedIndex = 0;
 
-            strPhysicalAddress = PublicVariable.iniDefault.ReadValue("Upgrade", "address");
+            strPhysicalAddress = PublicVariable.iniDefault.ReadValue("Print", "address");
             if (strPhysicalAddress == "")
                 strPhysicalAddress = "1.1.1";
             // The stored address must have three dot-separated parts within the controls' ranges
             // (0-15, 0-15, 0-255), or these lines throw. Each assignment fires
-            // nuAddress1_ValueChanged, which writes the partly updated address back to the ini
-            // file.
-            nuAddress1.Value = Convert.ToInt32(strPhysicalAddress.Split('.')[0].ToString());
-            nuAddress2.Value = Convert.ToInt32(strPhysicalAddress.Split('.')[1].ToString());
-            nuAddress3.Value = Convert.ToInt32(strPhysicalAddress.Split('.')[2].ToString());
+            // nuAddress1_ValueChanged, which rebuilds strPhysicalAddress from the boxes and saves
+            // it, so the parts are split once before the first assignment.
+            string[] parts = strPhysicalAddress.Split('.');
+            nuAddress1.Value = Convert.ToInt32(parts[0].ToString());
+            nuAddress2.Value = Convert.ToInt32(parts[1].ToString());
+            nuAddress3.Value = Convert.ToInt32(parts[2].ToString());
         }
 
         // 设置画布

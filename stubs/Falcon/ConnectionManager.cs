@@ -5,9 +5,15 @@
 //     <Connection Name="Simulated KNX line" Edi="{guid}" Parameters="Line=Simulated;MaxApdu=55" LocalAddress="4607" />
 //     <DaliGateway Request="1/0/1" Response="1/0/2" />
 //     <Memory Device="1.1.20" Address="0" Data="10 33 49 16 2" />
+//     <Memory Device="1.1.30" Address="65282" Data="8 64" />
+//     <Property Device="1.1.30" Object="0" Id="12" Data="0 1" />   (and 0/11, 6/200, 0/15, 4/13, 0/78)
 //   </FalconConnections>
-// A Memory entry presets bytes (decimal) of a device's memory at an address; the default one is an MPTLC (type 14)
-// whose signature the download reads at the catalogue's start address 0.
+// A Memory entry presets bytes (decimal) of a device's memory at an address; the default one at 1.1.20 is an MPTLC
+// (type 14) whose signature the download reads at the catalogue's start address 0. A Property entry gives the
+// initial value (decimal bytes) of a device's property (object index, property id). The default 1.1.30 is an S panel
+// that passes the S panel's read: app version 8, revision 64 at 0xFF02 (8 * 256 + 64 = 2112); properties 0/12 = 1,
+// serial 0/11 = 00 01 00 00 03 01, machine code 6/200 (bytes 2..9, 30801318810100000301 as the panel shows it),
+// type 0/15 = 5WG1 211-2AB13, application 4/13 = 00 01 9A 26 01, hardware 0/78 = 00 04 00 00 00 00.
 // Every connection leads to the same simulated line (SimulatedLine.cs).
 using System;
 using System.Collections.Generic;
@@ -97,10 +103,16 @@ namespace EIBA.Interop.Falcon
                 new XElement("Connection", new XAttribute("Name", "Simulated KNX line"), new XAttribute("Edi", SimulatedEdi.ToString("B")),
                     new XAttribute("Parameters", "Line=Simulated;MaxApdu=55"), new XAttribute("LocalAddress", 0x11FF)),
                 new XElement("DaliGateway", new XAttribute("Request", "1/0/1"), new XAttribute("Response", "1/0/2")),
-                new XElement("Memory", new XAttribute("Device", "1.1.20"), new XAttribute("Address", 0), new XAttribute("Data", "10 33 49 16 2"))));
+                new XElement("Memory", new XAttribute("Device", "1.1.20"), new XAttribute("Address", 0), new XAttribute("Data", "10 33 49 16 2")),
+                new XElement("Memory", new XAttribute("Device", "1.1.30"), new XAttribute("Address", 0xFF02), new XAttribute("Data", "8 64")),
+                SPanelProperty(0, 12, "0 1"), SPanelProperty(0, 11, "0 1 0 0 3 1"), SPanelProperty(6, 200, "0 0 11 30 219 54 83 217 102 45"),
+                SPanelProperty(0, 15, "22 117 193 8 16 66 69 32 67 0"), SPanelProperty(4, 13, "0 1 154 38 1"), SPanelProperty(0, 78, "0 4 0 0 0 0")));
             doc.Save(FilePath);
             return doc;
         }
+
+        private static XElement SPanelProperty(int objectIndex, int id, string data) => new XElement("Property", new XAttribute("Device", "1.1.30"),
+            new XAttribute("Object", objectIndex), new XAttribute("Id", id), new XAttribute("Data", data));
 
         internal static void Load(out List<FalconConnection> connections, out string defaultName)
         {
@@ -147,6 +159,14 @@ namespace EIBA.Interop.Falcon
             lock (Sync)
                 return Document().Root.Elements("Memory").Where(e => SimulatedLine.ParseIndividual((string)e.Attribute("Device")) == individualAddress)
                     .Select(e => new KeyValuePair<int, byte[]>((int)e.Attribute("Address"), Bytes.Parse((string)e.Attribute("Data")))).ToList();
+        }
+
+        /// <summary>(object index, property id, bytes) preset for the device at an individual address.</summary>
+        internal static List<Tuple<int, int, byte[]>> PropertyPresets(int individualAddress)
+        {
+            lock (Sync)
+                return Document().Root.Elements("Property").Where(e => SimulatedLine.ParseIndividual((string)e.Attribute("Device")) == individualAddress)
+                    .Select(e => Tuple.Create((int)e.Attribute("Object"), (int)e.Attribute("Id"), Bytes.Parse((string)e.Attribute("Data")))).ToList();
         }
     }
 }

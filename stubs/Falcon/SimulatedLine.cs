@@ -5,6 +5,7 @@
 //   0x11, revision 0x02, 12 bytes type "DALI-GW", 12 bytes CPU "STM32"), 0xFF20 wave version 1.0, 0xFF30 mode 1
 //   (APP; 2 = Boot). Writing a first byte 0x02 at 0xFFFA makes 0xFFFA..+11 read "IR V1.02". The settings file's
 //   Memory entries preset bytes of one device; writes leave them as they are (the device's own, e.g. its signature).
+//   Its Property entries give a device's initial property values; other properties read as zeros.
 // - Group telegrams go out in order on a bus thread to every GroupDataTransferClass with an open connection.
 // - DALI gateways (the settings file's DaliGateway entries; default request 1/0/1, response 1/0/2) hold 64
 //   ballasts (0..7 present) and 16 groups. Request, 14 bytes: b0=0, b1=cmd, b2=255, b3=255, b4..b13 parameters.
@@ -51,7 +52,9 @@ namespace EIBA.Interop.Falcon
             int ia = ParseIndividual(individualAddress);
             lock (devices)
             {
-                if (!devices.TryGetValue(ia, out var d)) devices[ia] = d = new SimDevice(FalconSettings.MemoryPresets(ia));
+                if (devices.TryGetValue(ia, out var d)) return d;
+                devices[ia] = d = new SimDevice(FalconSettings.MemoryPresets(ia));
+                foreach (var p in FalconSettings.PropertyPresets(ia)) d.WriteProperty(p.Item1, p.Item2, 0, p.Item3);
                 return d;
             }
         }

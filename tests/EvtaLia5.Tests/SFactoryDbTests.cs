@@ -1,10 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using EIBA.Interop.Falcon;
 using EvtaLia._5;
 using EvtaLia._5.DB.SFactoryDB;
 using Xunit;
@@ -92,6 +96,51 @@ namespace EvtaLia5.Tests
             Assert.Contains(ProductSNQuery.GetListByTestStatus(2), p => p.SN == "30801318810100000201" && p.PrintStatus == 1);
             Assert.Equal("30801318810100000201", ProductSNQuery.findByKnxID(0x000100000201).SN);
             Assert.Null(ProductSNQuery.findBySn(1, "30801318810199999999"));
+        }
+
+        [Fact]
+        public void TheSPanelReadsThePresetDeviceAndFindsItsSerialNumberInTheDatabase()
+        {
+            AddSn("30801318810100000301", 0x000100000301, 1, 1, 0);
+            // the simulated line's default settings preset the S panel at 1.1.30
+            File.Delete(Path.Combine(Path.GetDirectoryName(typeof(SimulatedLine).Assembly.Location), "FalconConnections.xml"));
+            string ini = Path.GetTempFileName();
+            File.WriteAllText(ini, "[Print]\naddress=1.1.30\n");
+            IniReaderWriter previous = PublicVariable.iniDefault;
+            PublicVariable.iniDefault = new IniReaderWriter(ini);
+            PublicVariable.iniOthers = new IniReaderWriter(Path.Combine(Path.GetTempPath(), "forms-no-language.ini"));
+            PublicVariable.isS = true;
+            // A failed check or lookup shows a message box (Mono's MessageBoxForm): its text is kept and the box closed.
+            var boxes = new List<object>();
+            var closer = new Timer { Interval = 100 };
+            closer.Tick += (s, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray())
+                {
+                    boxes.Add(box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box));
+                    box.Close();
+                }
+            };
+            try
+            {
+                using (var f = new FrmPrintCodeFrm())
+                {
+                    closer.Start();
+                    typeof(FrmPrintCodeFrm).GetMethod("btnRead_Click", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(f, new object[] { null, EventArgs.Empty });
+                    Assert.Equal(new[] { "2112", "0001:00000301", "30801318810100000301", "5WG1 211-2AB13", "Siemens 9A26 V0.1", "$000400000000" },
+                        new[] { "lbDeviceAppVersionHex", "txtHex1", "tbMacDec", "lbDeviceProductType", "applicationTbox", "hardwareTbox" }
+                            .Select(n => f.Controls.Find(n, true)[0].Text));
+                }
+                Assert.Empty(boxes);
+            }
+            finally
+            {
+                closer.Dispose();
+                PublicVariable.isS = false;
+                PublicVariable.iniDefault = previous;
+                File.Delete(ini);
+            }
         }
 
         [Fact]
