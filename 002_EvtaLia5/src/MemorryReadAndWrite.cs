@@ -9,7 +9,7 @@ namespace EvtaLia._5
 {
     /// <summary>
     /// 设备内存读写（升级相关）：6读设备信息，7/11写固件，8切换到APP，9切换到Boot，10读当前模式。
-    /// 设备内存：0xFF00起28字节信息（IDH、IDL、版本、修订、12字节型号、12字节CPU），0xFF20起2字节波形版本，
+    /// 设备内存：0xFF00起32字节信息（IDH、IDL、版本、修订、16字节型号、12字节CPU），0xFF20起2字节波形版本，
     /// 0xFF30模式字节（1 APP，2 Boot），固件写入0x1000起
     /// </summary>
     public class MemorryReadAndWrite
@@ -36,15 +36,15 @@ namespace EvtaLia._5
                 if (mode == 6)
                 {
                     PublicVariable.isReadUpgradeDeviceInfoSuccess = false;
-                    byte[] info = (byte[])memoryAccess.Read(28, DeviceInfoAddress);
+                    byte[] info = (byte[])memoryAccess.Read(32, DeviceInfoAddress);
                     Report(50);
                     PublicVariable.UpgradeDeviceInfo dev = new PublicVariable.UpgradeDeviceInfo();
                     dev.ProductIDH = info[0];
                     dev.ProductIDL = info[1];
                     dev.AppVersion = info[2];
                     dev.ReviseVersion = info[3];
-                    dev.strProductType = Text(info, 4, 12);
-                    dev.strCPU = Text(info, 16, 12);
+                    dev.strProductType = Text(info, 4, 16);
+                    dev.strCPU = Text(info, 20, 12);
                     if (n == 1)
                     {
                         byte[] wave = (byte[])memoryAccess.Read(2, WaveVersionAddress);

@@ -3,9 +3,10 @@
 // with [Clound] BaseUrl pointing here), in the shape the code deserialises ({ code, data, message }, code 0 = OK).
 //   CloudServer [port (8090)] [firmware folder (Firmware)] [broker url (tcp://127.0.0.1:1883)]
 // - sign-in (strLogic): any account is signed in, as a sign-in stand-in does; nothing else is checked.
-// - firmware list (strGetFirewareList): the files of the folder whose header, read as frmUpgrade reads it (the
-//   marker "abcdefghijklmnopqrstuvwxyz:", then ID 2 bytes, version 2, type 12, CPU 12), names the requested
-//   product type and CPU; all are KNX firmware. Each entry: file name, version, MD5, download URL served here.
+// - firmware list (strGetFirewareList): the files of the folder whose header, read in either of frmUpgrade's layouts
+//   (the marker "abcdefghijklmnopqrstuvwxyz:", then ID 2 bytes, version 2, type 12 and CPU 12, or, as for its
+//   wall panels, type 16 and CPU 12), names the requested product type and CPU; all are KNX firmware. Each entry:
+//   file name, version, MD5, download URL served here.
 // - firmware download (/firmware/<name>): the file as it is.
 // - MQTT connect info (strGetGatewayMqttInfo): the broker url, a new client id, no user name or password.
 using System;
@@ -85,9 +86,9 @@ namespace CloudServer
             {
                 byte[] bytes = File.ReadAllBytes(file);
                 int h = IndexOf(bytes, HeaderMarker) + HeaderMarker.Length;
-                if (h < HeaderMarker.Length || bytes.Length < h + 28) continue;
-                if (!string.Equals(Text(bytes, h + 4, 12).Replace("/", ""), productType, StringComparison.OrdinalIgnoreCase)
-                    || !string.Equals(Text(bytes, h + 16, 12), cpu, StringComparison.OrdinalIgnoreCase)) continue;
+                if (h < HeaderMarker.Length || !new[] { 12, 16 }.Any(type => bytes.Length >= h + 16 + type
+                    && string.Equals(Text(bytes, h + 4, type).Replace("/", ""), productType, StringComparison.OrdinalIgnoreCase)
+                    && string.Equals(Text(bytes, h + 4 + type, 12), cpu, StringComparison.OrdinalIgnoreCase))) continue;
                 string name = Path.GetFileName(file);
                 using (MD5 md5 = MD5.Create())
                     list.Add(new

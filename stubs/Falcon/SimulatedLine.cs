@@ -2,7 +2,7 @@
 // every connection (what one form writes, another reads).
 // - Devices by individual address, created on first use, each with a 64 KB memory image and properties that
 //   reads return as writes left them. A new device holds: 0xFF00 device info (product id 0x12 0x34, app version
-//   0x11, revision 0x02, 12 bytes type "DALI-GW", 12 bytes CPU "STM32"), 0xFF20 wave version 1.0, 0xFF30 mode 1
+//   0x11, revision 0x02, 16 bytes type "DALI-GW", 12 bytes CPU "STM32"), 0xFF20 wave version 1.0, 0xFF30 mode 1
 //   (APP; 2 = Boot). Writing a first byte 0x02 at 0xFFFA makes 0xFFFA..+11 read "IR V1.02". The settings file's
 //   Memory entries preset bytes of one device; writes leave them as they are (the device's own, e.g. its signature).
 // - Group telegrams go out in order on a bus thread to every GroupDataTransferClass with an open connection.
@@ -112,7 +112,7 @@ namespace EIBA.Interop.Falcon
         internal SimDevice(List<KeyValuePair<int, byte[]>> presets)
         {
             this.presets = presets;
-            var info = new byte[] { 0x12, 0x34, 0x11, 0x02 }.Concat(Ascii("DALI-GW", 12)).Concat(Ascii("STM32", 12)).ToArray();
+            var info = new byte[] { 0x12, 0x34, 0x11, 0x02 }.Concat(Ascii("DALI-GW", 16)).Concat(Ascii("STM32", 12)).ToArray();
             info.CopyTo(memory, 0xFF00);
             memory[0xFF20] = 1;
             memory[0xFF30] = 1;

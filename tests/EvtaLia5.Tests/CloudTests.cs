@@ -16,7 +16,7 @@ using Xunit;
 namespace EvtaLia5.Tests
 {
     // frmUpgrade's online firmware upgrade against the cloud stand-in (stubs/CloudServer) on a free port, over the
-    // simulated KNX line, whose new devices are DALI-GW / STM32.
+    // simulated KNX line, whose new devices are DALI-GW / STM32 unless a test presets their device info at 0xFF04.
     [Collection("Forms")]
     public class CloudTests
     {
@@ -25,10 +25,11 @@ namespace EvtaLia5.Tests
 
         private static T C<T>(Form f, string name) where T : Control => (T)f.Controls.Find(name, true)[0];
 
-        // A firmware file with the header frmUpgrade reads: marker, ID 12 34, version 1.3 revision 4, type, CPU.
-        private static byte[] Firmware(string type) =>
+        // A firmware file with the header frmUpgrade reads: marker, ID 12 34, version 1.3 revision 4, type (12 bytes, or
+        // 16 for its wall panels), CPU.
+        private static byte[] Firmware(string type, int typeLength = 12) =>
             Enumerable.Repeat((byte)0xA5, 40).Concat(Encoding.ASCII.GetBytes("abcdefghijklmnopqrstuvwxyz:")).Concat(new byte[] { 0x12, 0x34, 0x13, 0x04 })
-                .Concat(Encoding.ASCII.GetBytes(type.PadRight(12, '\0'))).Concat(Encoding.ASCII.GetBytes("STM32".PadRight(12, '\0')))
+                .Concat(Encoding.ASCII.GetBytes(type.PadRight(typeLength, '\0'))).Concat(Encoding.ASCII.GetBytes("STM32".PadRight(12, '\0')))
                 .Concat(Enumerable.Range(0, 300).Select(i => (byte)i)).ToArray();
 
         internal static int FreePort()
@@ -40,9 +41,46 @@ namespace EvtaLia5.Tests
             return port;
         }
 
-        /// <summary>Reads the device at address over frmUpgrade, then takes the online way; the firmware dialog's
-        /// offered files are returned, and its first row chosen when there is one.</summary>
-        private static string[] UpgradeOnline(string address, string baseUrl, Action<frmUpgrade> after)
+        // The memory of the device at address on the simulated line.
+        private static IMemoryAccess Memory(string address)
+        {
+            var conn = (IConnectionCustom)new ClassCreatorClass().CreateInstanceLic("Falcon.ConnectionObject", tagCLSCTX.CLSCTX_LOCAL_SERVER, "", "Demo");
+            var line = new ConnectionManagerClass().GetDefaultConnection();
+            conn.TargetAddress = address;
+            conn.Open2(line.guidEdi, line.Parameters);
+            return new MemoryAccessClass { Connection = (IConnection)conn };
+        }
+
+        // Runs job with the cloud stand-in on a free port (its base URL), serving a new folder holding the files.
+        private static void WithCloud(Action<string> job, params (string Name, byte[] Data)[] files)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "cloud-firmware-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            foreach (var file in files) File.WriteAllBytes(Path.Combine(folder, file.Name), file.Data);
+            int port = FreePort();
+            var cloud = Process.Start(new ProcessStartInfo("mono", "CloudServer.exe " + port + " \"" + folder + "\"")
+            { UseShellExecute = false, WorkingDirectory = Path.GetDirectoryName(typeof(CloudTests).Assembly.Location) });
+            try
+            {
+                var watch = Stopwatch.StartNew();
+                while (true)
+                {
+                    try { using (new TcpClient("127.0.0.1", port)) break; }
+                    catch (SocketException) { Assert.True(watch.ElapsedMilliseconds < 10000, "the cloud stand-in did not start"); Thread.Sleep(100); }
+                }
+                job("http://127.0.0.1:" + port);
+            }
+            finally
+            {
+                cloud.Kill();
+                cloud.WaitForExit(5000);
+                Directory.Delete(folder, true);
+            }
+        }
+
+        /// <summary>Reads the device at address over frmUpgrade (its type must read as type), then takes the online way;
+        /// the firmware dialog's offered files are returned, and its first row chosen when there is one.</summary>
+        private static string[] UpgradeOnline(string address, string type, string baseUrl, Action<frmUpgrade> after)
         {
             string ini = Path.GetTempFileName();
             File.WriteAllText(ini, "[Upgrade]\naddress=" + address + "\n");
@@ -70,7 +108,7 @@ namespace EvtaLia5.Tests
                     f.Show();
                     Application.DoEvents();
                     Call(f, "btnRead_Click", null, EventArgs.Empty);
-                    Assert.Equal("DALI-GW", C<Label>(f, "lbDeviceProductType").Text);
+                    Assert.Equal(type, C<Label>(f, "lbDeviceProductType").Text);
                     Assert.True(frmUpgrade.InternetGetConnectedState(out _, 0)); // else the code stops at its network hint
                     chooser.Start();
                     Call(f, "FrmTmp_ChooseUgradeWay", 0, FrmChooseUpgradeWay.UpgradeWay.Online);
@@ -89,23 +127,10 @@ namespace EvtaLia5.Tests
         [Fact]
         public void OnlineUpgradeOffersTheDevicesFirmwareDownloadsItAndWritesItToTheDevice()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "cloud-firmware-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            File.WriteAllBytes(Path.Combine(folder, "DALI-GW.bin"), Firmware("DALI-GW"));
-            File.WriteAllBytes(Path.Combine(folder, "IR-LEARNER.bin"), Firmware("IR-LEARNER"));
-            int port = FreePort();
-            var cloud = Process.Start(new ProcessStartInfo("mono", "CloudServer.exe " + port + " \"" + folder + "\"")
-            { UseShellExecute = false, WorkingDirectory = Path.GetDirectoryName(typeof(CloudTests).Assembly.Location) });
-            try
+            WithCloud(baseUrl =>
             {
-                var watch = Stopwatch.StartNew();
-                while (true)
-                {
-                    try { using (new TcpClient("127.0.0.1", port)) break; }
-                    catch (SocketException) { Assert.True(watch.ElapsedMilliseconds < 10000, "the cloud stand-in did not start"); Thread.Sleep(100); }
-                }
                 string downloaded = null;
-                var offered = UpgradeOnline("1.1.116", "http://127.0.0.1:" + port, f =>
+                var offered = UpgradeOnline("1.1.116", "DALI-GW", baseUrl, f =>
                 {
                     downloaded = C<TextBox>(f, "tbLocationA").Text;
                     Assert.Equal(new[] { "1234", "01.03-04", "DALI-GW", "STM32" },
@@ -115,24 +140,28 @@ namespace EvtaLia5.Tests
                 Assert.Equal(Firmware("DALI-GW"), File.ReadAllBytes(downloaded));
                 File.Delete(downloaded);
                 Assert.True(PublicVariable.isUpgradeDeviceInfoSuccess);
-                var conn = (IConnectionCustom)new ClassCreatorClass().CreateInstanceLic("Falcon.ConnectionObject", tagCLSCTX.CLSCTX_LOCAL_SERVER, "", "Demo");
-                var line = new ConnectionManagerClass().GetDefaultConnection();
-                conn.TargetAddress = "1.1.116";
-                conn.Open2(line.guidEdi, line.Parameters);
-                Assert.Equal(Firmware("DALI-GW"), (byte[])new MemoryAccessClass { Connection = (IConnection)conn }.Read(Firmware("DALI-GW").Length, 0x1000));
-            }
-            finally
+                Assert.Equal(Firmware("DALI-GW"), (byte[])Memory("1.1.116").Read(Firmware("DALI-GW").Length, 0x1000));
+            }, ("DALI-GW.bin", Firmware("DALI-GW")), ("IR-LEARNER.bin", Firmware("IR-LEARNER")));
+        }
+
+        [Fact]
+        public void AWallPanelIsOfferedItsFirmwareWithTheSixteenByteTypeAndAcceptsIt()
+        {
+            byte[] panel = Firmware("HKLS-WK-RM401", 16);
+            Memory("1.1.118").Write(0xFF04, string.Join(" ", Encoding.ASCII.GetBytes("HKLS-WK-RM401".PadRight(16, '\0') + "STM32".PadRight(12, '\0'))));
+            WithCloud(baseUrl =>
             {
-                cloud.Kill();
-                cloud.WaitForExit(5000);
-                Directory.Delete(folder, true);
-            }
+                var offered = UpgradeOnline("1.1.118", "HKLS-WK-RM401", baseUrl, f =>
+                    Assert.Equal(new[] { "HKLS-WK-RM401", "STM32" }, new[] { "ProductType", "CPU" }.Select(n => C<Label>(f, n).Text)));
+                Assert.Equal(new[] { "HKLS-WK-RM401.bin" }, offered);
+                Assert.Equal(panel, (byte[])Memory("1.1.118").Read(panel.Length, 0x1000));
+            }, ("HKLS-WK-RM401.bin", panel), ("DALI-GW.bin", Firmware("DALI-GW")));
         }
 
         [Fact]
         public void WithNoCloudAnsweringTheFirmwareListIsEmpty()
         {
-            var offered = UpgradeOnline("1.1.117", "http://127.0.0.1:" + FreePort(), f => { });
+            var offered = UpgradeOnline("1.1.117", "DALI-GW", "http://127.0.0.1:" + FreePort(), f => { });
             Assert.Empty(offered);
         }
     }
