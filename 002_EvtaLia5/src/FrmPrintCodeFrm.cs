@@ -481,9 +481,9 @@ namespace EvtaLia._5
                     // k keeps counting across both lists, so numbering runs on from the log rows
                     // into the product rows.
                     int k = 0;
+                    snDataGridview.Rows.Clear();
                     if (testLogs == null || testLogs.Count == 0)
                     {
-                        snDataGridview.Rows.Clear();
                         return;
                     }
                     foreach (RenvetoLog log in testLogs)
