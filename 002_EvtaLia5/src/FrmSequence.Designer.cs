@@ -15,29 +15,16 @@ namespace EvtaLia._5
 
         private void InitializeComponent()
         {
-            this.lbTestStatus = new System.Windows.Forms.Label();
-            this.nuTestStatus = new System.Windows.Forms.NumericUpDown();
             this.btnQuery = new System.Windows.Forms.Button();
             this.lbSN = new System.Windows.Forms.Label();
             this.txtSN = new System.Windows.Forms.TextBox();
             this.btnFind = new System.Windows.Forms.Button();
             this.dgvSN = new System.Windows.Forms.DataGridView();
             this.lbStatus = new System.Windows.Forms.Label();
-            ((System.ComponentModel.ISupportInitialize)(this.nuTestStatus)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.dgvSN)).BeginInit();
             this.SuspendLayout();
-            // lbTestStatus
-            this.lbTestStatus.AutoSize = true;
-            this.lbTestStatus.Location = new System.Drawing.Point(12, 18);
-            this.lbTestStatus.Name = "lbTestStatus";
-            this.lbTestStatus.Text = "Test status";
-            // nuTestStatus
-            this.nuTestStatus.Location = new System.Drawing.Point(100, 15);
-            this.nuTestStatus.Name = "nuTestStatus";
-            this.nuTestStatus.Size = new System.Drawing.Size(60, 24);
-            this.nuTestStatus.TabIndex = 1;
             // btnQuery
-            this.btnQuery.Location = new System.Drawing.Point(170, 14);
+            this.btnQuery.Location = new System.Drawing.Point(12, 14);
             this.btnQuery.Name = "btnQuery";
             this.btnQuery.Size = new System.Drawing.Size(75, 25);
             this.btnQuery.TabIndex = 2;
@@ -80,8 +67,6 @@ namespace EvtaLia._5
             // FrmSequence
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.ClientSize = new System.Drawing.Size(640, 420);
-            this.Controls.Add(this.lbTestStatus);
-            this.Controls.Add(this.nuTestStatus);
             this.Controls.Add(this.btnQuery);
             this.Controls.Add(this.lbSN);
             this.Controls.Add(this.txtSN);
@@ -95,14 +80,11 @@ namespace EvtaLia._5
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Serial number management";
             this.Load += new System.EventHandler(this.FrmSequence_Load);
-            ((System.ComponentModel.ISupportInitialize)(this.nuTestStatus)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.dgvSN)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
         }
 
-        private System.Windows.Forms.Label lbTestStatus;
-        private System.Windows.Forms.NumericUpDown nuTestStatus;
         private System.Windows.Forms.Button btnQuery;
         private System.Windows.Forms.Label lbSN;
         private System.Windows.Forms.TextBox txtSN;

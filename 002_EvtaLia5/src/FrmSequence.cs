@@ -5,7 +5,7 @@ using EvtaLia._5.DB.SFactoryDB;
 namespace EvtaLia._5
 {
     /// <summary>
-    /// FrmMain "Serial number management": lists the product serial numbers of a test status, or one
+    /// FrmMain "Serial number management": lists the tested product serial numbers (test status 1 or 2), or one
     /// serial number, from the production database (ProductSNQuery, SQL Server).
     /// </summary>
     public partial class FrmSequence : Form
@@ -26,7 +26,7 @@ namespace EvtaLia._5
         {
             try
             {
-                dgvSN.DataSource = ProductSNQuery.GetListByTestStatus((int)nuTestStatus.Value);
+                dgvSN.DataSource = ProductSNQuery.GetListByTestStatus(2);
                 lbStatus.Text = dgvSN.RowCount.ToString();
             }
             catch (Exception ex)
