@@ -38,24 +38,24 @@ namespace EvtaLia._5
             this.lbName.Name = "lbName";
             this.lbName.Text = "Order";
             // txtName
-            this.txtName.Location = new System.Drawing.Point(70, 15);
+            this.txtName.Location = new System.Drawing.Point(60, 15);
             this.txtName.Name = "txtName";
-            this.txtName.Size = new System.Drawing.Size(110, 24);
+            this.txtName.Size = new System.Drawing.Size(100, 24);
             this.txtName.TabIndex = 1;
             // lbStartSn
             this.lbStartSn.AutoSize = true;
-            this.lbStartSn.Location = new System.Drawing.Point(190, 18);
+            this.lbStartSn.Location = new System.Drawing.Point(168, 18);
             this.lbStartSn.Name = "lbStartSn";
             this.lbStartSn.Text = "SN";
             // nuStartSn
-            this.nuStartSn.Location = new System.Drawing.Point(220, 15);
+            this.nuStartSn.Location = new System.Drawing.Point(240, 15);
             this.nuStartSn.Name = "nuStartSn";
             this.nuStartSn.Size = new System.Drawing.Size(100, 24);
             this.nuStartSn.TabIndex = 3;
             this.nuStartSn.Maximum = new decimal(new int[] { -1, 0, 0, 0 });
             this.nuStartSn.Value = new decimal(new int[] { 0, 0, 0, 0 });
             // nuEndSn
-            this.nuEndSn.Location = new System.Drawing.Point(325, 15);
+            this.nuEndSn.Location = new System.Drawing.Point(345, 15);
             this.nuEndSn.Name = "nuEndSn";
             this.nuEndSn.Size = new System.Drawing.Size(100, 24);
             this.nuEndSn.TabIndex = 4;
@@ -63,18 +63,18 @@ namespace EvtaLia._5
             this.nuEndSn.Value = new decimal(new int[] { 0, 0, 0, 0 });
             // lbCompanyNo
             this.lbCompanyNo.AutoSize = true;
-            this.lbCompanyNo.Location = new System.Drawing.Point(430, 18);
+            this.lbCompanyNo.Location = new System.Drawing.Point(452, 18);
             this.lbCompanyNo.Name = "lbCompanyNo";
             this.lbCompanyNo.Text = "Company";
             // nuCompanyNo
-            this.nuCompanyNo.Location = new System.Drawing.Point(490, 15);
+            this.nuCompanyNo.Location = new System.Drawing.Point(522, 15);
             this.nuCompanyNo.Name = "nuCompanyNo";
             this.nuCompanyNo.Size = new System.Drawing.Size(50, 24);
             this.nuCompanyNo.TabIndex = 6;
             this.nuCompanyNo.Maximum = new decimal(new int[] { -1, 0, 0, 0 });
             this.nuCompanyNo.Value = new decimal(new int[] { 0, 0, 0, 0 });
             // btnAdd
-            this.btnAdd.Location = new System.Drawing.Point(553, 14);
+            this.btnAdd.Location = new System.Drawing.Point(613, 14);
             this.btnAdd.Name = "btnAdd";
             this.btnAdd.Size = new System.Drawing.Size(75, 25);
             this.btnAdd.TabIndex = 7;
@@ -84,7 +84,7 @@ namespace EvtaLia._5
             // dgvOrder
             this.dgvOrder.Location = new System.Drawing.Point(12, 48);
             this.dgvOrder.Name = "dgvOrder";
-            this.dgvOrder.Size = new System.Drawing.Size(616, 330);
+            this.dgvOrder.Size = new System.Drawing.Size(676, 330);
             this.dgvOrder.TabIndex = 8;
             this.dgvOrder.AllowUserToAddRows = false;
             this.dgvOrder.ReadOnly = true;
@@ -97,7 +97,7 @@ namespace EvtaLia._5
             this.lbStatus.Text = "";
             this.lbStatus.ForeColor = System.Drawing.Color.Red;
             // btnRefresh
-            this.btnRefresh.Location = new System.Drawing.Point(455, 385);
+            this.btnRefresh.Location = new System.Drawing.Point(515, 385);
             this.btnRefresh.Name = "btnRefresh";
             this.btnRefresh.Size = new System.Drawing.Size(85, 25);
             this.btnRefresh.TabIndex = 10;
@@ -105,7 +105,7 @@ namespace EvtaLia._5
             this.btnRefresh.UseVisualStyleBackColor = true;
             this.btnRefresh.Click += new System.EventHandler(this.btnRefresh_Click);
             // btnClose
-            this.btnClose.Location = new System.Drawing.Point(545, 385);
+            this.btnClose.Location = new System.Drawing.Point(605, 385);
             this.btnClose.Name = "btnClose";
             this.btnClose.Size = new System.Drawing.Size(85, 25);
             this.btnClose.TabIndex = 11;
@@ -114,7 +114,7 @@ namespace EvtaLia._5
             this.btnClose.Click += new System.EventHandler(this.btnClose_Click);
             // FrmSequenceEx
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
-            this.ClientSize = new System.Drawing.Size(640, 420);
+            this.ClientSize = new System.Drawing.Size(700, 420);
             this.Controls.Add(this.lbName);
             this.Controls.Add(this.txtName);
             this.Controls.Add(this.lbStartSn);
