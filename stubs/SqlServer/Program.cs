@@ -85,7 +85,6 @@ namespace SqlServer
                         else if (type == 1) Execute(w, Encoding.Unicode.GetString(r.ReadBytes(message.Length)), new List<SqliteParameter>());
                         else if (type == 3) Rpc(w, r);
                         else if (type == 14) TransactionRequest(w, r);
-                        else if (type == 6) Done(w, 0x20, 0, 0); // attention
                         else throw new NotSupportedException("TDS packet type " + type);
                     }
                     catch (Exception ex)
@@ -192,32 +191,14 @@ namespace SqlServer
                 case 0x26: // INTN
                     r.ReadByte();
                     int length = r.ReadByte();
-                    return length == 0 ? DBNull.Value : length == 8 ? r.ReadInt64() : length == 4 ? r.ReadInt32() : length == 2 ? r.ReadInt16() : (object)r.ReadByte();
+                    return length == 0 ? DBNull.Value : length == 8 ? r.ReadInt64() : (object)r.ReadInt32();
                 case 0xE7: // NVARCHAR
-                case 0xEF: // NCHAR
-                    int max = r.ReadUInt16();
-                    r.ReadBytes(5); // collation
-                    byte[] data = max == 0xFFFF ? ReadPlp(r) : ReadUShortBytes(r);
-                    return data == null ? DBNull.Value : (object)Encoding.Unicode.GetString(data);
+                    r.ReadBytes(7); // max length, collation
+                    int size = r.ReadUInt16();
+                    return size == 0xFFFF ? DBNull.Value : (object)Encoding.Unicode.GetString(r.ReadBytes(size));
                 default:
                     throw new NotSupportedException("parameter type 0x" + type.ToString("X2"));
             }
-        }
-
-        private static byte[] ReadUShortBytes(BinaryReader r)
-        {
-            int length = r.ReadUInt16();
-            return length == 0xFFFF ? null : r.ReadBytes(length);
-        }
-
-        /// <summary>Partially length-prefixed value, sent for nvarchar(max): chunks until a zero length.</summary>
-        private static byte[] ReadPlp(BinaryReader r)
-        {
-            if (r.ReadUInt64() == ulong.MaxValue) return null;
-            var data = new MemoryStream();
-            for (int chunk; (chunk = r.ReadInt32()) != 0;)
-                data.Write(r.ReadBytes(chunk), 0, chunk);
-            return data.ToArray();
         }
 
         /// <summary>Begin (5) gets a new transaction descriptor; commit (7) and rollback (8) end it.</summary>
@@ -282,7 +263,7 @@ namespace SqlServer
 
         /// <summary>
         /// COLMETADATA, ROWs and DONE. Columns declared int go out as 4-byte ints and COUNT as int, as SQL Server
-        /// types them; other whole numbers as 8-byte ints, reals as float, blobs as varbinary, the rest as nvarchar.
+        /// types them; other whole numbers as 8-byte ints, the rest as nvarchar.
         /// </summary>
         private static void ResultSet(BinaryWriter w, SqliteDataReader reader)
         {
@@ -294,14 +275,10 @@ namespace SqlServer
             {
                 Type type = reader.GetFieldType(i);
                 kinds[i] = type == typeof(int) || reader.GetName(i).StartsWith("count(", StringComparison.OrdinalIgnoreCase) ? 'i'
-                    : type == typeof(long) || type == typeof(short) || type == typeof(byte) || type == typeof(bool) ? 'l'
-                    : type == typeof(double) || type == typeof(float) || type == typeof(decimal) ? 'f'
-                    : type == typeof(byte[]) ? 'b' : 's';
+                    : type == typeof(long) || type == typeof(short) || type == typeof(byte) || type == typeof(bool) ? 'l' : 's';
                 w.Write(0u); // user type
                 w.Write((ushort)0x0001); // nullable
                 if (kinds[i] == 'i' || kinds[i] == 'l') w.Write(new byte[] { 0x26, (byte)(kinds[i] == 'i' ? 4 : 8) });
-                else if (kinds[i] == 'f') w.Write(new byte[] { 0x6D, 8 });
-                else if (kinds[i] == 'b') w.Write(new byte[] { 0xA5, 0x40, 0x1F });
                 else
                 {
                     w.Write(new byte[] { 0xE7, 0x40, 0x1F });
@@ -317,13 +294,12 @@ namespace SqlServer
                 {
                     object value = reader.GetValue(i);
                     if (value is DBNull)
-                        w.Write(kinds[i] == 'b' || kinds[i] == 's' ? new byte[] { 0xFF, 0xFF } : new byte[] { 0 });
+                        w.Write(kinds[i] == 's' ? new byte[] { 0xFF, 0xFF } : new byte[] { 0 });
                     else if (kinds[i] == 'i') { w.Write((byte)4); w.Write(Convert.ToInt32(value)); }
                     else if (kinds[i] == 'l') { w.Write((byte)8); w.Write(Convert.ToInt64(value)); }
-                    else if (kinds[i] == 'f') { w.Write((byte)8); w.Write(Convert.ToDouble(value)); }
                     else
                     {
-                        byte[] data = kinds[i] == 'b' ? (byte[])value : Encoding.Unicode.GetBytes(Convert.ToString(value));
+                        byte[] data = Encoding.Unicode.GetBytes(Convert.ToString(value));
                         w.Write((ushort)data.Length);
                         w.Write(data);
                     }
