@@ -33,7 +33,7 @@ namespace EvtaLia._5
             this.btnQuery.Click += new System.EventHandler(this.btnQuery_Click);
             // lbSN
             this.lbSN.AutoSize = true;
-            this.lbSN.Location = new System.Drawing.Point(280, 18);
+            this.lbSN.Location = new System.Drawing.Point(265, 18);
             this.lbSN.Name = "lbSN";
             this.lbSN.Text = "SN";
             // txtSN
