@@ -42,7 +42,7 @@ namespace EvtaLia5.Tests
         }
 
         // The memory of the device at address on the simulated line.
-        private static IMemoryAccess Memory(string address)
+        internal static IMemoryAccess Memory(string address)
         {
             var conn = (IConnectionCustom)new ClassCreatorClass().CreateInstanceLic("Falcon.ConnectionObject", tagCLSCTX.CLSCTX_LOCAL_SERVER, "", "Demo");
             var line = new ConnectionManagerClass().GetDefaultConnection();

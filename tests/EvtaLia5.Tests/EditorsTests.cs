@@ -26,16 +26,6 @@ namespace EvtaLia5.Tests
             return DeviceInfo.Add(address, model, "r");
         }
 
-        private static byte[] ReadMemory(string address, int start, int length)
-        {
-            var conn = (IConnectionCustom)new ClassCreatorClass().CreateInstanceLic("Falcon.ConnectionObject", tagCLSCTX.CLSCTX_LOCAL_SERVER, "", "Demo");
-            var manager = new ConnectionManagerClass();
-            conn.TargetAddress = address;
-            conn.Open2(manager.GetDefaultConnection().guidEdi, manager.GetDefaultConnection().Parameters);
-            var mem = new MemoryAccessClass { Connection = (IConnection)conn };
-            return (byte[])mem.Read(length, start);
-        }
-
         private static CompleteStatus Download(string address, int type, byte[] data)
         {
             var knx = new KnxFalconCommunicate();
@@ -66,7 +56,7 @@ namespace EvtaLia5.Tests
             byte[] data = DeviceInfo.GetDataForPicList(0, pics.ToArray());
             Assert.Equal(CompleteStatus.Success, Download("1.1.101", 0, data));
             int last = (data.Length - 1) / 12 * 12;
-            Assert.Equal(data[last], ReadMemory("1.1.101", 0, 1)[0]);
+            Assert.Equal(data[last], ((byte[])CloudTests.Memory("1.1.101").Read(1, 0))[0]);
         }
 
         [Fact]
@@ -100,7 +90,7 @@ namespace EvtaLia5.Tests
             byte[] data = frm.GetDownloadData();
             Assert.Equal(CompleteStatus.Success, Download("1.1.103", 20, data));
             int last = (data.Length - 1) / 12 * 12;
-            Assert.Equal(data[last], ReadMemory("1.1.103", 0, 1)[0]);
+            Assert.Equal(data[last], ((byte[])CloudTests.Memory("1.1.103").Read(1, 0))[0]);
         }
 
         [Fact]
