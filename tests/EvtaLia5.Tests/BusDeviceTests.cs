@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Threading;
 using DeviceCommon;
 using Xunit;
 
@@ -87,12 +86,7 @@ namespace EvtaLia5.Tests
             probe.Close();
             string exe = Path.Combine(Path.GetDirectoryName(typeof(BusDeviceStandIn).Assembly.Location), "BusDevice.exe");
             process = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" --udp " + Address + ":" + port + " --tcp " + Address + ":8586 " + options) { UseShellExecute = false });
-            var watch = Stopwatch.StartNew();
-            while (true)
-            {
-                try { using (new TcpClient(Address, 8586)) break; }
-                catch (SocketException) { Assert.True(watch.ElapsedMilliseconds < 10000, "the bus device stand-in did not start"); Thread.Sleep(50); }
-            }
+            CloudTests.WaitUntilListening(Address, 8586, "the bus device stand-in");
             CsConst.myDestIP = Address;
             CsConst.myDesPort = port;
         }

@@ -51,23 +51,30 @@ namespace EvtaLia5.Tests
             return new MemoryAccessClass { Connection = (IConnection)conn };
         }
 
-        // Runs job with the cloud stand-in on a free port (its base URL), serving a new folder holding the files.
-        private static void WithCloud(Action<string> job, params (string Name, byte[] Data)[] files)
+        // Waits until a stand-in listens on host:port.
+        internal static void WaitUntilListening(string host, int port, string what, int milliseconds = 10000)
+        {
+            var watch = Stopwatch.StartNew();
+            while (true)
+            {
+                try { using (new TcpClient(host, port)) return; }
+                catch (SocketException) { Assert.True(watch.ElapsedMilliseconds < milliseconds, what + " did not start"); Thread.Sleep(50); }
+            }
+        }
+
+        // Runs job with the cloud stand-in on a free port (its base URL), serving a new folder holding the files; its
+        // MQTT connect info names broker (null: the stand-in's default).
+        internal static void WithCloud(Action<string> job, string broker, params (string Name, byte[] Data)[] files)
         {
             string folder = Path.Combine(Path.GetTempPath(), "cloud-firmware-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             foreach (var file in files) File.WriteAllBytes(Path.Combine(folder, file.Name), file.Data);
             int port = FreePort();
-            var cloud = Process.Start(new ProcessStartInfo("mono", "CloudServer.exe " + port + " \"" + folder + "\"")
+            var cloud = Process.Start(new ProcessStartInfo("mono", "CloudServer.exe " + port + " \"" + folder + "\" " + broker)
             { UseShellExecute = false, WorkingDirectory = Path.GetDirectoryName(typeof(CloudTests).Assembly.Location) });
             try
             {
-                var watch = Stopwatch.StartNew();
-                while (true)
-                {
-                    try { using (new TcpClient("127.0.0.1", port)) break; }
-                    catch (SocketException) { Assert.True(watch.ElapsedMilliseconds < 10000, "the cloud stand-in did not start"); Thread.Sleep(100); }
-                }
+                WaitUntilListening("127.0.0.1", port, "the cloud stand-in");
                 job("http://127.0.0.1:" + port);
             }
             finally
@@ -141,7 +148,7 @@ namespace EvtaLia5.Tests
                 File.Delete(downloaded);
                 Assert.True(PublicVariable.isUpgradeDeviceInfoSuccess);
                 Assert.Equal(Firmware("DALI-GW"), (byte[])Memory("1.1.116").Read(Firmware("DALI-GW").Length, 0x1000));
-            }, ("DALI-GW.bin", Firmware("DALI-GW")), ("IR-LEARNER.bin", Firmware("IR-LEARNER")));
+            }, null, ("DALI-GW.bin", Firmware("DALI-GW")), ("IR-LEARNER.bin", Firmware("IR-LEARNER")));
         }
 
         [Fact]
@@ -155,7 +162,7 @@ namespace EvtaLia5.Tests
                     Assert.Equal(new[] { "HKLS-WK-RM401", "STM32" }, new[] { "ProductType", "CPU" }.Select(n => C<Label>(f, n).Text)));
                 Assert.Equal(new[] { "HKLS-WK-RM401.bin" }, offered);
                 Assert.Equal(panel, (byte[])Memory("1.1.118").Read(panel.Length, 0x1000));
-            }, ("HKLS-WK-RM401.bin", panel), ("DALI-GW.bin", Firmware("DALI-GW")));
+            }, null, ("HKLS-WK-RM401.bin", panel), ("DALI-GW.bin", Firmware("DALI-GW")));
         }
 
         [Fact]

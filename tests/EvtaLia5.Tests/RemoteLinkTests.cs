@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Net.Sockets;
 using System.Threading;
 using CommonUserControl;
 using DeviceCommon;
@@ -21,35 +20,33 @@ namespace EvtaLia5.Tests
             using (new BusDeviceStandIn("--broker tcp://127.0.0.1:" + broker.Port + " --gateway 4343 --aes-key " + aesKey))
             {
                 Assert.True(new DeviceBasic { SubnetID = 1, DeviceID = 50, Remark = "Remote hall" }.SaveDeviceRemark()); // over UDP
-                int port = CloudTests.FreePort();
-                var cloud = Process.Start(new ProcessStartInfo("mono", "CloudServer.exe " + port + " \"" + Path.GetTempPath() + "\" tcp://127.0.0.1:" + broker.Port)
-                { UseShellExecute = false, WorkingDirectory = Path.GetDirectoryName(typeof(RemoteLinkTests).Assembly.Location) });
-                var cloudIni = ControlCommonCscont.DefaultIni;
-                ControlCommonCscont.DefaultIni = new IniFile(Path.GetTempFileName());
-                ControlCommonCscont.DefaultIni.IniWriteValue("Clound", "BaseUrl", "http://127.0.0.1:" + port);
-                try
+                CloudTests.WithCloud(baseUrl =>
                 {
-                    Assert.True(WaitFor(() => AccountInfo.GetSignObject("user@example.com", "<PASSWORD>").code == 0, 10000), "the cloud stand-in did not start");
-                    var account = new AccountInfo { accessToken = CommonHelper.SignResponeDataTm.headerPrefix + CommonHelper.SignResponeDataTm.accessToken };
-                    Assert.Equal(0, UploadProjectInfoToClound.GetMQTTConnectInfo(account));
-                    CsConst.CurrentRemoteGateway.gatewayId = 4343;
-                    CsConst.CurrentRemoteGateway.aesKey = aesKey;
-                    HDLUDP.SignMqttServer();
-                    Assert.True(WaitFor(() => CsConst.myRemoteConnecType == CsConst.RemoteConnecType.MQTT));
+                    var cloudIni = ControlCommonCscont.DefaultIni;
+                    ControlCommonCscont.DefaultIni = new IniFile(Path.GetTempFileName());
+                    ControlCommonCscont.DefaultIni.IniWriteValue("Clound", "BaseUrl", baseUrl);
+                    try
+                    {
+                        Assert.Equal(0, AccountInfo.GetSignObject("user@example.com", "<PASSWORD>").code);
+                        var account = new AccountInfo { accessToken = CommonHelper.SignResponeDataTm.headerPrefix + CommonHelper.SignResponeDataTm.accessToken };
+                        Assert.Equal(0, UploadProjectInfoToClound.GetMQTTConnectInfo(account));
+                        CsConst.CurrentRemoteGateway.gatewayId = 4343;
+                        CsConst.CurrentRemoteGateway.aesKey = aesKey;
+                        HDLUDP.SignMqttServer();
+                        Assert.True(WaitFor(() => CsConst.myRemoteConnecType == CsConst.RemoteConnecType.MQTT));
 
-                    // Another object of the device reads the remark through the broker.
-                    var remote = new DeviceBasic { SubnetID = 1, DeviceID = 50 };
-                    Assert.True(remote.ReadDeviceRemark());
-                    Assert.Equal("Remote hall", remote.Remark);
-                }
-                finally
-                {
-                    HDLUDP.CloaseMqtt();
-                    Assert.True(WaitFor(() => CsConst.myRemoteConnecType == CsConst.RemoteConnecType.Local));
-                    ControlCommonCscont.DefaultIni = cloudIni;
-                    cloud.Kill();
-                    cloud.WaitForExit(5000);
-                }
+                        // Another object of the device reads the remark through the broker.
+                        var remote = new DeviceBasic { SubnetID = 1, DeviceID = 50 };
+                        Assert.True(remote.ReadDeviceRemark());
+                        Assert.Equal("Remote hall", remote.Remark);
+                    }
+                    finally
+                    {
+                        HDLUDP.CloaseMqtt();
+                        Assert.True(WaitFor(() => CsConst.myRemoteConnecType == CsConst.RemoteConnecType.Local));
+                        ControlCommonCscont.DefaultIni = cloudIni;
+                    }
+                }, "tcp://127.0.0.1:" + broker.Port);
             }
         }
 
@@ -77,11 +74,7 @@ namespace EvtaLia5.Tests
                 File.WriteAllText(config, "listener " + Port + " 127.0.0.1\nallow_anonymous true\n");
                 var exe = File.Exists("/usr/sbin/mosquitto") ? "/usr/sbin/mosquitto" : "mosquitto";
                 process = Process.Start(new ProcessStartInfo(exe, "-c \"" + config + "\"") { UseShellExecute = false });
-                Assert.True(WaitFor(() =>
-                {
-                    try { using (new TcpClient("127.0.0.1", Port)) return true; }
-                    catch (SocketException) { return false; }
-                }), "mosquitto did not start");
+                CloudTests.WaitUntilListening("127.0.0.1", Port, "mosquitto", 5000);
             }
 
             public void Dispose()
