@@ -596,7 +596,8 @@ namespace DeviceCommon
                 this.isSaveACStatus = false;
                 CommonFunction.TimeBetwnNext(10, device);
             }
-            // Returns true even when the send fails, unlike the other readers.
+            // Returns false when the send fails, like the other readers.
+            else return false;
             return true;
         }
 
@@ -692,7 +693,8 @@ namespace DeviceCommon
                 this.isSaveACStatus = false;
                 CommonFunction.TimeBetwnNext(20, device);
             }
-            // Always returns true; isSaveACStatus stays set when the send fails.
+            // Returns false and isSaveACStatus stays set when the send fails.
+            else return false;
             return true;
         }
         #endregion
