@@ -61,6 +61,7 @@ namespace DeviceCommon
         public CommonEnum.AdvanceGatewaySensorEnum AdvanceGatewaySensorEnumTmp { get; set; }
 
         public int LoopID { get; set; }
+        [field: NonSerialized]
         public event PropertyChangedEventHandler PropertyChanged;
 
         protected virtual void NotifyPropertyChanged(string propertyName)
