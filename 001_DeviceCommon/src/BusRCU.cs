@@ -234,9 +234,9 @@ namespace DeviceCommon
         {
             isSettingDeviceInfoAndNoChangeStatus = true;
             myRS232.SubnetID = SubnetID;
-            myLogic.OldSubnetID = OldSubnetID;
+            myRS232.OldSubnetID = OldSubnetID;
             myRS232.DeviceID = DeviceID;
-            myLogic.OldDeviceID = OldDeviceID;
+            myRS232.OldDeviceID = OldDeviceID;
             myRS232.DeviceType = DeviceType;
             myRS232.isReadDefaultConfig = isReadDefaultConfig;
             myRS232.DeviceGuid = DeviceGuid;
