@@ -1358,7 +1358,7 @@ namespace DeviceCommon
                                     sndBuf[11] = 0x24;
                                     if (EnviroPanelDeviceTypeList.EnviroPanelHas60Buttons.Contains(device.DeviceType))
                                     {
-                                        sndBuf[10] = 0x05;
+                                        sndBuf[9] = 0x05;
                                         sndBuf[11] = 0x3C;
                                     }
                                 }
