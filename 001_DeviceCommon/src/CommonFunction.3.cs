@@ -30,7 +30,7 @@ namespace DeviceCommon
                 else
                 {
                     // With one gateway the master flag is not checked; with several and none
-                    // marked "true", null is returned.
+                    // marked "true", the first gateway is returned.
                     if (GatewayComNum == 1)
                     {
                         gatewayTmp = (GateWayCommon)ProjectStructTmp.myDeviceList.Where(p => p is GateWayCommon).FirstOrDefault();
@@ -42,6 +42,10 @@ namespace DeviceCommon
                         if (deviceMaster != null)
                         {
                             gatewayTmp = (GateWayCommon)deviceMaster;
+                        }
+                        else
+                        {
+                            gatewayTmp = (GateWayCommon)ProjectStructTmp.myDeviceList.Where(p => p is GateWayCommon).FirstOrDefault();
                         }
                     }
                 }
