@@ -110,14 +110,15 @@ namespace DeviceCommon
                 {
                     if (isSetParam)
                     {
-                        // Only three channels are unpacked here, so a set rgbw value uploads three
-                        // numbers while the default has four.
+                        // bytParam packs red, green, blue and white in bits 0-7, 8-15, 16-23 and
+                        // 24-31, giving four numbers like the default.
                         int r = 0xff & bytParam;
                         int g = 0xff00 & bytParam;
                         g = g >> 8;
                         int b = 0xff0000 & bytParam;
                         b = b >> 16;
-                        statusObj.value = r.ToString() + "," + g.ToString() + "," + b.ToString();
+                        int w = 0xff & (bytParam >> 24);
+                        statusObj.value = r.ToString() + "," + g.ToString() + "," + b.ToString() + "," + w.ToString();
                     }
                     else
                     {
