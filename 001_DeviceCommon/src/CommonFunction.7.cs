@@ -641,7 +641,7 @@ namespace DeviceCommon
                     {
                         if (!ListTmp.Contains(ID))
                         {
-                            cmd.ID = ID;
+                            (cmd ?? PasteTmp).ID = ID;
                             break;
                         }
                     }
@@ -669,8 +669,8 @@ namespace DeviceCommon
             {
                 if (cmd == null)
                 {
-                    // On paste, a missing free slot means the pasted object is added as it is,
-                    // keeping the ID it already has.
+                    // On paste, a missing reusable slot means the pasted object itself is added,
+                    // with the free ID chosen above for a dry contact.
                     cmd = PasteTmp;
                 }
                 else
