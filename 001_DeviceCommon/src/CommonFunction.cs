@@ -60,12 +60,12 @@ namespace DeviceCommon
                         break;
                 }
                 byte[] ArayTmp = new byte[2];
-                for (byte k = 0; k < 255; k++)
+                for (int k = 0; k <= 255; k++)
                 {
-                    ArayTmp[0] = k;
-                    for (byte j = 0; j < 255; j++)
+                    ArayTmp[0] = (byte)k;
+                    for (int j = 0; j <= 255; j++)
                     {
-                        ArayTmp[1] = j;
+                        ArayTmp[1] = (byte)j;
                         intCrc = PackCRCNew(ArayTmp, 2);
                         if (intCrc / 256 == intHigh && intCrc % 256 == intLow)
                         {
@@ -245,7 +245,10 @@ namespace DeviceCommon
         {
             if (isLocal) strPath = Application.StartupPath + "\\BusProStudio_Image\\" + strPath;
             var fs = new FileStream(strPath, FileMode.Open, FileAccess.Read);
-            Image result = Image.FromStream(fs);
+            var ms = new MemoryStream();
+            fs.CopyTo(ms);
+            ms.Position = 0;
+            Image result = Image.FromStream(ms);
             fs.Close();
             return result;
         }
