@@ -675,15 +675,15 @@ namespace DeviceCommon
                                     lgt.StarPhysicalAddress = (byte)(i + 1);
                                     lgt.LoopID = snd[i];
 
-                                    LogicLight dr = myLogicLight.Where(p => p.LoopID == i).FirstOrDefault();
+                                    LogicLight dr = myLogicLight.Where(p => p.LoopID == snd[i]).FirstOrDefault();
                                     if (dr == null)
                                     {
                                         myLogicLight.Add(lgt);
                                     }
                                     else
                                     {
-                                        myLogicLight.ToList().Find(p => p.LoopID ==i).DeviceGuid = lgt.DeviceGuid;
-                                        myLogicLight.ToList().Find(p => p.LoopID == i).StarPhysicalAddress = lgt.StarPhysicalAddress;
+                                        myLogicLight.ToList().Find(p => p.LoopID == snd[i]).DeviceGuid = lgt.DeviceGuid;
+                                        myLogicLight.ToList().Find(p => p.LoopID == snd[i]).StarPhysicalAddress = lgt.StarPhysicalAddress;
                                     }
                                 }
                             }
