@@ -237,7 +237,7 @@ namespace DeviceCommon
                 }
             }
             OnProcess(40);
-            EndUploadProjectInformation();
+            if (!EndUploadProjectInformation() && BusWallappDeviceTypeList.WallappDeviceTypeList.Contains(this.DeviceType)) return false;
             // The changed flag is cleared only after every step has run. A failed save therefore
             // stays marked as changed.
             isDeviceInfoChanged = false;
