@@ -273,6 +273,7 @@ namespace DeviceCommon
                         HotelLEDIndicatorStatus.DryContactLedConfig dryContactLedConfig2 = new HotelLEDIndicatorStatus.DryContactLedConfig();
                         dryContactLedConfig2.ID = i;
                         dryContactLedConfig2.OnOFFType = 1;
+                        SendBuf = new Byte[2];
                         SendBuf[0] = i;
                         SendBuf[1] = 1;
                         if (HDLUDP.AddBufToSndList(ref SendBuf, 0x2018, SubnetID, DeviceID, false, true, true, CsConst.minAllWirelessDeviceType.Contains(DeviceType),
