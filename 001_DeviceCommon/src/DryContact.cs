@@ -605,9 +605,9 @@ namespace DeviceCommon
             for (byte i = 0; i < myDryContactKey.Count; i++)
             {
                 DryContactKey myDryContactKey1 = myDryContactKey[i];
-                // Saving the ON delay covers modes 0x00, 0x0B and 0x0C. The read side also
-                // includes 0x09. The OFF delay is written only for mode 0x00.
-                byte[] SaveIOModuleOnDelayModes = { 0x00, 0x0B, 0x0C };
+                // Saving the ON delay covers modes 0x00, 0x09, 0x0B and 0x0C, as on the read
+                // side. The OFF delay is written only for modes 0x00 and 0x09.
+                byte[] SaveIOModuleOnDelayModes = { 0x00, 0x09, 0x0B, 0x0C };
                 if (SaveIOModuleOnDelayModes.Contains(myDryContactKey1.Mode))
                 {
                     if (DryContactDeviceType.MS04IOModuleDeviceTypeList116.Contains(DeviceType))
@@ -649,7 +649,7 @@ namespace DeviceCommon
                                 return false;
                             }
                         }
-                        if (myDryContactKey1.Mode == 0x00)
+                        if (myDryContactKey1.Mode == 0x00 || myDryContactKey1.Mode == 0x09)
                         {
                             if (PageIndex == 0 || myDryContactKey1.isSaveOFFDelay)
                             {
