@@ -1122,7 +1122,7 @@ namespace DeviceCommon
                  || temp.isSaveInfo)
                 {
                     _Buffer = new byte[32];
-                    _Buffer[0] = 0;
+                    _Buffer[0] = temp.ID;
                     // DataTmp must hold at least eight bytes, as a read fills it; fewer throws
                     // here.
                     for (int j = 0; j < 8; j++) _Buffer[1 + j] = temp.DataTmp[j];
