@@ -923,8 +923,9 @@ namespace DeviceCommon
                             if (HDLUDP.AddBufToSndList(ref bytContent, 4988, SubnetID, DeviceID, false, true, true, CsConst.minAllWirelessDeviceType.Contains(DeviceType), DeviceIP, this, true, bytContent[0], false))
                             {
                                 // Codes are appended as "XX " hex pairs, and bytes beyond the
-                                // reply are skipped. Codes is not cleared first, so it grows by
-                                // appending onto the existing text.
+                                // reply are skipped. Codes is cleared first, so earlier text is
+                                // replaced.
+                                temp.Codes = "";
                                 for (int i = 0; i < temp.IRLength; i++)
                                 {
                                     if (bytContent.Length > 27 + i)
@@ -1229,7 +1230,8 @@ namespace DeviceCommon
                                     return false;
                             }
                             // Drops the trailing ';' added after the last segment.
-                            temp.Codes = temp.Codes.Trim().Substring(0, temp.Codes.Length - 1);
+                            if (temp.Codes.Length > 0)
+                                temp.Codes = temp.Codes.Trim().Substring(0, temp.Codes.Length - 1);
 
                         }
                         // Maps the slots onto progress values from bytProcess to bytProcess + 10.
