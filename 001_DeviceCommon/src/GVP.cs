@@ -531,7 +531,9 @@ namespace DeviceCommon
             if (reply != null && reply.ReplyCode != null && reply.ReplyCode == ("Success"))
             {
                 for (int i = myDeviceList.Count - 1; i >= 0; i--)
-                    myDeviceList.RemoveAt(i);
+                    if (DeviceRemoveList.Contains(myDeviceList[i]))
+                        myDeviceList.RemoveAt(i);
+                DeviceRemoveList.Clear();
                 return true;
             }
             return false;
