@@ -694,6 +694,7 @@ namespace DeviceCommon
         /// </summary>
         public static void ImportOidListToChangeTimeStamp(GateWayCommon GateWayCommonTmp, GateWayCommon.oidLists tmpOidLists)
         {
+            Dictionary<string, string> dicNewTimeStamps = new Dictionary<string, string>();
             for (int i = 0; i < tmpOidLists.objects.Count; i++)
             {
                 // Each oid needs 16 characters here, or Substring throws. One read of the time is
@@ -702,6 +703,8 @@ namespace DeviceCommon
                 long lCurTicks = CommonFunction.ConvertDateTimeLong();
                 string sNewTimeStamp = "";
                 CommonFunction.ConvertIntToByteArray(lCurTicks, ref sNewTimeStamp);
+                if (dicNewTimeStamps.ContainsKey(sThisOidTimeStamp)) sNewTimeStamp = dicNewTimeStamps[sThisOidTimeStamp];
+                else dicNewTimeStamps[sThisOidTimeStamp] = sNewTimeStamp;
                 //设备下功能时间戳修改
                 List<GateWayCommon.sidObject> tmpSidThisListObject = GateWayCommonTmp.SidLists.objects.Where(P => P.sid.Substring(6, 8) == sThisOidTimeStamp).ToList();
                 if (tmpSidThisListObject != null)
