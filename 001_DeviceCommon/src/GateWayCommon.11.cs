@@ -237,13 +237,13 @@ namespace DeviceCommon
             public ObservableCollection<SceneFuncObj> functions = new ObservableCollection<SceneFuncObj>();
 
             /// <summary>
-            /// Change tracking on uids and functions is wired up only in this constructor.
+            /// Change tracking on uids and functions is wired up in both constructors.
             /// </summary>
             public sceneObj() 
             {
                 SetEvent();
             }
-            public sceneObj(Guid guid, Guid project) : base(guid, project) { }
+            public sceneObj(Guid guid, Guid project) : base(guid, project) { SetEvent(); }
 
             private void SetEvent()
             {
