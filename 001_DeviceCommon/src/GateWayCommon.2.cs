@@ -135,9 +135,9 @@ namespace DeviceCommon
                                         else
                                         {
                                             DeviceBasic tempDeviceBasic = GetDeviceBySubnetIDAndDeviceID(subnetidTmp, deviceidTmp, tempProjectStruct, oidObjectTmp.DeviceGuid);
-                                            if (item != null)
+                                            if (tempDeviceBasic != null)
                                             {
-                                                oidObjectTmp.DeviceGuid = item.DeviceGuid;
+                                                oidObjectTmp.DeviceGuid = tempDeviceBasic.DeviceGuid;
                                             }
                                         }
                                     }
@@ -391,6 +391,7 @@ namespace DeviceCommon
                                     tmp.output_delay = temp.output_delay;
                                     tmp.name = temp.name;
                                     tmp.input.Clear();
+                                    tmp.output.Clear();
                                     #region 输入
                                     if(temp.input!=null && temp.input.Count>0)
                                     {
@@ -442,6 +443,7 @@ namespace DeviceCommon
                                     if (temp.cycle != null)
                                     {
                                         tmp.cycle.type = temp.cycle.type;
+                                        tmp.cycle.value.Clear();
                                         if(temp.cycle.value!=null && temp.cycle.value.Count>0)
                                         {
                                             temp.cycle.value.ToList().ForEach(t => tmp.cycle.value.Add(t));
@@ -475,6 +477,7 @@ namespace DeviceCommon
                                     tmp.output_delay = temp.output_delay;
                                     tmp.name = temp.name;
                                     tmp.input.Clear();
+                                    tmp.output.Clear();
                                    
                                     #region 输入
                                     if (temp.input != null && temp.input.Count > 0)
