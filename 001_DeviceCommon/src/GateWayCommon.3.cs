@@ -651,7 +651,13 @@ namespace DeviceCommon
                         int length = tcpClient.EndReceive(ar);
                         ReceiveMessageDel(length, arayReceive);
                         // Each completed read starts the next one, so the receive loop runs as
-                        // long as the socket stays connected.
+                        // long as the socket stays connected. A zero-length read means the peer
+                        // closed the connection, so the socket is closed and the loop ends.
+                        if (length == 0)
+                        {
+                            tcpClient.Close();
+                            return;
+                        }
                         Run();
                     }
                 }
