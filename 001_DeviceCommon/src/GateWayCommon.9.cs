@@ -1451,7 +1451,7 @@ namespace DeviceCommon
                         if (strKey != "" && strKey == tempFunction.key && sidObjectCheck != null)
                             sidObjectCheck.attributes.Add(tempFunction);
                     }
-                    else if(sidObjectTmp.spk=="airFresh.altevo")
+                    else if(sidObjectTmp.spk=="airFresh.altevo"||sidObjectTmp.spk== "hvac.airFresh.altevo")
                     {
                         tempFunction = new UploadProjectInfoToClound.Function();
                         tempFunction.key = "energy";
