@@ -129,12 +129,12 @@ namespace DeviceCommon
         }
 
         /// <summary>
-        /// The first argument is LogicResponse, not SecurityLists, so listeners get a different
-        /// owning object for security changes than the prefix suggests.
+        /// The first argument is SecurityLists, the owning object for security changes that the
+        /// prefix suggests.
         /// </summary>
         private void SecurityLists_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
-            NotifyPropertyChanged(LogicResponse, sender, "SecurityLists_" + e.PropertyName);
+            NotifyPropertyChanged(SecurityLists, sender, "SecurityLists_" + e.PropertyName);
         }
 
         /// <summary>
