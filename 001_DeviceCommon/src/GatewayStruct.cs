@@ -318,8 +318,8 @@ namespace DeviceCommon
                         buffer[0] = 0x01;
                         buffer[1] = (byte)(WirelessSSID % 256);
                         buffer[2] = (byte)(WirelessSSID / 256);
-                        buffer[3] = SubnetID;
-                        buffer[4] = DeviceID;
+                        buffer[3] = WirelessGateWaySubnetID;
+                        buffer[4] = WirelessGateWayDeviceID;
                         buffer[5] = WirelessBand;
                         buffer[6] = WirelessFrequency;
                         // A password longer than 16 bytes does not fit the 23-byte buffer and
