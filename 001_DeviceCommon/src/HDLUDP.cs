@@ -59,7 +59,14 @@ namespace DeviceCommon
             mqttClient.Connected += MqttClient_Connected;
             mqttClient.Disconnected += MqttClient_Disconnected;
             mqttClient.ApplicationMessageReceived += MqttClient_ApplicationMessageReceived;
-            await mqttClient.ConnectAsync(options);
+            try
+            {
+                await mqttClient.ConnectAsync(options);
+            }
+            catch (Exception ex)
+            {
+                Debug.WriteLine(ex.ToString());
+            }
         }
 
         /// <summary>
@@ -295,6 +302,10 @@ namespace DeviceCommon
                 catch (Exception ex)
                 {
                     Debug.WriteLine((ex));
+                    if (!(ex is ObjectDisposedException))
+                    {
+                        try { StarAsyncDataReceive(); } catch { }
+                    }
                 }
             }
         }
@@ -319,6 +330,10 @@ namespace DeviceCommon
                 catch (Exception ex)
                 {
                     Debug.WriteLine(ex.ToString());
+                    if (!(ex is ObjectDisposedException))
+                    {
+                        try { StarAsyncDataReceiveForHotel(); } catch { }
+                    }
                 }
             }
         }
@@ -787,7 +802,7 @@ namespace DeviceCommon
             {
                 if (hjSocket != null && hjSocket.IsBound)
                 {
-                    hjSocket.Shutdown(SocketShutdown.Both);
+                    try { hjSocket.Shutdown(SocketShutdown.Both); } catch { }
                     hjSocket.Close();
                 }
                 if (row != null) row.Close();
@@ -802,7 +817,7 @@ namespace DeviceCommon
             {
                 if (HotelSocket != null && HotelSocket.IsBound)
                 {
-                    HotelSocket.Shutdown(SocketShutdown.Both);
+                    try { HotelSocket.Shutdown(SocketShutdown.Both); } catch { }
                     HotelSocket.Close();
                 }
             }
@@ -931,7 +946,7 @@ namespace DeviceCommon
             {
                 row = new RowSocket();
             }
-            if (!row.CreateAndBindSocket(CommonHelper.myLocalIP))
+            if (!row.CreateAndBindSocket(CommonHelper.myLocalIP) && hjSocket != null)
             {
                 StarAsyncDataReceive();
                 StarAsyncDataReceiveForHotel();
@@ -1108,6 +1123,7 @@ namespace DeviceCommon
                             if (tmpItems != null && tmpItems.waitCommand == cmd && tmpItems.waitNetid == DesSubID && tmpItems.waitDevid == DesDevID && tmpItems.isCheckF5orF8 == isCheckF5orF8 && tmpItems.IsCheckParam1 == IsCheckParam1 && tmpItems.IsCheckParam2 == IsCheckParam2 && tmpItems.IsCheckParam3 == IsCheckParam3 && tmpItems.IsCheckParam4 == IsCheckParam4 && tmpItems.IsCheckParam5 == IsCheckParam5 && tmpItems.bytParam1 == bytParam1 && tmpItems.bytParam2 == bytParam2 && tmpItems.bytParam3 == bytParam3 && tmpItems.bytParam4 == bytParam4 && tmpItems.bytParam5 == bytParam5)
                             {
                                 tmpParam = tmpItems;
+                                tmpParam.watiforResponse = true;
                                 break;
                             }
                         }
