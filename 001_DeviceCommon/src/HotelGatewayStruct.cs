@@ -48,8 +48,10 @@ namespace DeviceCommon
         public void SearchSensor()
         {
             // Ticks every 2000 ms. Searching stops on the fifth tick, about 10 s after the start.
+            SearchRecentCount = 0;
             timer.Interval = 2000;
             timer.Enabled = true;
+            timer.Elapsed -= new ElapsedEventHandler(Timer_Elapsed);
             timer.Elapsed += new ElapsedEventHandler(Timer_Elapsed);
             timer.Start();
         }
