@@ -407,7 +407,7 @@ namespace DeviceCommon
                         return false;
                     }
                 }
-                for (byte i = 1; i <= count; i++)
+                for (int i = 1; i <= count; i++)
                 {
                     HotelSceneInfo helpSceneInfo = null;
                     // An existing scene with this LoopID is reused, and otherwise a new one with
@@ -420,7 +420,7 @@ namespace DeviceCommon
                     {
                         helpSceneInfo = new HotelSceneInfo(this.DeviceGuid, this.ProjectGuid)
                         {
-                            LoopID = i,
+                            LoopID = (byte)i,
                             ZoneID = 1
                         };
                         myHotelSceneInfo.Add(helpSceneInfo);
