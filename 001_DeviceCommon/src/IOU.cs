@@ -1286,8 +1286,8 @@ namespace DeviceCommon
             SetHVACSubnetIDAndDeviceID();
             if (BusRCUDeviceTypeList.HDLRCUDeviceTypeHasHVACLists.Contains(this.DeviceType))
             {
-                // Requires function 0 to exist, which AddHVACFunction sets up during a read. An
-                // empty list throws ArgumentOutOfRangeException here.
+                // AddHVACFunction makes sure function 0 exists before it is used here.
+                AddHVACFunction();
                 HVACFunction tempHVACFun = myHVAC.myHVACFunction[0];
 
                 #region 温度单位
