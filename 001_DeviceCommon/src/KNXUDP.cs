@@ -62,7 +62,16 @@ namespace DeviceCommon
                         RevBuf(session);
                     }
                 }
-                catch (Exception ex) { Debug.WriteLine(ex); }
+                catch (Exception ex)
+                {
+                    Debug.WriteLine(ex);
+                    AppSession failed = ar.AsyncState as AppSession;
+                    if (ex is SocketException && failed != null && failed.WorkSocket == hjSocket)
+                    {
+                        try { StarAsyncDataReceive(); }
+                        catch (Exception ex2) { Debug.WriteLine(ex2); }
+                    }
+                }
             }
 
         }
@@ -109,7 +118,8 @@ namespace DeviceCommon
             {
                 if (hjSocket != null && hjSocket.IsBound)
                 {
-                    hjSocket.Shutdown(SocketShutdown.Both);
+                    try { hjSocket.Shutdown(SocketShutdown.Both); }
+                    catch (SocketException) { }
                     hjSocket.Close();
                 }
                 if (row != null)
@@ -197,6 +207,8 @@ namespace DeviceCommon
             if (!row.CreateAndBindSocket(CommonHelper.myLocalIP))
             {
                 EndPoint ipep = new IPEndPoint(IPAddress.Any, 0);
+                if (hjSocket == null)
+                    return;
                 StarAsyncDataReceive();
             }
             row.OnPacketArrival += row_OnPacketArrival;
