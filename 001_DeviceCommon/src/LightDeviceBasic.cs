@@ -1286,6 +1286,8 @@ namespace DeviceCommon
                 }
                 CommonFunction.TimeBetwnNext(10, this);
             }
+            else
+                return false;
             isSaveOFFDelay = false;
             return true;
         }
