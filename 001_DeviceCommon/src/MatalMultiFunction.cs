@@ -719,6 +719,8 @@ namespace DeviceCommon
                 // Sized for up to 255 buttons, (255 + 7) / 8 = 32 bytes, so the index below stays
                 // in range for any byte count.
                 byte[] returnBuf = new byte[Math.Max(sendBuf[27] / 8 + 1, (byte.MaxValue + 7) / 8)];
+                if (!this.isReadDefaultConfig)
+                    Array.Copy(sendBuf, 28, returnBuf, 0, Math.Min(sendBuf[27] / 8 + 1, Math.Max(0, sendBuf.Length - 28)));
                 // Rebuilds the button list from scratch, giving LoopIDs 1..ButtonCount.
                 myButtonList.Clear();
                 for (byte iloop = 1; iloop <= ButtonCount; iloop++)
