@@ -409,10 +409,13 @@ namespace DeviceCommon
                     // payload.
                     var b = new byte[SensitivityList.Count];
                     SensitivityList.CopyTo(b, 0);
-                    // The result of this send is not checked, so this method always returns true.
-                    HDLUDP.AddBufToSndList(ref b, 57682, SubnetID, DeviceID, false, false, true, CsConst.minAllWirelessDeviceType.Contains(DeviceType), DeviceIP, this, false);
-                    isSaveSensitivity = false;
-                    CommonFunction.TimeBetwnNext(20, this);
+                    // A failed send returns false and leaves the pending flag set.
+                    if (HDLUDP.AddBufToSndList(ref b, 57682, SubnetID, DeviceID, false, false, true, CsConst.minAllWirelessDeviceType.Contains(DeviceType), DeviceIP, this, false))
+                    {
+                        isSaveSensitivity = false;
+                        CommonFunction.TimeBetwnNext(20, this);
+                    }
+                    else return false;
                 }
             }
 
