@@ -278,7 +278,7 @@ namespace DeviceCommon
                 if (NormalPanelDeviceTypeList.minPanelBacklightinParam2DeviceType.Contains(DeviceType))
                 {
                     BackBrightness = receivedbuf[26];
-                    IndicatorBrightness = receivedbuf[27];
+                    IndicatorBrightness = receivedbuf[25];
                 }
                 else if (NormalPanelDeviceTypeList.minPanelwithoutBacklightDeviceType.Contains(DeviceType))
                 {
@@ -479,8 +479,8 @@ namespace DeviceCommon
                     if (EnviroPanelDeviceTypeList.EnviroNewPanelDeviceTypeList.Contains(DeviceType))
                     {
                         // The dimming step value is present only on new Enviro panels, and only
-                        // when the byte at index 16 is at least 15.
-                        if (receivedbuf[16] >= 15)
+                        // when the byte at index 16 is at least 21.
+                        if (receivedbuf[16] >= 21)
                         {
                             isHasDimmingChangeValue = true;
                             DimmingChangeValue = receivedbuf[34];
@@ -587,7 +587,7 @@ namespace DeviceCommon
                 tempList[2] = LongPressTime;
                 if (DoubleClickTime < 1)
                     DoubleClickTime = 1;
-                tempList[5] = DoubleClickTime;
+                tempList[3] = DoubleClickTime;
             }
             else
             {
