@@ -138,7 +138,8 @@ namespace DeviceCommon
                 lihgtType = 5;
             }
 
-            if (EnviroPanelDeviceTypeList.EnviroPanelHas60Buttons.Contains(DeviceType))
+            if (EnviroPanelDeviceTypeList.EnviroNewPanelDeviceTypeList.Contains(DeviceType) ||
+                EnviroPanelDeviceTypeList.EnviroPanelHas60Buttons.Contains(DeviceType))
             {
                 wo = 0x19A0;
                 // The three header bytes come before the modes, so the array holds MaxKey + 3 and
