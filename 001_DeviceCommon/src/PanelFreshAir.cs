@@ -649,8 +649,8 @@ namespace DeviceCommon
             // The interval is split high byte first, matching the read. For example 300 becomes
             // 0x01, 0x2C. Values above 65535 wrap, because the high byte is cast to byte.
             rData = new Byte[] { QueryEnable, (Byte)(QueryInterval / 0x100), (Byte)(QueryInterval % 0x100) };
-            // The same 0x701A code used for reading is sent here with a three-byte payload.
-            if (HDLUDP.AddBufToSndList(ref rData, 0x701A, SubnetID, DeviceID, false, true, true,
+            // The write code 0x7018 is sent here with a three-byte payload.
+            if (HDLUDP.AddBufToSndList(ref rData, 0x7018, SubnetID, DeviceID, false, true, true,
                 CsConst.minAllWirelessDeviceType.Contains(DeviceType), DeviceIP, device))
             {
                 isSaveQuerySetting = false;
