@@ -512,7 +512,7 @@ namespace DeviceCommon
         /// Pure numbers sort before anything else and compare by value, so "2" comes before "10".
         /// Text that starts with digits compares by its leading digit run, so "2A" comes before
         /// "10B", and it sorts before text with no leading digit. Two strings with no leading
-        /// digits compare as equal (0).
+        /// digits compare as plain text.
         /// </summary>
         private int CompareSpace(string strThis, string strOther)
         {
@@ -537,8 +537,11 @@ namespace DeviceCommon
                 }
                 else
                 {
-                    // An empty or null string throws here, though the name getters normally fill
-                    // blanks with "1" before this runs.
+                    // An empty or null string compares as plain text, since it has no first character.
+                    if (string.IsNullOrEmpty(strThis) || string.IsNullOrEmpty(strOther))
+                    {
+                        return string.Compare(strThis, strOther);
+                    }
                     if (myCharList.Contains(strThis[0]))
                     {
                         if (myCharList.Contains(strOther[0]))
@@ -575,6 +578,7 @@ namespace DeviceCommon
                         {
                             return 1;
                         }
+                        Result = string.Compare(strThis, strOther);
                     }
                 }
             }
