@@ -558,7 +558,7 @@ namespace DeviceCommon
                 #endregion
                 // Progress runs from bytProcess up to about bytProcess + 10. With bytMaxCount 99
                 // and i at 50, that is 40 + 5.
-                this.OnProcess(bytProcess + i * 10 / bytMaxCount);
+                if (bytMaxCount > 0) this.OnProcess(bytProcess + i * 10 / bytMaxCount);
             }
             #endregion     
             return true;
@@ -872,7 +872,7 @@ namespace DeviceCommon
                 // RS485-to-bus read.
                 if (errCount >= 3) break;
                 // The progress base is fixed at 20 and does not use bytProcess.
-                this.OnProcess(20 + i * 10 / bytMaxCount);
+                if (bytMaxCount > 0) this.OnProcess(20 + i * 10 / bytMaxCount);
             }
            
             //补全BUS转RS485的10条指令中未返回项
