@@ -179,9 +179,9 @@ namespace DeviceCommon
 
             List<string> KeyModesDictionary = new List<string>();
 
-            // After a load the list is a new List or a mapped result, so this guard covers only a
-            // null mapping result.
-            if (CsConst.myDryContactMode == null)
+            // After a load the list is a new List or a mapped result, so this guard covers a null
+            // mapping result or a list left empty by a failed load.
+            if (CsConst.myDryContactMode == null || CsConst.myDryContactMode.Count == 0)
                 return null;
 
             if (DryContactDeviceType.MS04IModuleWithCombinationONAndOFF.Contains(DeviceType)//4-键模块远程控制系统
