@@ -756,6 +756,7 @@ namespace DeviceCommon
                 byte count = 0;
                 byte istatus = 0;
                 byte itemp = 0;
+                sndBuffer = null;
                 if (HDLUDP.AddBufToSndList(ref sndBuffer, 5770, (SubnetID), (DeviceID), false, true, true, false, DeviceIP, this))
                 {
                     count = sndBuffer[26];
