@@ -418,6 +418,7 @@ namespace DeviceCommon
                 // needs its remark and its settings before it is added.
                 for (byte haveID = 1; haveID <= 3; haveID++)
                 {
+                    sndBuf = new byte[1];
                     sndBuf[0] = haveID;
                     PanelAC.SensorInfo tmpItem = new PanelAC.SensorInfo(this.ProjectGuid);
                     tmpItem.ID = haveID;
@@ -431,6 +432,7 @@ namespace DeviceCommon
                         CommonFunction.TimeBetwnNext(10, this);
                     }
                     else return false;
+                    sndBuf = new byte[1];
                     sndBuf[0] = haveID;
                     if (HDLUDP.AddBufToSndList(ref sndBuf, 0x1628, this.SubnetID, this.DeviceID, false, true, true, CsConst.minAllWirelessDeviceType.Contains(DeviceType), this.DeviceIP, this, true, haveID, false))
                     {
@@ -584,6 +586,7 @@ namespace DeviceCommon
                     isSaveSimulate = false;
                     CommonFunction.TimeBetwnNext(20, this);
                 }
+                else return false;
             }
             #endregion
             if (PageIndex == 0 || isSaveLogicEnable)
