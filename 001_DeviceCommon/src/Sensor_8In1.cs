@@ -496,6 +496,7 @@ namespace DeviceCommon
                 byte remainder = 0;
                 List<byte> listCode = new List<byte>();
 
+                date = null;
                 if (HDLUDP.AddBufToSndList(ref date, 0x168A, SubnetID, DeviceID, false, true, true, false, DeviceIP, this))
                 {
                     codeCountSum = date[DataCode.IndexofPayload];
