@@ -116,6 +116,7 @@ namespace DeviceCommon
                 //指示灯和状态
                 if (isHasLEDWorkState)
                 {
+                    AppLayerParam = null;
                     // A failed indicator read does not abort the whole read. It only marks the
                     // feature as absent, through the branch below.
                     if (HDLUDP.AddBufToSndList(ref AppLayerParam, 0xDB3E, SubnetID, DeviceID, false, false, true, CsConst.minAllWirelessDeviceType.Contains(DeviceType), DeviceIP, this))
