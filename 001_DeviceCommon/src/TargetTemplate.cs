@@ -307,11 +307,11 @@ namespace DeviceCommon
                                         for (int j = 0; j < (temp as Logic).MaxTargetCount; j++)
                                         {
                                             if (temp.isStopSysDeviceTarget) break;
-                                            // Extra table i takes entries (i+1)*20 to (i+1)*20+19.
-                                            // For example, i = 1 reads entries 40 to 59.
-                                            if (targetBindInfos.Count > ((i + 1) * 20 + j))//存在
+                                            // Extra table i takes entries (i+1)*MaxTargetCount to (i+2)*MaxTargetCount-1.
+                                            // For example, with a maximum of 20, i = 1 reads entries 40 to 59.
+                                            if (targetBindInfos.Count > ((i + 1) * (temp as Logic).MaxTargetCount + j))//存在
                                             {
-                                                TargetBindInfo targetInfoTmp = targetBindInfos[(i + 1) * 20 + j];
+                                                TargetBindInfo targetInfoTmp = targetBindInfos[(i + 1) * (temp as Logic).MaxTargetCount + j];
                                                 Logic.SetTargetParam(temp as Logic, tableTmp, targetInfoTmp.DeviceBasicTmp
                                                 , targetInfoTmp.FunctionBasicTmp, targetInfoTmp.PanelControEnumTmp, ControlTargets.TargetValueEnum.ON, targetInfoTmp.isSetParam, targetInfoTmp.bytParam);
                                             }
