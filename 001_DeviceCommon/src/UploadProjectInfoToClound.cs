@@ -1896,7 +1896,7 @@ namespace DeviceCommon
                 return rm_item.code;
             }
             else
-                return rm_item.code;
+                return rm_item != null ? rm_item.code : 3;
         }
         /// <summary>
         /// Walks every page of the company's projects of the given type. It writes the id of the
@@ -2026,7 +2026,7 @@ namespace DeviceCommon
                 ParamObj.sign = CommonFunction.GetLoginSign(ParamObj, "");
 
                 string strParam = JsonConvert.SerializeObject(ParamObj);
-                CloundStruct.CloundReceiveDataNew rm_item = CommonHttpHlper.GetObjectbyPostURLToCloundNew(strGetCompanyAllProjectList, strParam, true, AccountInfoTmp);
+                CloundStruct.CloundReceiveDataNew rm_item = CommonHttpHlper.GetObjectbyPostURLToCloundNew(strGetFirmwareList, strParam, true, AccountInfoTmp);
                 if (rm_item == null || rm_item.code != 0)
                     break;
 
@@ -3101,7 +3101,7 @@ namespace DeviceCommon
                     }
                 }
                 else
-                    return rm_item.code.ToString();
+                    return rm_item != null ? rm_item.code.ToString() : "3";
             }
             return "";
         }
