@@ -61,7 +61,7 @@ namespace DeviceCommon
         IMqttClient mqttClient;
 
         /// <summary>
-        /// async void: exceptions from ConnectAsync are not returned to the caller. Calling again
+        /// async void: a failed ConnectAsync is only written to debug output. Calling again
         /// before the Connected event fires creates a second client.
         /// </summary>
         public async void IniMqtt()
@@ -81,7 +81,14 @@ namespace DeviceCommon
                 mqttClient.Connected += MqttClient_Connected;
                 mqttClient.Disconnected += MqttClient_Disconnected;
                 mqttClient.ApplicationMessageReceived += MqttClient_ApplicationMessageReceived;
-                await mqttClient.ConnectAsync(options);
+                try
+                {
+                    await mqttClient.ConnectAsync(options);
+                }
+                catch (Exception ex)
+                {
+                    Debug.WriteLine(ex.ToString());
+                }
             }
         }
         private void MqttClient_Disconnected(object sender, EventArgs e)
