@@ -150,12 +150,15 @@ namespace EvtaLia._5
             else if (GroupInfoTmp != null)
             {
                 sb1.Value = GroupInfoTmp.bytPercent;
-                sbCT.Value = GroupInfoTmp.bytColorTemp;
+                if (DALITmp.bytCurrentDeviceType > 13 && GroupInfoTmp.bytAryColor != null)
+                    sbCT.Value = GroupInfoTmp.bytAryColor[0] * 256 + GroupInfoTmp.bytAryColor[1];
+                else
+                    sbCT.Value = GroupInfoTmp.bytColorTemp;
             }
             if (DeviceType > 13)
             {
                 // For xy and RGBWAF modes the CCT controls keep the visibility set above.
-                if (AddressInfoTmp.bytCurrentColorLightType != 0x10 && AddressInfoTmp.bytCurrentColorLightType != 0x80)
+                if (AddressInfoTmp == null || (AddressInfoTmp.bytCurrentColorLightType != 0x10 && AddressInfoTmp.bytCurrentColorLightType != 0x80))
                 {
                     lbCT1.Visible = DeviceType >= 9;
                     lbCT2.Visible = DeviceType >= 9;
@@ -204,7 +207,7 @@ namespace EvtaLia._5
         {
             if (lbTmp != null)
             {
-                if (DALITmp.bytCurrentDeviceType > 13)
+                if (DALITmp.bytCurrentDeviceType > 13 && AddressInfoTmp != null)
                 {
                     if (AddressInfoTmp.bytCurrentColorLightType == 0x10)
                     {
