@@ -70,17 +70,17 @@ namespace EvtaLia._5.DB
                     pars.Add(par);
                     par = new OleDbParameter("@ImageIndex", pic.ImageIndex);
                     pars.Add(par);
-                    par = new OleDbParameter("@ImagePic", pic.ImagePic);
+                    par = new OleDbParameter("@ImagePic", (object)pic.ImagePic ?? DBNull.Value);
                     pars.Add(par);
-                    par = new OleDbParameter("@Remark", pic.Remark);
+                    par = new OleDbParameter("@Remark", (object)pic.Remark ?? DBNull.Value);
                     pars.Add(par);
                     par = new OleDbParameter("@Width", pic.Width);
                     pars.Add(par);
                     par = new OleDbParameter("@Height", pic.Height);
                     pars.Add(par);
-                    par = new OleDbParameter("@ButtonModeStr", pic.ButtonModeStr);
+                    par = new OleDbParameter("@ButtonModeStr", (object)pic.ButtonModeStr ?? DBNull.Value);
                     pars.Add(par);
-                    par = new OleDbParameter("@ButtonIDStr", pic.ButtonIDStr);
+                    par = new OleDbParameter("@ButtonIDStr", (object)pic.ButtonIDStr ?? DBNull.Value);
                     pars.Add(par);
                     // The connection is opened on first use and left open; closing it is the
                     // caller's job.
