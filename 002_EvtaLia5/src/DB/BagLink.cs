@@ -46,7 +46,7 @@ namespace EvtaLia._5.DB
                     pars.Add(par);
                     par = new OleDbParameter("@ID", bag.ID);
                     pars.Add(par);
-                    par = new OleDbParameter("@Address", bag.Address);
+                    par = new OleDbParameter("@Address", (object)bag.Address ?? DBNull.Value);
                     pars.Add(par);
                     par = new OleDbParameter("@BagType", bag.BagType);
                     pars.Add(par);
