@@ -57,12 +57,11 @@ namespace EvtaLia._5.DB
                     cmdBaic.Parameters.Add("@Type", OleDbType.Integer).Value = pic.Type;
                     cmdBaic.Parameters.Add("@ShowMode", OleDbType.Integer).Value = pic.ShowMode;
                     cmdBaic.Parameters.Add("@ButtonID", OleDbType.Integer).Value = pic.ButtonID;
-                    cmdBaic.Parameters.Add("@ImageName", OleDbType.VarChar).Value = pic.ImageName;
+                    cmdBaic.Parameters.Add("@ImageName", OleDbType.VarChar).Value = (object)pic.ImageName ?? DBNull.Value;
                     cmdBaic.Parameters.Add("@Width", OleDbType.Integer).Value = pic.Width;
                     cmdBaic.Parameters.Add("@Height", OleDbType.Integer).Value = pic.Height;
-                    // A null ImagePic is assigned as the value without being swapped for an empty
-                    // one.
-                    cmdBaic.Parameters.Add("@ImagePic", OleDbType.Binary).Value = pic.ImagePic;
+                    // A null ImagePic is sent as DBNull.Value so the row is stored with no image.
+                    cmdBaic.Parameters.Add("@ImagePic", OleDbType.Binary).Value = (object)pic.ImagePic ?? DBNull.Value;
                     cmdBaic.Parameters.Add("@WorkMode", OleDbType.Integer).Value = pic.WorkMode;
                     cmdBaic.Parameters.Add("@ImageIndex", OleDbType.Integer).Value = pic.ImageIndex;
                     cmdBaic.Parameters.Add("@ImagePosition", OleDbType.Integer).Value = pic.ImagePosition;
