@@ -48,11 +48,10 @@ namespace EvtaLia._5.DB
                     pars.Add(par);
                     par = new OleDbParameter("@IrID", ir.IrID);
                     pars.Add(par);
-                    // IrRemark and IrCode are passed as they are, with no null replacement as
-                    // DeviceList does.
-                    par = new OleDbParameter("@IrRemark", ir.IrRemark);
+                    // A null IrRemark or IrCode is passed as DBNull.Value.
+                    par = new OleDbParameter("@IrRemark", (object)ir.IrRemark ?? DBNull.Value);
                     pars.Add(par);
-                    par = new OleDbParameter("@IrCode", ir.IrCode);
+                    par = new OleDbParameter("@IrCode", (object)ir.IrCode ?? DBNull.Value);
                     pars.Add(par);
                     if (conn.State != ConnectionState.Open)
                         conn.Open();
