@@ -39,16 +39,16 @@ namespace EvtaLia._5.DB
                     // An unsigned 64-bit MAC is passed here; this order follows the column list.
                     OleDbParameter par = new OleDbParameter("@MAC", mac.MAC);
                     pars.Add(par);
-                    par = new OleDbParameter("@Hex", mac.Hex);
+                    par = new OleDbParameter("@Hex", (object)mac.Hex ?? DBNull.Value);
                     pars.Add(par);
-                    par = new OleDbParameter("@Address", mac.Address);
+                    par = new OleDbParameter("@Address", (object)mac.Address ?? DBNull.Value);
                     pars.Add(par);
                     // Time is a string and is stored as it is, not converted to a date.
-                    par = new OleDbParameter("@Time", mac.Time);
+                    par = new OleDbParameter("@Time", (object)mac.Time ?? DBNull.Value);
                     pars.Add(par);
-                    par = new OleDbParameter("@Remark", mac.Remark);
+                    par = new OleDbParameter("@Remark", (object)mac.Remark ?? DBNull.Value);
                     pars.Add(par);
-                    par = new OleDbParameter("@Model", mac.Model);
+                    par = new OleDbParameter("@Model", (object)mac.Model ?? DBNull.Value);
                     pars.Add(par);
                     if (conn.State != ConnectionState.Open)
                         conn.Open();
