@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
+using System.Threading;
 
 namespace EvtaLia._5.DB.SFactoryDB
 {
@@ -10,6 +11,18 @@ namespace EvtaLia._5.DB.SFactoryDB
     /// </summary>
     public class ProductBatchQuery
     {
+        private static long lastId;
+
+        internal static long NextId()
+        {
+            while (true)
+            {
+                long last = Interlocked.Read(ref lastId);
+                long next = Math.Max(DateTime.Now.Ticks, last + 1);
+                if (Interlocked.CompareExchange(ref lastId, next, last) == last)
+                    return next;
+            }
+        }
         private static string connectionString = DbConfig.connectionString;
 
         /// <summary>
@@ -101,9 +114,9 @@ status
 
                 using (SqlCommand command = new SqlCommand(insertSql, connection))
                 {
-                    // The id is the current DateTime.Now.Ticks, so two inserts in the same tick
-                    // collide on the primary key and the second throws.
-                    command.Parameters.AddWithValue("@Id", DateTime.Now.Ticks);
+                    // The id starts from the current DateTime.Now.Ticks and is kept rising within
+                    // this process, so two inserts in the same tick get distinct keys.
+                    command.Parameters.AddWithValue("@Id", NextId());
                     command.Parameters.AddWithValue("@BatchMin", productBatch.BatchMin);
                     command.Parameters.AddWithValue("@BatchMax", productBatch.BatchMax);
                     command.Parameters.AddWithValue("@CompanyNo", productBatch.CompanyNo);
@@ -282,9 +295,8 @@ status
         }
 
         /// <summary>
-        /// Soft-deletes every batch of the company in one statement. The result is true only when
-        /// exactly one row changed, so a company with several batches reports false even though all
-        /// of them were marked.
+        /// Soft-deletes every batch of the company in one statement. The result is true when at
+        /// least one row changed.
         /// </summary>
         public static bool DeleteByCompanyNo(long CompanyNo)
         {
@@ -305,7 +317,7 @@ status
                     command.Parameters.AddWithValue("@ModifyPeople", "mf");
 
                     int affectedRows = command.ExecuteNonQuery();
-                    return affectedRows == 1;
+                    return affectedRows > 0;
                 }
             }
         }
