@@ -27,7 +27,6 @@ namespace EvtaLia._5.DB.SFactoryDB
                                 deleted int,
                                 region bigint,
                                 tenant_id bigint,
-                                companyNo bigint,
                                 create_time bigint,
                                 create_people varchar(45),
                                 modify_time bigint,
@@ -96,9 +95,9 @@ namespace EvtaLia._5.DB.SFactoryDB
                 connection.Open();
 
 
-                // This tick value becomes the batch id and is copied into batch_id on every SN
-                // row. Later lookups by batch use this value.
-                long batchId = DateTime.Now.Ticks;
+                // This tick-based id, kept rising with ProductBatchQuery's, becomes the batch id and
+                // is copied into batch_id on every SN row. Later lookups by batch use this value.
+                long batchId = ProductBatchQuery.NextId();
 
                 string query = @"
                 INSERT INTO renveto_product_batch (
@@ -179,7 +178,7 @@ namespace EvtaLia._5.DB.SFactoryDB
                     new DataColumn("create_people", typeof(string)),
                     new DataColumn("modify_time", typeof(long)),
                     new DataColumn("modify_people", typeof(string)),
-                    new DataColumn("user_id", typeof(string)),
+                    new DataColumn("user_id", typeof(long)),
                     new DataColumn("companyNo", typeof(int)),
                     new DataColumn("batch_id", typeof(long)),
                     new DataColumn("order_id", typeof(long))
@@ -210,7 +209,7 @@ namespace EvtaLia._5.DB.SFactoryDB
                         "admin",
                         DateTime.Now.Ticks ,
                         "admin",
-                        "admin",
+                        DBNull.Value,
                         iFactoryId,
                         batchId,
                         productBatch.orderId,
@@ -243,6 +242,7 @@ namespace EvtaLia._5.DB.SFactoryDB
                         {
 
                             transaction.Rollback();
+                            throw;
 
                         }
                         finally
@@ -355,6 +355,7 @@ namespace EvtaLia._5.DB.SFactoryDB
 
                        string query = string.Format(@"UPDATE renveto_product_SN
                                 SET status = @Status,modify_time = @ModifyTime
+                                OUTPUT inserted.*
                                 WHERE id IN (
                                     SELECT top({0}) id
                                     FROM renveto_product_SN WHERE status = 0 and batch_id=@batchId and  deleted = @Deleted order by count ASC
@@ -369,8 +370,6 @@ namespace EvtaLia._5.DB.SFactoryDB
                         command.Parameters.AddWithValue("@Deleted", 0);
                         command.Parameters.AddWithValue("@ModifyTime", DateTime.Now.Ticks);
 
-                        int rowCount = command.ExecuteNonQuery();
-                        if (rowCount > 0)
                         {
                             using (SqlDataReader reader = command.ExecuteReader())
                             {
@@ -395,7 +394,7 @@ namespace EvtaLia._5.DB.SFactoryDB
                                     productSNs.Add(productSN);
                                 }
                                 reader.Close();
-                                return productSNs;
+                                if (productSNs.Count > 0) return productSNs;
                             }
                         }
                     }
