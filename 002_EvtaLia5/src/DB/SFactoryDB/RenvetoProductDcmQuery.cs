@@ -22,15 +22,15 @@ namespace EvtaLia._5.DB.SFactoryDB
                 {
                     cmd.Parameters.AddWithValue("@id", product.Id);
                     cmd.Parameters.AddWithValue("@sn", product.Sn);
-                    cmd.Parameters.AddWithValue("@sn_id", product.SnId);
+                    cmd.Parameters.AddWithValue("@sn_id", (object)product.SnId ?? DBNull.Value);
                     cmd.Parameters.AddWithValue("@status", product.Status);
-                    cmd.Parameters.AddWithValue("@deleted", product.Deleted);
-                    cmd.Parameters.AddWithValue("@region", product.Region);
-                    cmd.Parameters.AddWithValue("@create_time", product.CreateTime);
-                    cmd.Parameters.AddWithValue("@create_people", product.CreatePeople);
-                    cmd.Parameters.AddWithValue("@modify_time", product.ModifyTime);
-                    cmd.Parameters.AddWithValue("@modify_people", product.ModifyPeople);
-                    cmd.Parameters.AddWithValue("@user_id", product.UserId);
+                    cmd.Parameters.AddWithValue("@deleted", (object)product.Deleted ?? DBNull.Value);
+                    cmd.Parameters.AddWithValue("@region", (object)product.Region ?? DBNull.Value);
+                    cmd.Parameters.AddWithValue("@create_time", (object)product.CreateTime ?? DBNull.Value);
+                    cmd.Parameters.AddWithValue("@create_people", (object)product.CreatePeople ?? DBNull.Value);
+                    cmd.Parameters.AddWithValue("@modify_time", (object)product.ModifyTime ?? DBNull.Value);
+                    cmd.Parameters.AddWithValue("@modify_people", (object)product.ModifyPeople ?? DBNull.Value);
+                    cmd.Parameters.AddWithValue("@user_id", (object)product.UserId ?? DBNull.Value);
                     cmd.Parameters.AddWithValue("@companyNo", product.CompanyNo);
                     cmd.Parameters.AddWithValue("@dcm", product.Dcm);
                     conn.Open();
@@ -47,7 +47,6 @@ namespace EvtaLia._5.DB.SFactoryDB
                 string sql = @"UPDATE renvetoProductCheckDb.dbo.renveto_product_dcm SET sn=@sn, sn_id=@sn_id, status=@status, deleted=@deleted, region=@region, create_time=@create_time, create_people=@create_people, modify_time=@modify_time, modify_people=@modify_people, user_id=@user_id, companyNo=@companyNo, dcm=@dcm WHERE id=@id";
                 using (OleDbCommand cmd = new OleDbCommand(sql, conn))
                 {
-                    cmd.Parameters.AddWithValue("@id", product.Id);
                     cmd.Parameters.AddWithValue("@sn", product.Sn);
                     cmd.Parameters.AddWithValue("@sn_id", product.SnId);
                     cmd.Parameters.AddWithValue("@status", product.Status);
@@ -60,6 +59,7 @@ namespace EvtaLia._5.DB.SFactoryDB
                     cmd.Parameters.AddWithValue("@user_id", product.UserId);
                     cmd.Parameters.AddWithValue("@companyNo", product.CompanyNo);
                     cmd.Parameters.AddWithValue("@dcm", product.Dcm);
+                    cmd.Parameters.AddWithValue("@id", product.Id);
                     
                     int rows = cmd.ExecuteNonQuery();
                     return rows > 0;
@@ -78,8 +78,8 @@ namespace EvtaLia._5.DB.SFactoryDB
             foreach (ProductSN snS in list)
             {
                 RenvetoProductDcm dcmOii = new RenvetoProductDcm();
-                // Ids come from the clock at the moment each record is built.
-                dcmOii.Id = DateTime.Now.Ticks;
+                // Ids come from the clock at the moment each record is built, offset by list position.
+                dcmOii.Id = DateTime.Now.Ticks + (dcm - startNo);
                 dcmOii.SnId = snS.Id;
                 dcmOii.Sn = snS.SN;
                 dcmOii.Dcm = dcm;
@@ -93,21 +93,21 @@ namespace EvtaLia._5.DB.SFactoryDB
                 
                 { 
                     StringBuilder commandText= new StringBuilder();
-                commandText.Append(@"INSERT INTO renvetoProductCheckDb.dbo.renveto_product_dcm (id, count, sn, sn_id, status, deleted, region, create_time, create_people, modify_time, modify_people, user_id, companyNo, dcm) VALUES ");
+                commandText.Append(@"INSERT INTO renvetoProductCheckDb.dbo.renveto_product_dcm (id, sn, sn_id, status, deleted, region, create_time, create_people, modify_time, modify_people, user_id, companyNo, dcm) VALUES ");
                     for (int i = 0; i < dcmList.Count; i++)
                     {
                         commandText.Append("(");
                         commandText.Append($"@id{i}, ");
-                        commandText.Append($"'@sn{i}', ");
+                        commandText.Append($"@sn{i}, ");
                         commandText.Append($"@sn_id{i}, ");
                         commandText.Append($"@status{i}, ");
                         commandText.Append($"@deleted{i}, ");
                         commandText.Append($"@region{i}, ");
                         commandText.Append($"@create_time{i}, ");
-                        commandText.Append($"'@create_people{i}', ");
+                        commandText.Append($"@create_people{i}, ");
                         commandText.Append($"@modify_time{i}, ");
-                        commandText.Append($"'@modify_people{i}', ");
-                        commandText.Append($"'@user_id{i}', ");
+                        commandText.Append($"@modify_people{i}, ");
+                        commandText.Append($"@user_id{i}, ");
                         commandText.Append($"@companyNo{i}, ");
                         commandText.Append($"@dcm{i}");
                         commandText.Append(")");
@@ -123,16 +123,17 @@ namespace EvtaLia._5.DB.SFactoryDB
                         cmd.Parameters.AddWithValue($"@sn{i}", m.Sn);
                         cmd.Parameters.AddWithValue($"@sn_id{i}", m.SnId);
                         cmd.Parameters.AddWithValue($"@status{i}", m.Status);
-                        cmd.Parameters.AddWithValue($"@deleted{i}", m.Deleted);
-                        cmd.Parameters.AddWithValue($"@region{i}", m.Region);
-                        cmd.Parameters.AddWithValue($"@create_time{i}", m.CreateTime);
-                        cmd.Parameters.AddWithValue($"@modify_time{i}", m.ModifyTime);
-                        cmd.Parameters.AddWithValue($"@create_people{i}", m.CreatePeople);
-                        cmd.Parameters.AddWithValue($"@user_id{i}", m.UserId);
+                        cmd.Parameters.AddWithValue($"@deleted{i}", (object)m.Deleted ?? DBNull.Value);
+                        cmd.Parameters.AddWithValue($"@region{i}", (object)m.Region ?? DBNull.Value);
+                        cmd.Parameters.AddWithValue($"@create_time{i}", (object)m.CreateTime ?? DBNull.Value);
+                        cmd.Parameters.AddWithValue($"@modify_time{i}", (object)m.ModifyTime ?? DBNull.Value);
+                        cmd.Parameters.AddWithValue($"@create_people{i}", (object)m.CreatePeople ?? DBNull.Value);
+                        cmd.Parameters.AddWithValue($"@modify_people{i}", (object)m.ModifyPeople ?? DBNull.Value);
+                        cmd.Parameters.AddWithValue($"@user_id{i}", (object)m.UserId ?? DBNull.Value);
                         cmd.Parameters.AddWithValue($"@companyNo{i}", m.CompanyNo);
                         cmd.Parameters.AddWithValue($"@dcm{i}", m.Dcm);
                     }
-                    cmd.CommandText = cmd.CommandText.TrimEnd(',');
+                    cmd.CommandText = commandText.ToString();
                     cmd.ExecuteNonQuery();
                 }
             }
