@@ -86,9 +86,9 @@ namespace EvtaLia._5.DB.SFactoryDB
 
                 using (SqlCommand cmd = new SqlCommand(sql, conn))
                 {
-                    cmd.Parameters.AddWithValue("@action", log.DoAction);
-                    cmd.Parameters.AddWithValue("@createTime", log.CreateTime);
-                    cmd.Parameters.AddWithValue("@modifyTime", log.ModifyTime);
+                    cmd.Parameters.AddWithValue("@action", (object)log.DoAction ?? DBNull.Value);
+                    cmd.Parameters.AddWithValue("@createTime", (object)log.CreateTime ?? DBNull.Value);
+                    cmd.Parameters.AddWithValue("@modifyTime", (object)log.ModifyTime ?? DBNull.Value);
                     cmd.Parameters.AddWithValue("@actionType", log.ActionType);
                     // The creator and modifier are always stored as "admin", whatever the log
                     // object holds.
