@@ -1376,7 +1376,7 @@ namespace EvtaLia._5
                     pic.Height = Convert.ToInt32(odr.GetValue(3).ToString());
                     // The blob is decoded with Image.FromStream. GDI+ needs the stream to stay
                     // open for the image's lifetime, so the MemoryStream is not disposed.
-                    if ((byte[])odr[4]!=null)
+                    if (odr[4] is byte[])
                     {
                         var data = (byte[])odr[4];
                         System.IO.MemoryStream mem = new System.IO.MemoryStream(data);
@@ -1430,7 +1430,7 @@ namespace EvtaLia._5
                         pic.Remark = odr.GetValue(0).ToString();
                         pic.Width = Convert.ToInt32(odr.GetValue(1).ToString());
                         pic.Height = Convert.ToInt32(odr.GetValue(2).ToString());
-                        if ((byte[])odr[3] != null)
+                        if (odr[3] is byte[])
                         {
                             var data = (byte[])odr[3];
                             System.IO.MemoryStream mem = new System.IO.MemoryStream(data);
