@@ -23,7 +23,7 @@ namespace EvtaLia._5
         private BackgroundWorker calculationWorkerBag;
         /// <summary>
         /// The caller reads this after the dialog closes: 0 means saved, 1 means an exception while
-        /// building or saving (type 1 only), and 2 means no bag index was entered, so nothing was
+        /// building or saving, and 2 means no bag index was entered, so nothing was
         /// written.
         /// </summary>
         public int BagResult = 0;
@@ -230,6 +230,10 @@ namespace EvtaLia._5
         void calculationWorkerBag_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             // Runs for every branch, including the early return when no bag was chosen.
+            if (e.Error != null)
+            {
+                BagResult = 1;
+            }
             this.Close();
         }
     }
