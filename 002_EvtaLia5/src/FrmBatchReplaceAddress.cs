@@ -232,6 +232,7 @@ namespace EvtaLia._5
                                 }
                                 catch
                                 {
+                                    isBreakWhile = true;
                                 }
                                 this.Enabled = true;
                                 Cursor.Current = System.Windows.Forms.Cursors.Default;
@@ -259,17 +260,18 @@ namespace EvtaLia._5
                         listAddress1[indexAddress] = listAddress1[listAddressIndex];
                         listAddress1[listAddressIndex] = a1;
 
-                        string info4 = strArayDeviceRemark[indexAddress];
-                        string info5 = strArayDeviceRemark[listAddressIndex];
-                        strArayDeviceRemark[indexAddress] = info5;
-                        strArayDeviceRemark[listAddressIndex] = info4;
+                        string info4 = strArayDeviceRemark[listAddress1[indexAddress]];
+                        string info5 = strArayDeviceRemark[listAddress1[listAddressIndex]];
+                        strArayDeviceRemark[listAddress1[indexAddress]] = info5;
+                        strArayDeviceRemark[listAddress1[listAddressIndex]] = info4;
                     }
                 }
                 // Move phase. When the swap loop runs to completion, no remaining target equals
                 // any address in listAddress1, so each differing row moves into an address no
                 // listed ballast uses. In the example, row 3 moves A1 to A5, finishing with
-                // [2,3,5]. This loop also runs after a failed swap.
-                for (int i = 0; i < listAddress1.Count; i++)
+                // [2,3,5]. This loop is skipped after a failed swap.
+                bool swapFailed = isBreakWhile;
+                for (int i = 0; !swapFailed && i < listAddress1.Count; i++)
                 {
                     int singleAddress = listAddress1[i];
                     if (singleAddress != listAddress2[i])
@@ -341,6 +343,10 @@ namespace EvtaLia._5
                                 info.SYSTEM_FAILURE_LEVEL_POS = 0;
                                 info.VERSION_NUMBER_POS = 0;
 
+                                string remark = strArayDeviceRemark[listAddress2[i]];
+                                strArayDeviceRemark[listAddress2[i]] = strArayDeviceRemark[listAddress1[i]];
+                                strArayDeviceRemark[listAddress1[i]] = remark;
+
                                 // The target's need-send entries take the group bytes just moved,
                                 // and both tables are zeroed at the source.
                                 for (int j = 0; j < 0x10; j++)
@@ -355,6 +361,7 @@ namespace EvtaLia._5
                         }
                         catch
                         {
+                            isBreakWhile = true;
                         }
                         this.Enabled = true;
                         Cursor.Current = System.Windows.Forms.Cursors.Default;
