@@ -67,6 +67,7 @@ namespace EvtaLia._5
                 lbgroupAddressStatue.Visible = false;
                 // With no free address there is no target, so nothing is sent.
                 if (cbAd2.Items.Count <= 0) return;
+                if (cbAd1.SelectedIndex >= 0) SelectIndex = Convert.ToInt32(cbAd1.SelectedItem.ToString().Replace("A", ""));
                 if (MessageBox.Show(PublicVariable.iniOthers.ReadValue(strSection, "00013"), PublicVariable.StrInformation,
                     MessageBoxButtons.OKCancel, MessageBoxIcon.Information, MessageBoxDefaultButton.Button2) == DialogResult.OK)
                 {
