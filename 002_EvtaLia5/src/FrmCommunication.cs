@@ -91,8 +91,10 @@ namespace EvtaLia._5
                 }
                 // Order of preference: the manager's default, then strName, then the first item.
                 if (cbInterface.Items.IndexOf(strName) >= 0) cbInterface.Text = strName.ToString();
-                if (cbInterface.Items.IndexOf(ptrConnectionManager.GetDefaultConnection().Name.ToString()) >= 0)
-                    cbInterface.Text = ptrConnectionManager.GetDefaultConnection().Name.ToString();
+                string defaultName = ptrConnectionManager.GetDefaultConnection().Name.ToString();
+                if (PublicVariable.isObvovik) defaultName = defaultName.Replace("RENVETO", "Obvovik");
+                if (cbInterface.Items.IndexOf(defaultName) >= 0)
+                    cbInterface.Text = defaultName;
                 if (cbInterface.Items.Count > 0 && cbInterface.SelectedIndex < 0) cbInterface.SelectedIndex = 0;
             }
             catch
@@ -153,8 +155,9 @@ namespace EvtaLia._5
                 }
                 conn.Mode = ConnectionMode.CONFIGURE_SCREEN;
 
-                if (!OpenFalconConnectionManager())
+                if (OpenFalconConnectionManager())
                 {
+                    conn.Open2(m_guidEdi, _sConnectionParameter);
                 }
             }
             catch
