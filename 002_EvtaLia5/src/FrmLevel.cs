@@ -77,6 +77,7 @@ namespace EvtaLia._5
 
         private void cbType_SelectedIndexChanged(object sender, EventArgs e)
         {
+            cbSel.Items.Clear();
             if (cbType.SelectedIndex == 0)
             {
                 lbSel.Visible = true;
@@ -125,8 +126,6 @@ namespace EvtaLia._5
                 byte TMang = 0;
                 int TMinlevel = 0;
                 TMinlevel = Convert.ToInt32(sbmin.Value);
-                if (TMinlevel < DL.addressinfo[TMang].PHYSICAL_MIN_LEVEL_POS)
-                    TMinlevel = DL.addressinfo[TMang].PHYSICAL_MIN_LEVEL_POS;
                 // Ttype is 1 for short address, 2 for group and 3 for broadcast. For broadcast the
                 // address field is sent as 0.
                 if (Type == 0)
@@ -153,6 +152,8 @@ namespace EvtaLia._5
                     Ttype = 3;
                     TMang = 0;
                 }
+                if (TMinlevel < DL.addressinfo[Ttype == 1 ? TMang : 0].PHYSICAL_MIN_LEVEL_POS)
+                    TMinlevel = DL.addressinfo[Ttype == 1 ? TMang : 0].PHYSICAL_MIN_LEVEL_POS;
                 // The flag is cleared before the first send so that a confirmation left over from
                 // an earlier command is not taken as the answer to this one.
                 PublicVariable.IsModifyMinLevelSuccess = false;
@@ -221,8 +222,6 @@ namespace EvtaLia._5
                 byte TMang = 0;
                 int TMaxlevel = 0;
                 TMaxlevel = Convert.ToInt32(sbmax.Value);
-                if (TMaxlevel < DL.addressinfo[TMang].PHYSICAL_MIN_LEVEL_POS)
-                    TMaxlevel = DL.addressinfo[TMang].PHYSICAL_MIN_LEVEL_POS;
                 if (Type == 0)
                 {
                     Ttype = 1;
@@ -241,6 +240,8 @@ namespace EvtaLia._5
                     Ttype = 3;
                     TMang = 0;
                 }
+                if (TMaxlevel < DL.addressinfo[Ttype == 1 ? TMang : 0].PHYSICAL_MIN_LEVEL_POS)
+                    TMaxlevel = DL.addressinfo[Ttype == 1 ? TMang : 0].PHYSICAL_MIN_LEVEL_POS;
                 PublicVariable.IsModifyMaxLevelSuccess = false;
                 int n = 0;
                 this.Enabled = false;
@@ -252,7 +253,7 @@ namespace EvtaLia._5
                     DateTime dt1 = DateTime.Now;
                     DateTime dt2 = DateTime.Now;
                     // The level is clamped to the physical minimum held in addressinfo[TMang]
-                    // before any address is parsed from the selection.
+                    // after the short address is parsed from the selection.
                     string txtgroups = "0 37 255 255 " + Ttype.ToString() + " " + TMang.ToString() + " " + TMaxlevel.ToString() + " 0 0 0 0 0 0 0";
                     DL._ptrGroupDataTransfer.Write(DL.Requeststring, Priority.pr_Low, 6, false, txtgroups);
                     while (!PublicVariable.IsModifyMaxLevelSuccess)
