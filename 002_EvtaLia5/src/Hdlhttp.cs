@@ -20,10 +20,10 @@ namespace EvtaLia._5
 
         public static long GetTimestampInt()
         {
-            // Seconds since 1970 counted from local midnight, so both the start and DateTime.Now
-            // are local times and the result is Unix seconds.
-            var startTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
-            return (long)(DateTime.Now - startTime).TotalSeconds;
+            // Seconds since 1970 counted from UTC midnight, so both the start and DateTime.UtcNow
+            // are UTC times and the result is Unix seconds.
+            var startTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return (long)(DateTime.UtcNow - startTime).TotalSeconds;
         }
 
         /// <summary>
@@ -249,9 +249,10 @@ namespace EvtaLia._5
                 setGWMacInfo.objects = new MacWithSecret();
                 setGWMacInfo.objects.device_mac = sMac;
 
-                // Secret is always set, and with the default sKey it is an empty string rather
-                // than null, so it is still serialized; isNeedSetSecret does not change this.
-                setGWMacInfo.objects.Secret = sKey;
+                // Secret is set only when isNeedSetSecret is true; otherwise it stays null and is
+                // left out of the serialized body.
+                if (isNeedSetSecret)
+                    setGWMacInfo.objects.Secret = sKey;
 
 
                 //连接对象转换Json 忽视为空的项目 
