@@ -234,16 +234,23 @@ namespace EvtaLia._5
         {
             try
             {
+                using (OleDbConnection conn = new OleDbConnection(OledbHelper.DbDataConnString))
+                {
+                conn.Open();
+                using (OleDbTransaction tran = conn.BeginTransaction())
+                {
                 // Existing rows go first, so an empty or null list leaves the device with no codes
                 // and still reports success.
                 string strsql = "delete from IrCodeList where DeviceIndex=@Index";
                 OleDbParameter dbpra = new OleDbParameter("@Index", deviceIndex);
-                OledbHelper.ExecuteNonQuery(strsql, OledbHelper.DbDataConnString,dbpra);
+                OledbHelper.ExecuteNonQuery(strsql, conn, tran, dbpra);
                 if (irCodeValues == null || irCodeValues.Count == 0)
+                {
+                    tran.Commit();
                     return true;
-                // Each insert is a separate call with no transaction; if one fails, the method
-                // returns false with the old rows already deleted and only the earlier inserts
-                // stored.
+                }
+                // The delete and all inserts share one transaction; if any fails, nothing is
+                // committed and the old rows stay.
                 foreach(IrCodeValue irc in irCodeValues)
                 {
                   strsql = "insert into IrCodeList(DeviceIndex,IrType,IrID,IrRemark,IrCode) values(@DeviceIndex,@IrType,@IrID,@IrRemark,@IrCode)";
@@ -258,9 +265,12 @@ namespace EvtaLia._5
                   dbpras.Add(dbpra);
                   dbpra = new OleDbParameter("@IrCode", irc.Code);
                   dbpras.Add(dbpra);
-                  OledbHelper.ExecuteNonQuery(strsql, OledbHelper.DbDataConnString, dbpras.ToArray());
+                  OledbHelper.ExecuteNonQuery(strsql, conn, tran, dbpras.ToArray());
                 }
+                tran.Commit();
                 return true;
+                }
+                }
             }
             catch
             {

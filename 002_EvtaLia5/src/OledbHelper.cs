@@ -53,6 +53,15 @@ namespace EvtaLia._5
             finally { cmd.Connection.Close(); }
         }
 
+        public static int ExecuteNonQuery(string sql, OleDbConnection conn, OleDbTransaction tran, params OleDbParameter[] pars)
+        {
+            using (OleDbCommand cmd = new OleDbCommand(sql, conn, tran))
+            {
+                cmd.Parameters.AddRange(pars);
+                return cmd.ExecuteNonQuery();
+            }
+        }
+
         public static OleDbDataReader ExecuteReader(string sql, params OleDbParameter[] pars)
         {
             return ExecuteReader(sql, DbConnString, pars);

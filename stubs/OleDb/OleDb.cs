@@ -56,14 +56,25 @@ namespace System.Data.OleDb
                     cmd.ExecuteNonQuery();
         }
 
+        public OleDbTransaction BeginTransaction() { return new OleDbTransaction(Inner.BeginTransaction()); }
         public void Close() { if (Inner != null) Inner.Close(); }
         public void Dispose() { Close(); }
+    }
+
+    // SQLite's transaction belongs to the connection, so every command on it takes part.
+    public sealed class OleDbTransaction : IDisposable
+    {
+        private readonly SqliteTransaction inner;
+        internal OleDbTransaction(SqliteTransaction transaction) { inner = transaction; }
+        public void Commit() { inner.Commit(); }
+        public void Dispose() { inner.Dispose(); }
     }
 
     public sealed class OleDbCommand : IDisposable
     {
         public OleDbCommand() { }
         public OleDbCommand(string sql, OleDbConnection connection) { CommandText = sql; Connection = connection; }
+        public OleDbCommand(string sql, OleDbConnection connection, OleDbTransaction transaction) : this(sql, connection) { }
         public string CommandText { get; set; }
         public OleDbConnection Connection { get; set; }
         public OleDbParameterCollection Parameters { get; } = new OleDbParameterCollection();
