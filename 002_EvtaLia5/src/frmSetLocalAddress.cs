@@ -95,7 +95,7 @@ namespace EvtaLia._5
                                 string bstrEdiGuid = ptrConnectionManager.Item(i).guidEdi.ToString().ToUpper();
                                 bstrEdiGuid = "{" + bstrEdiGuid + "}";
                                 sBSTREdiGuid = "{";
-                                sBSTREdiGuid = sBSTREdiGuid + ptrConnectionManager.GetDefaultConnection().guidEdi;
+                                sBSTREdiGuid = sBSTREdiGuid + ptrConnectionManager.Item(i).guidEdi;
                                 sBSTREdiGuid = sBSTREdiGuid + "}";
                                 _sConnectionParameter = ptrCP.ToString();
                                 break;
@@ -148,8 +148,10 @@ namespace EvtaLia._5
 		        }
 		    }
 
-		    catch
+		    catch (Exception ex)
 		    {
+		        System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
+		        System.Windows.Forms.MessageBox.Show(this, ex.Message, this.Text, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
 		    }
 		    System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
 
