@@ -37,6 +37,7 @@ namespace DeviceCommon
         public byte LogicBlockID { get; set; }
         #endregion
 
+        [field: NonSerialized]
         public event PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>
