@@ -406,13 +406,13 @@ namespace EvtaLia
         }
         public static long GetTimestampInt()
         {
-            // The epoch is converted to local time so it can be subtracted from local Now. The
-            // result is seconds since the Unix epoch in UTC.
-            System.DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 01, 01));
+            // The epoch and Now are both taken in UTC, so the result is seconds since the Unix
+            // epoch whatever the local daylight saving time.
+            System.DateTime startTime = new System.DateTime(1970, 01, 01, 0, 0, 0, DateTimeKind.Utc);
 
             // The cast truncates fractional seconds. Both timestamp assignments below produce the
             // same kind of value.
-            return (long)(System.DateTime.Now - startTime).TotalSeconds;
+            return (long)(System.DateTime.UtcNow - startTime).TotalSeconds;
         }
 
         public static string SignMD5Encrypt(string s)
