@@ -104,18 +104,26 @@ namespace EvtaLia._5
         public void SavePictures()
         {
             DeviceInfo.AlterDeviceRemark(txtRemark.Text, DeviceIndex);
-            OledbHelper.ExecuteNonQuery("delete from ImageListForMPTLC where DIndex=@DIndex and WorkMode=@WorkMode and ShowMode=@ShowMode and Type=@Type and ButtonID=@ButtonID", OledbHelper.DbDataConnString,
-                new OleDbParameter("@DIndex", DeviceIndex), new OleDbParameter("@WorkMode", WorkMode), new OleDbParameter("@ShowMode", (object)0),
-                new OleDbParameter("@Type", DeviceType), new OleDbParameter("@ButtonID", cbButton.SelectedIndex));
-            for (int i = 0; i < dgvPic.RowCount; i++)
+            using (OleDbConnection conn = new OleDbConnection(OledbHelper.DbDataConnString))
             {
-                PicInfo size = new PicInfo { ImgSizeStr = dgvPic[3, i].Value.ToString() };
-                OledbHelper.ExecuteNonQuery("insert into ImageListForMPTLC(DeviceIndex,DIndex,Type,ShowMode,ButtonID,ImageName,Width,Height,ImagePic,WorkMode,ImageIndex,ImagePosition) values(@DeviceIndex,@DIndex,@Type,@ShowMode,@ButtonID,@ImageName,@Width,@Height,@ImagePic,@WorkMode,@ImageIndex,@ImagePosition)",
-                    OledbHelper.DbDataConnString, new OleDbParameter("@DeviceIndex", DeviceIndex), new OleDbParameter("@DIndex", DeviceIndex),
-                    new OleDbParameter("@Type", DeviceType), new OleDbParameter("@ShowMode", (object)0), new OleDbParameter("@ButtonID", cbButton.SelectedIndex),
-                    new OleDbParameter("@ImageName", Convert.ToString(dgvPic[5, i].Value)), new OleDbParameter("@Width", size.Width), new OleDbParameter("@Height", size.Height),
-                    new OleDbParameter("@ImagePic", PngBytes((Image)dgvPic[4, i].Value)), new OleDbParameter("@WorkMode", WorkMode),
-                    new OleDbParameter("@ImageIndex", Convert.ToInt32(dgvPic[6, i].Value)), new OleDbParameter("@ImagePosition", Convert.ToInt32(dgvPic[1, i].Value)));
+                conn.Open();
+                using (OleDbTransaction tran = conn.BeginTransaction())
+                {
+                    OledbHelper.ExecuteNonQuery("delete from ImageListForMPTLC where DIndex=@DIndex and WorkMode=@WorkMode and ShowMode=@ShowMode and Type=@Type and ButtonID=@ButtonID", conn, tran,
+                        new OleDbParameter("@DIndex", DeviceIndex), new OleDbParameter("@WorkMode", WorkMode), new OleDbParameter("@ShowMode", (object)0),
+                        new OleDbParameter("@Type", DeviceType), new OleDbParameter("@ButtonID", cbButton.SelectedIndex));
+                    for (int i = 0; i < dgvPic.RowCount; i++)
+                    {
+                        PicInfo size = new PicInfo { ImgSizeStr = dgvPic[3, i].Value.ToString() };
+                        OledbHelper.ExecuteNonQuery("insert into ImageListForMPTLC(DeviceIndex,DIndex,Type,ShowMode,ButtonID,ImageName,Width,Height,ImagePic,WorkMode,ImageIndex,ImagePosition) values(@DeviceIndex,@DIndex,@Type,@ShowMode,@ButtonID,@ImageName,@Width,@Height,@ImagePic,@WorkMode,@ImageIndex,@ImagePosition)",
+                            conn, tran, new OleDbParameter("@DeviceIndex", DeviceIndex), new OleDbParameter("@DIndex", DeviceIndex),
+                            new OleDbParameter("@Type", DeviceType), new OleDbParameter("@ShowMode", (object)0), new OleDbParameter("@ButtonID", cbButton.SelectedIndex),
+                            new OleDbParameter("@ImageName", Convert.ToString(dgvPic[5, i].Value)), new OleDbParameter("@Width", size.Width), new OleDbParameter("@Height", size.Height),
+                            new OleDbParameter("@ImagePic", PngBytes((Image)dgvPic[4, i].Value)), new OleDbParameter("@WorkMode", WorkMode),
+                            new OleDbParameter("@ImageIndex", Convert.ToInt32(dgvPic[6, i].Value)), new OleDbParameter("@ImagePosition", Convert.ToInt32(dgvPic[1, i].Value)));
+                    }
+                    tran.Commit();
+                }
             }
             DataGridViewRow row = DeviceInfo.FindDeviceRow(dgvDevice, DeviceIndex);
             if (row != null) row.Cells[3].Value = txtRemark.Text;
