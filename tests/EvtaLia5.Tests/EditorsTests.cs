@@ -77,6 +77,16 @@ namespace EvtaLia5.Tests
         }
 
         [Fact]
+        public void MptlcCatalogueRowWithoutPictureIsListed()
+        {
+            // the shipped catalogue's button row (Type 0, work mode 1, version 1) has a NULL picture
+            var pics = DeviceInfo.ShowButtonStatusListForMPLC(1, 0, 1);
+            Assert.Single(pics);
+            Assert.Equal("Button 1", pics[0].Remark);
+            Assert.Null(pics[0].Img);
+        }
+
+        [Fact]
         public void IrCodeIsSavedAndDownloaded()
         {
             int id = Device("1.1.103", "IR Learner 20");
@@ -189,6 +199,60 @@ namespace EvtaLia5.Tests
             Assert.True(check.readAddressInfoAsUSB());
             Assert.True(check.DownloadSceneInfo());
             Assert.Equal(150, check.addressinfo[1].mySceneInfo[3].ScenePercent);
+        }
+
+        [Fact]
+        public void DaliDimmingOpensForAColourGroup()
+        {
+            var dl = new DALI { bytCurrentDeviceType = 20 };
+            var g = new DALI.GroupInfo(1);
+            g.bytAryColor[0] = 10;
+            g.bytAryColor[1] = 140;
+            using (var frm = new FrmDALIDimming(20, 0, null, dl, 0, null, g, 2))
+                Assert.Equal(2700, ((HScrollBar)frm.Controls.Find("sbCT", true)[0]).Value);
+        }
+
+        [Fact]
+        public void DaliMinimumLevelIsClampedToTheSelectedBallast()
+        {
+            PublicVariable.iniOthers = new IniReaderWriter(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "forms-no-language.ini"));
+            DALI dl = Gateway("2/6/1", "2/6/2");
+            Assert.True(dl.readAddressInfoAsUSB());
+            dl.addressinfo[0].PHYSICAL_MIN_LEVEL_POS = 100;
+            dl.addressinfo[4].PHYSICAL_MIN_LEVEL_POS = 1;
+            using (var frm = new FrmLevel(dl, 0, 4))
+            {
+                frm.Show();
+                Assert.Equal("A4", frm.Controls.Find("cbSel", true)[0].Text);
+                ((HScrollBar)frm.Controls.Find("sbmin", true)[0]).Value = 50;
+                ((Button)frm.Controls.Find("btnMin", true)[0]).PerformClick();
+            }
+            var check = new DALI { Requeststring = "2/6/1", Responsestring = "2/6/2" };
+            Assert.True(check.readAddressInfoAsUSB());
+            Assert.Equal(50, check.addressinfo[4].MIN_LEVEL_POS);
+        }
+
+        [Fact]
+        public void DaliSwappedAddressesKeepTheirRemarks()
+        {
+            DALI dl = Gateway("2/7/1", "2/7/2");
+            PublicVariable.IsAddressManageSuccess = false;
+            dl._ptrGroupDataTransfer.Write(dl.Requeststring, Priority.Priority_Low, 6, false, "0 2 255 255 3 20 0 0 0 0 0 0 0 0");
+            Assert.True(WaitFor(() => PublicVariable.IsAddressManageSuccess));
+            Assert.True(dl.readAddressInfoAsUSB());
+            var remarks = new string[64];
+            remarks[4] = "r4";
+            remarks[20] = "r20";
+            using (var frm = new FrmBatchReplaceAddress(remarks, 0, dl))
+            {
+                frm.Show();
+                var grid = (DataGridView)frm.Controls.Find("dgvAddress", true)[0];
+                foreach (DataGridViewRow row in grid.Rows)
+                    row.Cells[1].Value = row.Cells[0].Value.ToString() == "A4" ? "A20" : row.Cells[0].Value.ToString() == "A20" ? "A4" : row.Cells[0].Value;
+                ((Button)frm.Controls.Find("btnSure", true)[0]).PerformClick();
+            }
+            Assert.Equal("r20", remarks[4]);
+            Assert.Equal("r4", remarks[20]);
         }
     }
 }
