@@ -25,6 +25,21 @@ namespace EvtaLia5.Tests
         }
 
         [Fact]
+        public void AShortDatagramOnTheBusSocketDoesNotStopReception()
+        {
+            using (new BusDeviceStandIn())
+            {
+                var device = new DeviceBasic { SubnetID = 1, DeviceID = 31, Remark = "Porch" };
+                Assert.True(device.SaveDeviceRemark()); // the library's socket is receiving
+                using (var stray = new UdpClient())
+                    stray.Send(new byte[12], 12, new IPEndPoint(IPAddress.Parse(CommonHelper.myLocalIP), 6000));
+                var again = new DeviceBasic { SubnetID = 1, DeviceID = 31 };
+                Assert.True(again.ReadDeviceRemark());
+                Assert.Equal("Porch", again.Remark);
+            }
+        }
+
+        [Fact]
         public void ACurtainModuleReadsItsChannelsFromTheDevice()
         {
             using (new BusDeviceStandIn())

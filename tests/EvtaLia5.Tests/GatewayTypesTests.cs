@@ -1,3 +1,4 @@
+using System;
 using DeviceCommon;
 using Newtonsoft.Json;
 using Xunit;
@@ -33,6 +34,32 @@ namespace EvtaLia5.Tests
             security.input.Add(new GateWayCommon.SecurityInput { sid = "in", bypass = "true" });
             var back = JsonConvert.DeserializeObject<GateWayCommon.SecurityObject>(JsonConvert.SerializeObject(security));
             Assert.Equal("true", back.input[0].bypass);
+        }
+
+        [Fact]
+        public void FetchingTheSameLogicTwiceKeepsItsCycleValuesAndOutputsOnce()
+        {
+            string json = "{\"id\":\"7\",\"time_stamp\":\"1\",\"objects\":[{\"sid\":\"s1\",\"enable\":\"true\",\"relation\":\"or\",\"gatewayId\":42," +
+                "\"cycle\":{\"type\":\"week\",\"value\":[\"1\",\"3\"]}," +
+                "\"output\":[{\"sid\":\"b\",\"target_type\":\"0\",\"status\":[{\"key\":\"brightness\",\"value\":\"50\"}]}]}]}";
+            var gateway = new GateWayCommon();
+            GateWayCommon.Gateway_receiveEvent(gateway, GateWayCommon.getLogicListTopic, json);
+            GateWayCommon.Gateway_receiveEvent(gateway, GateWayCommon.getLogicTopic, json);
+            GateWayCommon.Gateway_receiveEvent(gateway, GateWayCommon.getLogicTopic, json);
+
+            var logic = Assert.Single(gateway.LogicResponse.objects);
+            Assert.Equal(new[] { "1", "3" }, logic.cycle.value);
+            Assert.Equal("b", Assert.Single(logic.output).sid);
+        }
+
+        [Fact]
+        public void WithTwoGatewaysAndNoMasterTheFirstIsTheProjectsGateway()
+        {
+            var project = new ProjectStruct();
+            var first = new GateWayCommon { DeviceGuid = Guid.NewGuid() };
+            project.myDeviceList.Add(first);
+            project.myDeviceList.Add(new GateWayCommon { DeviceGuid = Guid.NewGuid() });
+            Assert.Same(first, CommonFunction.GetProjectMasterGateway(project));
         }
 
         [Fact]

@@ -172,6 +172,16 @@ namespace EvtaLia5.Tests
         }
 
         [Fact]
+        public void DeletingACompanysTwoBatchesReportsSuccess()
+        {
+            Assert.True(ProductBatchQuery.Insert(new ProductBatch { BatchMin = 6000, BatchMax = 6099, CompanyNo = 6, BatchName = "batch 1", orderId = 601 }));
+            Assert.True(ProductBatchQuery.Insert(new ProductBatch { BatchMin = 6100, BatchMax = 6199, CompanyNo = 6, BatchName = "batch 2", orderId = 601 }));
+
+            Assert.True(ProductBatchQuery.DeleteByCompanyNo(6));
+            Assert.Null(ProductBatchQuery.GetBycompanyNo(6));
+        }
+
+        [Fact]
         public void AFailingStatementReachesTheCallerAsAnError()
         {
             Assert.True(RenvetoOrderInfoQuery.InsertData(Order(501, 5000, 5999, 5)));
