@@ -46,7 +46,7 @@ CREATE TABLE ImagePosition ([Index] INTEGER, ShowMode INTEGER, WorkMode INTEGER,
 CREATE TABLE ImagePositionForMPT ([Index] INTEGER, ShowMode INTEGER, WorkMode INTEGER, ImageName TEXT, Width INTEGER, Height INTEGER, ImageIndex INTEGER, ImagePic TEXT, ImagePic2 TEXT, ImagePic3 TEXT, Width2 INTEGER, Height2 INTEGER);
 CREATE TABLE ImageForMPTLC (ID INTEGER PRIMARY KEY, Type INTEGER, WorkMode INTEGER, ImageName TEXT, Width INTEGER, Height INTEGER, ImagePic BLOB, ImageIndex INTEGER, ImagePosition INTEGER, Version INTEGER);
 CREATE TABLE IRCodeType (ID INTEGER PRIMARY KEY, IRName TEXT, Remark TEXT);
--- Rows for the picture and IR editors (issue 10); plain names, the real ones are not in the code.
+-- Rows for the picture and IR editors; plain names, the real ones are not in the code.
 INSERT INTO ImageShowMode VALUES (0,'Show mode 0'),(1,'Show mode 1'),(26,'Show mode 26');
 INSERT INTO WorkMode VALUES (1,'Work mode 1'),(2,'Work mode 2');
 INSERT INTO ButtonList VALUES (0,'Button 0'),(1,'Button 1');

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace EvtaLia5.Tests
 {
-    // The device editors FrmMain's Edit opens (issue 10): each one opened for a device row, one item changed,
+    // The device editors FrmMain's Edit opens: each one opened for a device row, one item changed,
     // saved and read back through DeviceInfo; downloads and DALI telegrams answered by the Falcon stand-in.
     public class EditorsTests
     {

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace EvtaLia5.Tests
 {
-    // The dialogs and tool forms of issue 9, driven as a user would (fields set, buttons pressed) over the
+    // The dialogs and tool forms, driven as a user would (fields set, buttons pressed) over the
     // simulated KNX line and the SQLite-backed device database.
     [Collection("Forms")]
     public class FormsTests
