@@ -17,8 +17,8 @@ namespace DeviceCommon
             ON = 1,
         }
         /// <summary>
-        /// 值与CommonEnum.InvalidFunctionAndTargetAddDefine的AC_*相同（CommonFunction.7按此强转），
-        /// 别名按CommonFunction.3/4中的取值规则对应
+        /// 值与CommonEnum.InvalidFunctionAndTargetAddDefine的AC_*相同（CommonFunction.IconsAndKeyTargets按此强转），
+        /// 别名按CommonFunction.GatewaySidSync/SceneFunctionValue中的取值规则对应
         /// </summary>
         public enum ACPanelControlTargetType
         {
