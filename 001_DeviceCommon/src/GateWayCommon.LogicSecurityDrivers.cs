@@ -26,17 +26,17 @@ namespace DeviceCommon
             arayShouldSend[0] = arayAddress[0];
             arayShouldSend[1] = arayAddress[1];
             arayShouldSend[2] = arayAddress[2];
-            arayShouldSend[3] = (byte)1;
-            arayShouldSend[4] = (byte)1;
-            arayShouldSend[5] = (byte)2;
-            arayShouldSend[6] = (byte)1;
+            arayShouldSend[3] = 1;
+            arayShouldSend[4] = 1;
+            arayShouldSend[5] = 2;
+            arayShouldSend[6] = 1;
             arayShouldSend[7] = lenlen[3];
             arayShouldSend[8] = lenlen[2];
             arayShouldSend[9] = lenlen[1];
             arayShouldSend[10] = lenlen[0];
 
-            arayShouldSend[11] = (byte)0;
-            arayShouldSend[12] = (byte)0;
+            arayShouldSend[11] = 0;
+            arayShouldSend[12] = 0;
             arayShouldSend[13] = (byte)BackupMaxSendByteOnce;
 
             string strError = "";
@@ -61,10 +61,10 @@ namespace DeviceCommon
             arayShouldSend[0] = arayAddress[0];
             arayShouldSend[1] = arayAddress[1];
             arayShouldSend[2] = arayAddress[2];
-            arayShouldSend[5] = (byte)2;
-            arayShouldSend[6] = (byte)3;
-            arayShouldSend[3] = (byte)1;
-            arayShouldSend[4] = (byte)1;
+            arayShouldSend[5] = 2;
+            arayShouldSend[6] = 3;
+            arayShouldSend[3] = 1;
+            arayShouldSend[4] = 1;
             arayShouldSend[7] = lenlen[3];
             arayShouldSend[8] = lenlen[2];
             arayShouldSend[9] = lenlen[1];
@@ -75,8 +75,8 @@ namespace DeviceCommon
             arayShouldSend[arayShouldSend.Length - 5] = lenlenBackup[2];
             arayShouldSend[arayShouldSend.Length - 4] = lenlenBackup[1];
             arayShouldSend[arayShouldSend.Length - 3] = lenlenBackup[0];
-            arayShouldSend[arayShouldSend.Length - 2] = (byte)13;
-            arayShouldSend[arayShouldSend.Length - 1] = (byte)10;
+            arayShouldSend[arayShouldSend.Length - 2] = 13;
+            arayShouldSend[arayShouldSend.Length - 1] = 10;
             RestorCurrentPackNum = 0;//初始化为0
             this.OnProcess(0);
             DateTime TimeToSend = DateTime.Now;
@@ -125,14 +125,14 @@ namespace DeviceCommon
             arayShouldSend[0] = arayAddress[0];
             arayShouldSend[1] = arayAddress[1];
             arayShouldSend[2] = arayAddress[2];
-            arayShouldSend[5] = (byte)1;
-            arayShouldSend[6] = (byte)1;
-            arayShouldSend[3] = (byte)1;
-            arayShouldSend[4] = (byte)1;
-            arayShouldSend[7] = (byte)0;
-            arayShouldSend[8] = (byte)0;
-            arayShouldSend[9] = (byte)0;
-            arayShouldSend[10] = (byte)0;//验证位
+            arayShouldSend[5] = 1;
+            arayShouldSend[6] = 1;
+            arayShouldSend[3] = 1;
+            arayShouldSend[4] = 1;
+            arayShouldSend[7] = 0;
+            arayShouldSend[8] = 0;
+            arayShouldSend[9] = 0;
+            arayShouldSend[10] = 0;//验证位
             string strError = "";
             myDriversNameAndCode.Clear();
             isReadDirverSucceess = false;
@@ -190,10 +190,10 @@ namespace DeviceCommon
             arayShouldSend[0] = arayAddress[0];
             arayShouldSend[1] = arayAddress[1];
             arayShouldSend[2] = arayAddress[2];
-            arayShouldSend[5] = (byte)1;
-            arayShouldSend[6] = (byte)3;
-            arayShouldSend[3] = (byte)1;
-            arayShouldSend[4] = (byte)1;
+            arayShouldSend[5] = 1;
+            arayShouldSend[6] = 3;
+            arayShouldSend[3] = 1;
+            arayShouldSend[4] = 1;
             arayShouldSend[7] = lenlen[3];
             arayShouldSend[8] = lenlen[2];
             arayShouldSend[9] = lenlen[1];
