@@ -21,7 +21,7 @@ namespace DeviceCommon
             bool bIfBackupOneByOne = true;
             byte[] arayShouldSend = new byte[14];
             byte[] lenlen;
-            lenlen = BitConverter.GetBytes((int)3);
+            lenlen = BitConverter.GetBytes(3);
             byte[] arayAddress = CommonFunction.StringToByte("hex");
             arayShouldSend[0] = arayAddress[0];
             arayShouldSend[1] = arayAddress[1];
@@ -51,12 +51,12 @@ namespace DeviceCommon
             FileStream filestreamForRestore = new FileStream(path, FileMode.Open);
             arrayForRestore = new byte[filestreamForRestore.Length];
             int x = arrayForRestore.Length;
-            filestreamForRestore.Read(arrayForRestore, 0, (int)arrayForRestore.Length);
+            filestreamForRestore.Read(arrayForRestore, 0, arrayForRestore.Length);
             filestreamForRestore.Flush();
             filestreamForRestore.Close();
             byte[] arayShouldSend = new byte[1 + 10 + 4 + 2];
             byte[] lenlen;
-            lenlen = BitConverter.GetBytes((int)6);
+            lenlen = BitConverter.GetBytes(6);
             byte[] arayAddress = CommonFunction.StringToByte("hex");
             arayShouldSend[0] = arayAddress[0];
             arayShouldSend[1] = arayAddress[1];
@@ -70,7 +70,7 @@ namespace DeviceCommon
             arayShouldSend[9] = lenlen[1];
             arayShouldSend[10] = lenlen[0];
             byte[] lenlenBackup;
-            lenlenBackup = BitConverter.GetBytes((int)arrayForRestore.Length);
+            lenlenBackup = BitConverter.GetBytes(arrayForRestore.Length);
             arayShouldSend[arayShouldSend.Length - 6] = lenlenBackup[3];
             arayShouldSend[arayShouldSend.Length - 5] = lenlenBackup[2];
             arayShouldSend[arayShouldSend.Length - 4] = lenlenBackup[1];
@@ -163,7 +163,7 @@ namespace DeviceCommon
             filestreamForDriver = new FileStream(path, FileMode.Open, System.IO.FileAccess.Read);
             arrayDriverZipFile = new Byte[filestreamForDriver.Length];
             int x = arrayDriverZipFile.Length;
-            filestreamForDriver.Read(arrayDriverZipFile, 0, (int)arrayDriverZipFile.Length);
+            filestreamForDriver.Read(arrayDriverZipFile, 0, arrayDriverZipFile.Length);
             filestreamForDriver.Flush();
             filestreamForDriver.Close();
             if (path.EndsWith(".zip_sec") || path.EndsWith(".hdlipk_sec"))
