@@ -398,12 +398,12 @@ namespace DeviceCommon
                         // Only an offline-added panel gets these default icons, and only on its
                         // first page. Index 11 is reachable because IConList has at least 12
                         // entries, since ButtonCountInOnePage never drops below 12.
-                        NewPageInfo.IConList[0] = (byte)3;
-                        NewPageInfo.IConList[1] = (byte)4;
-                        NewPageInfo.IConList[2] = (byte)5;
-                        NewPageInfo.IConList[3] = (byte)6;
-                        NewPageInfo.IConList[10] = (byte)1;
-                        NewPageInfo.IConList[11] = (byte)2;
+                        NewPageInfo.IConList[0] = 3;
+                        NewPageInfo.IConList[1] = 4;
+                        NewPageInfo.IConList[2] = 5;
+                        NewPageInfo.IConList[3] = 6;
+                        NewPageInfo.IConList[10] = 1;
+                        NewPageInfo.IConList[11] = 2;
                     }
                     // Freshly read pages are not pending a save.
                     NewPageInfo.isSavePageInfo = false;
