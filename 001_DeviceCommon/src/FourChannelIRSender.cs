@@ -496,7 +496,7 @@ namespace DeviceCommon
                 // SaveDeviceConfig.
                 if (!HDLIRSenderDeviceType.RENVETONewIRModuleDevuceType729.Contains(this.DeviceType))
                 {
-                    for (byte LoopID = (byte)1; LoopID <= 8; LoopID++)
+                    for (byte LoopID = 1; LoopID <= 8; LoopID++)
                     {
                         UniversalSequence temp = null;
                         // Reuses an existing sequence with the same LoopID so that the object and
@@ -716,7 +716,7 @@ namespace DeviceCommon
                         // index 22 (23 bytes in all).
                         bytContent = new byte[23];
                         bytContent[0] = (byte)temp.LoopID;
-                        bytContent[1] = (byte)0;
+                        bytContent[1] = 0;
                         byte[] arrTemp = CommonFunction.StringToByte(temp.Name);
                         if (arrTemp.Length > 20)
                             Array.Copy(arrTemp, 0, bytContent, 2, 20);
@@ -1126,7 +1126,7 @@ namespace DeviceCommon
                         }
                     }
                     CommonFunction.TimeBetwnNext(10, this);
-                    for (byte LoopID = (byte)1; LoopID <= MaxIRLearnCount; LoopID++)
+                    for (byte LoopID = 1; LoopID <= MaxIRLearnCount; LoopID++)
                     {
                         IRCode temp = null;
                         if (IRCodes.Where(p => p.LoopID == LoopID).Count() > 0)

@@ -2692,7 +2692,7 @@ namespace DeviceCommon
 
                             curFH.myFHChannelChoose.Clear();
                             PanelAC.SensorInfo temcur = new PanelAC.SensorInfo(ProjectGuid);
-                            temcur.ID = (byte)1;
+                            temcur.ID = 1;
                             temcur.Enable = arayTmp[29];
                             byte SubnetID = (byte)arayTmp[30];
                             byte DeviceID = (byte)arayTmp[31];
@@ -2804,7 +2804,7 @@ namespace DeviceCommon
                             curMusicDLP.myMusicZoneInfo.Clear();
                             curMusicDLP.isSaveChannelPropertie = false;
                             PanelAC.SensorInfo temcur = new PanelAC.SensorInfo(ProjectGuid);
-                            temcur.ID = (byte)1;
+                            temcur.ID = 1;
                             temcur.Enable = arayTmp[29];
                             byte SubnetID = (byte)arayTmp[30];
                             byte DeviceID = (byte)arayTmp[31];
@@ -2889,7 +2889,7 @@ namespace DeviceCommon
                             curMusicDLP.isSaveChannelPropertie = false;
                             curMusicDLP.FunctionEnable = arayTmp[29];
                             PanelAC.SensorInfo temcur = new PanelAC.SensorInfo(ProjectGuid);
-                            temcur.ID = (byte)1;
+                            temcur.ID = 1;
                             byte SubnetID = (byte)arayTmp[30];
                             byte DeviceID = (byte)arayTmp[31];
                             temcur.ChannelID = arayTmp[34];
@@ -2901,7 +2901,7 @@ namespace DeviceCommon
                         {
                             curMusicDLP.myAirSensor.Clear();
                             PanelAC.SensorInfo temcur = new PanelAC.SensorInfo(ProjectGuid);
-                            temcur.ID = (byte)1;
+                            temcur.ID = 1;
                             temcur.FreshAirCO2 = (byte)(arayTmp[29]);
                             temcur.FreshAirPM25 = (byte)(arayTmp[30]);
                             temcur.FreshAirTVOC = (byte)(arayTmp[31]);
