@@ -362,8 +362,8 @@ namespace DeviceCommon
             {
                 bufbyte[i] = Convert.ToByte(IPMac.Split('.')[i - 8], 16);
             }
-            bufbyte[14] = Convert.ToByte(0x17);//端口：6000
-            bufbyte[15] = Convert.ToByte(0x70);
+            bufbyte[14] = 0x17;//端口：6000
+            bufbyte[15] = 0x70;
             bufbyte[16] = DMXChannel;
             // Splits DMXPort high byte first. For example, 6454 gives 25 and 54.
             bufbyte[17] = Convert.ToByte(DMXPort / 256);

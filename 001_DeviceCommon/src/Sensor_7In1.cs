@@ -773,7 +773,7 @@ namespace DeviceCommon
                             sndBuf = new byte[9];
                             // Convert.ToByte throws OverflowException if LoopID + offset exceeds
                             // 255.
-                            sndBuf[0] = Convert.ToByte(Convert.ToByte(tmpItem.LoopID + tmpOffset));
+                            sndBuf[0] = Convert.ToByte(tmpItem.LoopID + tmpOffset);
                             sndBuf[1] = Convert.ToByte(tmpItemTarget.ID);
                             sndBuf[2] = tmpItemTarget.Type;
                             if (tmpItemTarget.isNeedChangeType)
