@@ -318,7 +318,7 @@ namespace DeviceCommon
                     {
                         if (ChooseBitParam != null && ChooseBitParam.Length > TempIndex)
                         {
-                            statusObj.value = IsNumStringMode(ChooseBitParam[TempIndex].ToString(), 0, 255).ToString();
+                            statusObj.value = IsNumStringMode(ChooseBitParam[TempIndex].ToString(), 0, 255);
                         }
                         else
                         {
@@ -329,7 +329,7 @@ namespace DeviceCommon
                     {
                         if (ChooseBitParam != null && ChooseBitParam.Length > ACTempIndex)
                         {
-                            statusObj.value = IsNumStringMode(ChooseBitParam[ACTempIndex].ToString(), 0, 255).ToString();
+                            statusObj.value = IsNumStringMode(ChooseBitParam[ACTempIndex].ToString(), 0, 255);
                         }
                         else
                         {
@@ -340,7 +340,7 @@ namespace DeviceCommon
                     {
                         if (ChooseBitParam != null && ChooseBitParam.Length > BrightTempIndex)
                         {
-                            statusObj.value = IsNumStringMode(ChooseBitParam[BrightTempIndex].ToString(), 0, 255).ToString();
+                            statusObj.value = IsNumStringMode(ChooseBitParam[BrightTempIndex].ToString(), 0, 255);
                         }
                         else
                         {
@@ -351,7 +351,7 @@ namespace DeviceCommon
                     {
                         if (ChooseBitParam != null && ChooseBitParam.Length > HumidityControlIndex)
                         {
-                            statusObj.value = IsNumStringMode(ChooseBitParam[HumidityControlIndex].ToString(), 0, 255).ToString();
+                            statusObj.value = IsNumStringMode(ChooseBitParam[HumidityControlIndex].ToString(), 0, 255);
                         }
                         else
                         {
@@ -451,7 +451,7 @@ namespace DeviceCommon
                     {
                         if (ChooseBitParam != null && ChooseBitParam.Length > TempIndex)
                         {
-                            statusObj.value = IsNumStringMode(ChooseBitParam[TempIndex].ToString(), 0, 255).ToString();
+                            statusObj.value = IsNumStringMode(ChooseBitParam[TempIndex].ToString(), 0, 255);
                         }
                         else
                         {
@@ -462,7 +462,7 @@ namespace DeviceCommon
                     {
                         if (ChooseBitParam != null && ChooseBitParam.Length > ACTempIndex)
                         {
-                            statusObj.value = IsNumStringMode(ChooseBitParam[ACTempIndex].ToString(), 0, 255).ToString();
+                            statusObj.value = IsNumStringMode(ChooseBitParam[ACTempIndex].ToString(), 0, 255);
                         }
                         else
                         {
@@ -473,7 +473,7 @@ namespace DeviceCommon
                     {
                         if (ChooseBitParam != null && ChooseBitParam.Length > BrightTempIndex)
                         {
-                            statusObj.value = IsNumStringMode(ChooseBitParam[BrightTempIndex].ToString(), 0, 255).ToString();
+                            statusObj.value = IsNumStringMode(ChooseBitParam[BrightTempIndex].ToString(), 0, 255);
                         }
                         else
                         {
@@ -484,7 +484,7 @@ namespace DeviceCommon
                     {
                         if (ChooseBitParam != null && ChooseBitParam.Length > HumidityControlIndex)
                         {
-                            statusObj.value = IsNumStringMode(ChooseBitParam[HumidityControlIndex].ToString(), 0, 255).ToString();
+                            statusObj.value = IsNumStringMode(ChooseBitParam[HumidityControlIndex].ToString(), 0, 255);
                         }
                         else
                         {

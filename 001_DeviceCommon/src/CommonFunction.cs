@@ -597,7 +597,7 @@ namespace DeviceCommon
         public static string CheckMacInput(string strTmp, ulong intStart, ulong intEnd, DataGridViewCell cell)
         {
             if (strTmp == null || strTmp == "") return intStart.ToString();
-            string strResult = strTmp.ToString();
+            string strResult = strTmp;
             if (!ControlCommonFunction.IsNumeric(strTmp))
             {
                 strTmp = intStart.ToString();	//不是纯数字
@@ -628,7 +628,7 @@ namespace DeviceCommon
             }
             else
             {
-                strResult = strTmp.ToString();
+                strResult = strTmp;
             }
             return strResult;
         }
@@ -638,7 +638,7 @@ namespace DeviceCommon
         public static string IsNumStringMode(string strTmp, long intStart, long intEnd, DataGridViewCell cell = null)
         {
             if (strTmp == null || strTmp == "") return intStart.ToString();
-            string strResult = strTmp.ToString();
+            string strResult = strTmp;
             if (!ControlCommonFunction.IsNumeric(strTmp))
             {
                 strTmp = intStart.ToString();	//不是纯数字
@@ -669,7 +669,7 @@ namespace DeviceCommon
             }
             else
             {
-                strResult = strTmp.ToString();
+                strResult = strTmp;
             }
             return strResult;
         }
