@@ -96,8 +96,7 @@ namespace DeviceCommon
         {
             get
             {
-                byte LightIDStart = 3;
-                return LightIDStart;
+                return 3;
             }
         }
 
@@ -203,8 +202,7 @@ namespace DeviceCommon
         {
             get
             {
-                byte FrmLink = 90;
-                return FrmLink;
+                return 90;
             }
         }
 
@@ -213,8 +211,7 @@ namespace DeviceCommon
         {
             get
             {
-                byte ToLink = 99;
-                return ToLink;
+                return 99;
             }
         }
 

@@ -173,8 +173,7 @@ namespace DeviceCommon
         {
             get
             {
-                byte bytTmp = 20;
-                return bytTmp;
+                return 20;
             }
         }
 

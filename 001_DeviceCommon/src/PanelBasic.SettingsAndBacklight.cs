@@ -622,8 +622,7 @@ namespace DeviceCommon
         {
             get
             {
-                int result = 40;
-                return result;
+                return 40;
             }
         }
 
