@@ -122,8 +122,7 @@ namespace DeviceCommon
             public PageCombinationWay Clone()
             {
                 string json = JsonConvert.SerializeObject(this);
-                PageCombinationWay model = JsonConvert.DeserializeObject<PageCombinationWay>(json);
-                return model;
+                return JsonConvert.DeserializeObject<PageCombinationWay>(json);
             }
             public event PropertyChangedEventHandler PropertyChanged;
             protected virtual void NotifyPropertyChanged(string propertyName)

@@ -58,8 +58,7 @@ namespace DeviceCommon
         public DeviceChildNode Clone()
         {
             string str = Newtonsoft.Json.JsonConvert.SerializeObject(this);
-            DeviceChildNode newDeviceChildNode = Newtonsoft.Json.JsonConvert.DeserializeObject<DeviceChildNode>(str);
-            return newDeviceChildNode;
+            return Newtonsoft.Json.JsonConvert.DeserializeObject<DeviceChildNode>(str);
         }
         public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 

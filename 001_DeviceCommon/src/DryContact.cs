@@ -2621,8 +2621,7 @@ namespace DeviceCommon
                 // A deep copy is made through JSON, so only members that Json.NET serializes
                 // survive. Event subscribers are not copied.
                 var json = JsonConvert.SerializeObject(this);
-                var deepClone = JsonConvert.DeserializeObject<InputRange>(json);
-                return deepClone;
+                return JsonConvert.DeserializeObject<InputRange>(json);
             }
 
             public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;

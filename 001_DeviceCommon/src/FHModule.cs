@@ -2024,8 +2024,7 @@ namespace DeviceCommon
             public FHModule.Pumps Clone()
             {
                 string sz = JsonConvert.SerializeObject(this);
-                FHModule.Pumps fssf = JsonConvert.DeserializeObject<FHModule.Pumps>(sz);
-                return fssf;
+                return JsonConvert.DeserializeObject<FHModule.Pumps>(sz);
             }
 
 
@@ -2240,8 +2239,7 @@ namespace DeviceCommon
             public FHModule.FHSensorInfo Clone()
             {
                 string sz = JsonConvert.SerializeObject(this);
-                FHModule.FHSensorInfo fssf = JsonConvert.DeserializeObject<FHModule.FHSensorInfo>(sz);
-                return fssf;
+                return JsonConvert.DeserializeObject<FHModule.FHSensorInfo>(sz);
             }
         }
 

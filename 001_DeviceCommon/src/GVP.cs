@@ -1214,8 +1214,7 @@ namespace DeviceCommon
             public GraphicalMonitoringDevicesUpload Clone()
             {
                 var strings = JsonConvert.SerializeObject(this);
-                var tempClone = JsonConvert.DeserializeObject<GraphicalMonitoringDevicesUpload>(strings, new FunctionBasicConverter());
-                return tempClone;
+                return JsonConvert.DeserializeObject<GraphicalMonitoringDevicesUpload>(strings, new FunctionBasicConverter());
             }
         }
         [Serializable]

@@ -139,8 +139,7 @@ namespace DeviceCommon
             public sidObject Clone()
             {
                 var jsonformat = JsonConvert.SerializeObject(this);
-                sidObject tmp = JsonConvert.DeserializeObject<sidObject>(jsonformat);
-                return tmp;
+                return JsonConvert.DeserializeObject<sidObject>(jsonformat);
             }
         }
 
@@ -350,8 +349,7 @@ namespace DeviceCommon
             public sceneObj Clone()
             {
                 var jsonformat = JsonConvert.SerializeObject(this);
-                sceneObj tmp = JsonConvert.DeserializeObject<sceneObj>(jsonformat);
-                return tmp;
+                return JsonConvert.DeserializeObject<sceneObj>(jsonformat);
             }
         }
 

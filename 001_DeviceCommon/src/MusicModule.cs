@@ -404,8 +404,7 @@ namespace DeviceCommon
                 // is ignored, and the PropertyChanged subscribers are not carried over to the
                 // copy.
                 string strObject = JsonConvert.SerializeObject(this);
-                FMInfo Object = JsonConvert.DeserializeObject<FMInfo>(strObject);
-                return Object;
+                return JsonConvert.DeserializeObject<FMInfo>(strObject);
             }
             public event PropertyChangedEventHandler PropertyChanged;
 
@@ -475,8 +474,7 @@ namespace DeviceCommon
             public KNXInfo Clone()
             {
                 string strObject = JsonConvert.SerializeObject(this);
-                KNXInfo Object = JsonConvert.DeserializeObject<KNXInfo>(strObject);
-                return Object;
+                return JsonConvert.DeserializeObject<KNXInfo>(strObject);
             }
             /// <summary>
             /// LoadListFromDatabase
