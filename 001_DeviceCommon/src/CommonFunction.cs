@@ -209,8 +209,7 @@ namespace DeviceCommon
             signStr = signStr.Substring(0, signStr.Length - 1) + "YOUR_SIGN_SECRET";//最后加上秘钥
             string sign = SignMD5Encrypt(signStr);
             dic["sign"] = sign;
-            var request = Newtonsoft.Json.JsonConvert.SerializeObject(dic); // 重新生成json 
-            return request;
+            return Newtonsoft.Json.JsonConvert.SerializeObject(dic); // 重新生成json 
         }
         public static string SignMD5Encrypt(string s)
         {
@@ -279,8 +278,7 @@ namespace DeviceCommon
         public static long GetTimestampLong(DateTime now)
         {
             DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1)); // 当地时区
-            long timeStamp = (long)(now - startTime).TotalMilliseconds; // 相差毫秒数
-            return timeStamp;
+            return (long)(now - startTime).TotalMilliseconds; // 相差毫秒数
         }
         /// <summary>
         /// 将linux时间戳转本地时间，支持10和13位

@@ -765,8 +765,7 @@ namespace DeviceCommon
             {
                 byte[] compressBeforeByte = Convert.FromBase64String(str);
                 byte[] compressAfterByte = Decompress(compressBeforeByte);
-                string compressString = Encoding.GetEncoding("UTF-8").GetString(compressAfterByte);
-                return compressString;
+                return Encoding.GetEncoding("UTF-8").GetString(compressAfterByte);
             }
             catch (Exception ex)
             {

@@ -236,8 +236,7 @@ namespace DeviceCommon
             /// </summary>
             public static int GetAllBackupRecive()
             {
-                int k = KNXUDPReceive.BackupRecive.Where(p => p.arayData != null).Select(p => p.arayData).Sum(p => p.Length);
-                return k;
+                return KNXUDPReceive.BackupRecive.Where(p => p.arayData != null).Select(p => p.arayData).Sum(p => p.Length);
             }
         }
         public static ObservableCollection<GateBackUPReceive> BackupRecive = new ObservableCollection<GateBackUPReceive>();

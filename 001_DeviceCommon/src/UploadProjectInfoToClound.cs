@@ -1541,8 +1541,7 @@ namespace DeviceCommon
             ParamObj.timestamp = CommonFunction.GetTimestampInt();
             ParamObj.sign = CommonFunction.GetLoginSign(ParamObj, "");
             string strParam = JsonConvert.SerializeObject(ParamObj);
-            CloundStruct.CloundReceiveDataNew rm_item = CommonHttpHlper.GetObjectbyPostURLToCloundNew(strDownGatewayDriverOTA, strParam, true, AccountInfoTmp);
-            return rm_item;
+            return CommonHttpHlper.GetObjectbyPostURLToCloundNew(strDownGatewayDriverOTA, strParam, true, AccountInfoTmp);
         }
         /// <summary>
         /// Never returns null. A failed call, empty "{}" data or a null parse all give an empty
@@ -3523,8 +3522,7 @@ namespace DeviceCommon
             ParamObj.homelist = new List<AlteVoEvvaRixProjectIdAndRENVETOHomeIdHomeListObj>();
             ParamObj.homelist.Add(Tmp);
             string strParam = JsonConvert.SerializeObject(ParamObj);
-            CloundStruct.CloundReceiveDataNew rm_item = CommonHttpHlper.GetObjectbyPostURLToCloundNew(strCreateProjectCommission, strParam, true, AccountInfoTmp);
-            return rm_item;
+            return CommonHttpHlper.GetObjectbyPostURLToCloundNew(strCreateProjectCommission, strParam, true, AccountInfoTmp);
         }
         public static CloundStruct.CloundReceiveDataNew UpdateProjectCommissionWithAlteVoEvvaRix(long ID, long homeId, string projectId, string roomUuid, AccountInfo AccountInfoTmp)
         {
@@ -3540,8 +3538,7 @@ namespace DeviceCommon
             ParamObj.mdylist = new List<UpdateAlteVoEvvaRixProjectIdAndRENVETOHomeIdHomeListObj>();
             ParamObj.mdylist.Add(Tmp);
             string strParam = JsonConvert.SerializeObject(ParamObj);
-            CloundStruct.CloundReceiveDataNew rm_item = CommonHttpHlper.GetObjectbyPostURLToCloundNew(strUpdateProjectCommission, strParam, true, AccountInfoTmp);
-            return rm_item;
+            return CommonHttpHlper.GetObjectbyPostURLToCloundNew(strUpdateProjectCommission, strParam, true, AccountInfoTmp);
         }
 
 
