@@ -183,9 +183,7 @@ namespace EvtaLia._5
             string strSql = "select DeviceType from DeviceList where [Address]=@Address";
             OleDbParameter od = new OleDbParameter("@Address", strAddress);
 
-            int intType = (int)OledbHelper.ExecuteScalar(strSql, OledbHelper.DbDataConnString, od);
-
-            return intType;
+            return (int)OledbHelper.ExecuteScalar(strSql, OledbHelper.DbDataConnString, od);
         }
 
         //--------根据物理地址获取设备信息

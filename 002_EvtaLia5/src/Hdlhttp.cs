@@ -68,8 +68,7 @@ namespace EvtaLia._5
             // The secret is appended after the last pair with no separator, e.g. "appKey=A&mac=B"
             // + secret, and the whole string is hashed.
             s += SECRET_KEY;
-            string sign = SignMD5Encrypt(s);
-            return sign;
+            return SignMD5Encrypt(s);
         }
 
         public static string sOfficialRegionServerURL = "https://region-gateway.example";
@@ -264,8 +263,7 @@ namespace EvtaLia._5
                 // "/user/123/custom/gateway/mac/edit", while the body carries the new MAC.
                 string sTopic_Search = editGatewayMacTopic.Replace("gw_id", sOldMac.Replace(".",""));
                 string sFinalSendContent = CreatFinalSendContent(sTopic_Search, data);
-                byte[] bytes = Encoding.UTF8.GetBytes(sFinalSendContent);
-                return bytes;
+                return Encoding.UTF8.GetBytes(sFinalSendContent);
 
             }
             catch

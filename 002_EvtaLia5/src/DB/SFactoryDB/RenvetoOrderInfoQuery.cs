@@ -270,8 +270,7 @@ namespace EvtaLia._5.DB.SFactoryDB
                     // MAX over no rows returns a single NULL row, which arrives here as DBNull.
                     if (result == null || result == DBNull.Value)
                         return 0;
-                    long existingCount = (long)command.ExecuteScalar();
-                    return existingCount;
+                    return (long)command.ExecuteScalar();
                 }
             }
         }
