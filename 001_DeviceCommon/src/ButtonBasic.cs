@@ -709,8 +709,7 @@ namespace DeviceCommon
                 byte[] remarkByte = new byte[20];
                 // The name sits at reply bytes 26..45.
                 Array.Copy(sndBuf, 26, remarkByte, 0, remarkByte.Length);
-                var tempName = CommonFunction.Byte2String(remarkByte);
-                this.Name = tempName;
+                this.Name = CommonFunction.Byte2String(remarkByte);
                 isSaveName = false;
                 CommonFunction.TimeBetwnNext(10, device);
             }

@@ -172,8 +172,7 @@ namespace DeviceCommon
                     // Byte 0 is the channel number and bytes 1 to 20 hold the name, so a name
                     // longer than 20 bytes is cut by the copy below.
                     CmdBuffer = new byte[21];
-                    string RelayName = obj.Name;
-                    byte[] b = CommonFunction.StringToByte(RelayName);
+                    byte[] b = CommonFunction.StringToByte(obj.Name);
                     CmdBuffer[0] = (byte)obj.LoopID;
                     CommonFunction.CopyRemarkBufferToSendBuffer(b, CmdBuffer, 1, 20);
                     int CMDRelayName = 0x3318;

@@ -451,8 +451,7 @@ namespace DeviceCommon
                             {
                                 temp[j] = bytContent[27 + j];
                             }
-                            string strTemp = CommonFunction.Byte2String(temp);
-                            ChannelName.Name = strTemp;
+                            ChannelName.Name = CommonFunction.Byte2String(temp);
                             // The name was just read from the device, so it must not be flagged as
                             // unsaved.
                             ChannelName.isSaveName = false;

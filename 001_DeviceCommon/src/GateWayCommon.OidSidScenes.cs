@@ -699,8 +699,7 @@ namespace DeviceCommon
                 }
                 for (int j = 0; j < editcene[i].uids.Count; j++)
                 {
-                    var tmpUid=editcene[i].uids[j];
-                    objTmp.uids.Add(tmpUid);
+                    objTmp.uids.Add(editcene[i].uids[j]);
                 }
                 clouudScene.objects.Add(objTmp);
             }

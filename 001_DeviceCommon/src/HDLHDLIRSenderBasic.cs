@@ -745,8 +745,7 @@ namespace DeviceCommon
                     if (PageIndex == DeviceReadPageDefine.AllInfo||item.isSaveCodes)
                     {
                         #region 上传指令
-                        String strTemp = item.Codes;
-                        string[] strArryCodes = strTemp.Split(';');
+                        string[] strArryCodes = item.Codes.Split(';');
 
                         #region 上传指令长度
                         arrbytData = new byte[3];

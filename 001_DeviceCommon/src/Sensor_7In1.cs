@@ -837,8 +837,7 @@ namespace DeviceCommon
                     {
                         sndBuf = new byte[21];
                         sndBuf[0] = tmpItem.ID;
-                        string tmpRemark = tmpItem.Remark;
-                        byte[] tmpReName = CommonFunction.StringToByte(tmpRemark);
+                        byte[] tmpReName = CommonFunction.StringToByte(tmpItem.Remark);
                         if (tmpReName.Length <= 20)
                             Array.Copy(tmpReName, 0, sndBuf, 1, tmpReName.Length);
                         else

@@ -988,8 +988,7 @@ namespace DeviceCommon
                     {
                         date = new byte[21];
                         date[0] = Convert.ToByte(item.ID);
-                        string strTmp = item.Remark;
-                        byte[] LName = CommonFunction.StringToByte(strTmp);
+                        byte[] LName = CommonFunction.StringToByte(item.Remark);
                         if (LName.Length <= 20)
                             Array.Copy(LName, 0, date, 1, LName.Length);
                         else
@@ -1129,8 +1128,7 @@ namespace DeviceCommon
                     {
                         //红外码按钮名字
                         byte[] irBtnName = new byte[20];
-                        string strTemp = it.Name;
-                        byte[] strTempByte = CommonFunction.StringToByte(strTemp);
+                        byte[] strTempByte = CommonFunction.StringToByte(it.Name);
 
                         if (strTempByte.Length <= 20)
                             Array.Copy(strTempByte, 0, irBtnName, 0, strTempByte.Length);

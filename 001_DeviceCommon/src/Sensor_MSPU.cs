@@ -954,8 +954,7 @@ namespace DeviceCommon
                         //Sensor备注
                         AppLayerParam = new byte[21];
                         AppLayerParam[0] = oTmp.ID;
-                        string tempRemark = oTmp.Remark/*Remark*/;
-                        byte[] tempArray = CommonFunction.StringToByte(tempRemark);
+                        byte[] tempArray = CommonFunction.StringToByte(oTmp.Remark/*Remark*/);
                         // The remark is cut to 20 bytes, and shorter remarks are zero-padded.
                         if (tempArray.Length <= 20) Array.Copy(tempArray, 0, AppLayerParam, 1, tempArray.Length);
                         else Array.Copy(tempArray, 0, AppLayerParam, 1, 20);
