@@ -491,8 +491,7 @@ namespace EvtaLia._5
                                 {
                                     isNotFindInterface = false;
                                     var Parameters = iCM.Item(i).Parameters;
-                                    Guid pros = iCM.Item(i).guidEdi;
-                                    res = conn.Open2(pros, Parameters);
+                                    res = conn.Open2(iCM.Item(i).guidEdi, Parameters);
                                     break;
                                 }
                             }
@@ -818,8 +817,7 @@ namespace EvtaLia._5
                                     {
                                         isNotFindInterface = false;
                                         var Parameters = iCM.Item(i).Parameters;
-                                        Guid pros = iCM.Item(i).guidEdi;
-                                        res = conn.Open2(pros, Parameters);
+                                        res = conn.Open2(iCM.Item(i).guidEdi, Parameters);
                                         break;
                                     }
                                 }

@@ -347,8 +347,7 @@ namespace KnxCommunication
 
                             ptrConnection.Mode = ConnectionMode.CM_eTpduBusmonitor;
 
-                            string strDstAddress = param.DstAddress;
-                            ptrConnection.TargetAddress = strDstAddress;
+                            ptrConnection.TargetAddress = param.DstAddress;
                             if (strInterface == "" || strInterface == null)
                             {
                                 object Params = m_Falconconnections.GetDefaultConnection().Parameters;
@@ -364,8 +363,7 @@ namespace KnxCommunication
                                     {
                                         isOpen = false;
                                         object Params = m_Falconconnections.Item(i as object).Parameters;
-                                        Guid Guids = m_Falconconnections.Item(i as object).guidEdi;
-                                        deviceError = ptrConnection.Open2(Guids, Params);
+                                        deviceError = ptrConnection.Open2(m_Falconconnections.Item(i as object).guidEdi, Params);
 
                                         break;
                                     }
