@@ -478,7 +478,7 @@ namespace DeviceCommon
         /// </summary>
         /// <param name="ip">设备IP</param>
         /// <returns></returns>
-        public bool TcpConnect(string ip, int port = 8586)
+        public bool TcpConnect(string ip, int port = CommonHelper.GateWayTCPPort)
         {
             try
             {

@@ -591,12 +591,12 @@ namespace DeviceCommon
                     // out.
                     if (GateWayCommonTmp.tcpClient == null && GateWayCommonTmp.objects != null)
                     {
-                        if (!GateWayCommonTmp.TcpConnect(GateWayCommonTmp.IPAddressForConnectTmp, 8586))
+                        if (!GateWayCommonTmp.TcpConnect(GateWayCommonTmp.IPAddressForConnectTmp, CommonHelper.GateWayTCPPort))
                             return;
                     }
                     else if (GateWayCommonTmp.objects != null && !GateWayCommonTmp.tcpClient.Connected)
                     {
-                        if (!GateWayCommonTmp.TcpConnect(GateWayCommonTmp.IPAddressForConnectTmp, 8586))
+                        if (!GateWayCommonTmp.TcpConnect(GateWayCommonTmp.IPAddressForConnectTmp, CommonHelper.GateWayTCPPort))
                             return;
                     }
                     GateWayCommonTmp.tcpClient.Send(ArayTmp, ArayTmp.Length, SocketFlags.None);
