@@ -791,8 +791,8 @@ namespace DeviceCommon
             string topictmp = searchGatewayTopic;
 
             byte[] strSendBuf = HDLUDP.CreatFinalSendContent(topictmp, sUDPSendContent, false, "");
-            HDLUDP.SendBufToRemote(strSendBuf, "239.0.168.188", 8585, false, topictmp);
-            HDLUDP.SendBufToRemote(strSendBuf, "255.255.255.255", 8585, false, topictmp);//紧急广播
+            HDLUDP.SendBufToRemote(strSendBuf, "239.0.168.188", CommonHelper.GateWayGroupBroadcastPort, false, topictmp);
+            HDLUDP.SendBufToRemote(strSendBuf, "255.255.255.255", CommonHelper.GateWayGroupBroadcastPort, false, topictmp);//紧急广播
         }
         //修改网关信息通知组内广播
         public static bool EditGateWayInfoGroupBroadCast(GateWayCommon.GatewayForUpload tmp)
@@ -813,7 +813,7 @@ namespace DeviceCommon
             while (true)
             {
                 StartTime = DateTime.Now;
-                HDLUDP.SendBufToRemote(strSendBuf, "239.0.168.188", 8585, false, "");
+                HDLUDP.SendBufToRemote(strSendBuf, "239.0.168.188", CommonHelper.GateWayGroupBroadcastPort, false, "");
                 while (true)
                 {
                     if (isModifyGatewayIPInfoSucceed)

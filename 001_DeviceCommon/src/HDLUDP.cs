@@ -1393,8 +1393,8 @@ namespace DeviceCommon
 
             startTime = DateTime.Now;
             endTime = DateTime.Now;
-            SendBufToRemote(tmpSendBuf, "239.0.168.188", 8585, false);
-            SendBufToRemote(tmpSendBuf, "255.255.255.255", 8585, false);
+            SendBufToRemote(tmpSendBuf, "239.0.168.188", CommonHelper.GateWayGroupBroadcastPort, false);
+            SendBufToRemote(tmpSendBuf, "255.255.255.255", CommonHelper.GateWayGroupBroadcastPort, false);
             while (sendCnt <= 5)
             {
                 if (GateWayCommonTmp.isStopSearchGateway) return;
@@ -1405,8 +1405,8 @@ namespace DeviceCommon
                     sendCnt++;
                     startTime = DateTime.Now;
                     endTime = DateTime.Now;
-                    SendBufToRemote(tmpSendBuf, "239.0.168.188", 8585, false);
-                    SendBufToRemote(tmpSendBuf, "255.255.255.255", 8585, false);
+                    SendBufToRemote(tmpSendBuf, "239.0.168.188", CommonHelper.GateWayGroupBroadcastPort, false);
+                    SendBufToRemote(tmpSendBuf, "255.255.255.255", CommonHelper.GateWayGroupBroadcastPort, false);
                 }
             }
 

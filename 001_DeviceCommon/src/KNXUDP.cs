@@ -145,7 +145,7 @@ namespace DeviceCommon
                 {
                     hjSocket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
                     hjSocket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.Broadcast, true);
-                    EndPoint ipep = new IPEndPoint(IPAddress.Parse(CommonHelper.myLocalIP), 8585);
+                    EndPoint ipep = new IPEndPoint(IPAddress.Parse(CommonHelper.myLocalIP), CommonHelper.GateWayGroupBroadcastPort);
                     hjSocket.Bind(ipep);
                 }
                 else
@@ -155,7 +155,7 @@ namespace DeviceCommon
                     Thread.Sleep(3000);
                     hjSocket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
                     hjSocket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.Broadcast, true);
-                    EndPoint ipep = new IPEndPoint(IPAddress.Parse(CommonHelper.myLocalIP), 8585);
+                    EndPoint ipep = new IPEndPoint(IPAddress.Parse(CommonHelper.myLocalIP), CommonHelper.GateWayGroupBroadcastPort);
                     hjSocket.Bind(ipep);
                 }
             }
@@ -273,8 +273,8 @@ namespace DeviceCommon
                 newTime = System.DateTime.Now;
                 // Each round sends to both the multicast group and the limited broadcast address
                 // on port 8585, so a gateway may answer twice; replies are not de-duplicated here.
-                SendBufToRemote(returnByte, "239.0.168.188", 8585);
-                SendBufToRemote(returnByte, "255.255.255.255", 8585);
+                SendBufToRemote(returnByte, "239.0.168.188", CommonHelper.GateWayGroupBroadcastPort);
+                SendBufToRemote(returnByte, "255.255.255.255", CommonHelper.GateWayGroupBroadcastPort);
                 // timefalg rises once per 200 ms wait, so the loop sends 12 rounds over roughly
                 // 2.2 seconds and then returns without reading SearchQueue.
                 if (timefalg > 10)
