@@ -321,7 +321,7 @@ namespace DeviceCommon
         {
             byte[] bufbyte = null;
 
-            if (HDLUDP.AddBufToSndList(ref bufbyte, 0xF037, SubnetID, DeviceID, false, true, true, false, this, false))
+            if (HDLUDP.AddBufToSndList(ref bufbyte, CmdReadNetworkInfo, SubnetID, DeviceID, false, true, true, false, this, false))
             {
                 IP = bufbyte[25].ToString() + "." + bufbyte[26].ToString() + "." + bufbyte[27].ToString() + "." + bufbyte[28].ToString();
                 RouterIP = bufbyte[29].ToString() + "." + bufbyte[30].ToString() + "." + bufbyte[31].ToString() + "." + bufbyte[32].ToString();
@@ -374,7 +374,7 @@ namespace DeviceCommon
                 bufbyte[i + 19] = byte.Parse(SubnetMaskIP.Split('.')[i]);
             }
 
-            if (HDLUDP.AddBufToSndList(ref bufbyte, 0xF039, SubnetID, DeviceID, false, true, true, false, this, false))
+            if (HDLUDP.AddBufToSndList(ref bufbyte, CmdWriteNetworkInfo, SubnetID, DeviceID, false, true, true, false, this, false))
             {
                 isSaveNetworkInfo = false;
                 CommonFunction.TimeBetwnNext(10, this);
