@@ -194,7 +194,7 @@ namespace DeviceCommon
                 {
                     SendBuf = null;
                     //读按键延时时间
-                    if (HDLUDP.AddBufToSndList(ref SendBuf, 0xda45, SubnetID, DeviceID, false, true, true,
+                    if (HDLUDP.AddBufToSndList(ref SendBuf, HDLSSDPProtocal.UDPCmd.SetQueryKeyDownDelay, SubnetID, DeviceID, false, true, true,
                     CsConst.minAllWirelessDeviceType.Contains(DeviceType),
                     DeviceIP, this))
                     {
