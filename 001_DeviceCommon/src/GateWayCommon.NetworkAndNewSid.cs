@@ -38,37 +38,37 @@ namespace DeviceCommon
 
                 // Page 0 sends every field whatever its flag. Any other page sends only the fields
                 // flagged as changed, so unflagged fields are left out of the message.
-                if (((int)PageIndex == 0) || (this.isSaveRemark == true))
+                if (IsAllPage(PageIndex) || (this.isSaveRemark == true))
                 {
                     tmpSend.objects.device_name = this.objects.device_name;
                 }
 
-                if (((int)PageIndex == 0) || (this.objects.isSaveip_address == true))
+                if (IsAllPage(PageIndex) || (this.objects.isSaveip_address == true))
                 {
                     tmpSend.objects.ip_address = this.objects.ip_address;
                 }
 
-                if (((int)PageIndex == 0) || (this.objects.isSaveip_gateway == true))
+                if (IsAllPage(PageIndex) || (this.objects.isSaveip_gateway == true))
                 {
                     tmpSend.objects.ip_gateway = this.objects.ip_gateway;
                 }
 
-                if (((int)PageIndex == 0) || (this.objects.isSavenetmask == true))
+                if (IsAllPage(PageIndex) || (this.objects.isSavenetmask == true))
                 {
                     tmpSend.objects.netmask = this.objects.netmask;
                 }
 
-                if (((int)PageIndex == 0) || (this.objects.isSavedns1 == true))
+                if (IsAllPage(PageIndex) || (this.objects.isSavedns1 == true))
                 {
                     tmpSend.objects.dns1 = this.objects.dns1;
                 }
 
-                if (((int)PageIndex == 0) || (this.objects.isSavedns2 == true))
+                if (IsAllPage(PageIndex) || (this.objects.isSavedns2 == true))
                 {
                     tmpSend.objects.dns2 = this.objects.dns2;
                 }
 
-                if (((int)PageIndex == 0) || (this.objects.isSavedhcp == true))
+                if (IsAllPage(PageIndex) || (this.objects.isSavedhcp == true))
                 {
                     tmpSend.objects.dhcp = this.objects.dhcp;
                 }

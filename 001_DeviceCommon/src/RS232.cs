@@ -432,7 +432,7 @@ namespace DeviceCommon
            byte[] bytTemp = null;
            // The port is written on a full save (page 0) or when flagged. A failed write returns
            // false and leaves the flag set for a retry.
-           if ((int)PageIndex==0||myRS485PortParam.isSavePortInfo)
+           if (IsAllPage(PageIndex)||myRS485PortParam.isSavePortInfo)
            {
                bytTemp = new byte[2];
                bytTemp[0] = this.myRS485PortParam.Param1;
@@ -575,7 +575,7 @@ namespace DeviceCommon
             #region RS485转BUS保存
             for (int i = 0; i < myRS485ToBus.Count; i++)
             {
-                if ((int)PageIndex==0||myRS485ToBus[i].isSave232Param)
+                if (IsAllPage(PageIndex)||myRS485ToBus[i].isSave232Param)
                 {
                     #region RS485转BUS指令参数
                     // The frame is LoopID, enable, format, then intMaxValue command bytes and a
@@ -597,7 +597,7 @@ namespace DeviceCommon
                     #endregion
                 }
                 #region RS485转BUS指令名称
-                if ((int)PageIndex==0||myRS485ToBus[i].isSaveName)
+                if (IsAllPage(PageIndex)||myRS485ToBus[i].isSaveName)
                 {
                     bytTemp = new byte[21];
                     bytTemp[0] = Convert.ToByte(myRS485ToBus[i].LoopID);
@@ -620,13 +620,13 @@ namespace DeviceCommon
                 {
                     foreach (var temp in myRS485ToBus[i].Targets)
                     {
-                        if ((int)PageIndex==0|| temp.isSaveTargets)
+                        if (IsAllPage(PageIndex)|| temp.isSaveTargets)
                         {
                             #region 过滤掉默认全FF的无效指令
                             // On a full save (page 0), targets with type 0x00 or 0xFF are taken as
                             // empty and only have their dirty flag cleared. On a partial save, a
                             // flagged target is always written, even one of these types.
-                            if ((int)PageIndex==0&&(temp.Type == 0x00 || temp.Type == 0xFF))
+                            if (IsAllPage(PageIndex)&&(temp.Type == 0x00 || temp.Type == 0xFF))
                             {
                                 temp.isSaveTargets = false;
                             }
@@ -921,7 +921,7 @@ namespace DeviceCommon
             #region BUS转RS485
             for (byte i = 0; i < myBusToRS485.Count; i++)
             {
-                if ((int)PageIndex==0||myBusToRS485[i].isSaveParam)
+                if (IsAllPage(PageIndex)||myBusToRS485[i].isSaveParam)
                 {
                     #region BUS转RS485参数
                     bytTemp = new byte[4];
@@ -938,7 +938,7 @@ namespace DeviceCommon
                     else return false;
                     #endregion
                 }
-                if ((int)PageIndex == 0 || myBusToRS485[i].isSaveName)
+                if (IsAllPage(PageIndex) || myBusToRS485[i].isSaveName)
                 {
                     #region BUS转RS485指令名称
                     bytTemp = new byte[21];
@@ -959,7 +959,7 @@ namespace DeviceCommon
                 #region BUS转RS485指令控制空间
                 for (int j = 0; j < myBusToRS485[i].ControlTarget.Count; j++)
                 {
-                    if ((int)PageIndex == 0 || myBusToRS485[i].ControlTarget[j].isSave232Param)
+                    if (IsAllPage(PageIndex) || myBusToRS485[i].ControlTarget[j].isSave232Param)
                     {
                         // The frame is bus LoopID, target LoopID, enable, format, then intMaxValue
                         // command bytes and a final EndCount, so intMaxValue + 5 bytes. CopyTo
@@ -1073,7 +1073,7 @@ namespace DeviceCommon
             if (!this.ReadDeviceBasciCommonConfig(PageIndex)) return false;
             #endregion
             #region RS232端口参数及工作方式
-            if ((int)PageIndex == 0 || PageIndex == DeviceReadPageDefine.RS232Basic)
+            if (IsAllPage(PageIndex) || PageIndex == DeviceReadPageDefine.RS232Basic)
             {
                 if (HDLUDP.AddBufToSndList(ref bytTemp, (int)RENVETOWriteCMD.RS232SeriesParamAreaRead, this.SubnetID, this.DeviceID, false, true, true
                     , CsConst.minAllWirelessDeviceType.Contains(this.DeviceType), this.DeviceIP, this, false))
@@ -1128,7 +1128,7 @@ namespace DeviceCommon
             // in both groups is handled as a fan-coil or fresh-air type only.
             if (Rs232DeviceTypeList.RS232SpecialDeviceTypeAs1141.Contains(this.DeviceType)||Rs232DeviceTypeList.RS232SpecialDeviceTypeAs1136.Contains(this.DeviceType) || Rs232DeviceTypeList.RS232SpecialDeviceTypeAs1122.Contains(this.DeviceType) || Rs232DeviceTypeList.RS232SpecialDeviceTypeAs1074.Contains(this.DeviceType))
             {
-                if ((int)PageIndex == 0 || PageIndex == DeviceReadPageDefine.RS232FHPage)
+                if (IsAllPage(PageIndex) || PageIndex == DeviceReadPageDefine.RS232FHPage)
                 {
                     #region 风盘和通道数量配置
                     // The interval and the count must be read before the channels, because the
@@ -1257,7 +1257,7 @@ namespace DeviceCommon
             #region RS232组合指令
             if (!Rs232DeviceTypeList.RS232WithoutRS232ToBusDeviceList.Contains(this.DeviceType))
             {
-                if ((int)PageIndex == 0 || PageIndex == DeviceReadPageDefine.RS232RSToBus)
+                if (IsAllPage(PageIndex) || PageIndex == DeviceReadPageDefine.RS232RSToBus)
                 {
                     // There are 99 slots by default, 200 for the listed types and 600 for Modbus.
                     // The value is an int because 600 does not fit in a byte.
@@ -1379,7 +1379,7 @@ namespace DeviceCommon
              #region 读取BUS转RS232
             if (Rs232DeviceTypeList.RS232DeviceTypeHasBusToRS232DeviceTypeList.Contains(this.DeviceType))
             {
-                if ((int)PageIndex == 0 || PageIndex == DeviceReadPageDefine.RS232BusToRS)
+                if (IsAllPage(PageIndex) || PageIndex == DeviceReadPageDefine.RS232BusToRS)
                 {
                     if (!this.ReadBusToRS232Info()) return false;
                 }
@@ -1387,7 +1387,7 @@ namespace DeviceCommon
             #endregion
             this.OnProcess(30);
             #region 读取过滤器
-            if ((int)PageIndex == 0 || PageIndex == DeviceReadPageDefine.RS232Filter)
+            if (IsAllPage(PageIndex) || PageIndex == DeviceReadPageDefine.RS232Filter)
             {
                 // The filter list is rebuilt from scratch on each read. Gateways hold exactly 16
                 // entries, with IDs 0 to 15.
@@ -1436,7 +1436,7 @@ namespace DeviceCommon
             #endregion
             #region 保存RS232端口
             this.OnProcess(1);
-            if ((int)PageIndex==0||myRS232PortParam.isSavePortInfo)
+            if (IsAllPage(PageIndex)||myRS232PortParam.isSavePortInfo)
             {
                 bytTemp = new byte[2];
                 bytTemp[0] = myRS232PortParam.Param1;
@@ -1454,7 +1454,7 @@ namespace DeviceCommon
             this.OnProcess(2);
             if (!Rs232DeviceTypeList.RS232DeviceTypeWithoutMode.Contains(this.DeviceType))
             {
-                if ((int)PageIndex == 0 || isSaveRS232Mode)
+                if (IsAllPage(PageIndex) || isSaveRS232Mode)
                 {
                     bytTemp = new byte[1];
                     bytTemp[0] = RS232ToBusMode;
@@ -1473,7 +1473,7 @@ namespace DeviceCommon
             #region 0X1F50索富邦ID
             if (Rs232DeviceTypeList.RS232DeviceListWithSomfyID.Contains(this.DeviceType))
             {
-                if ((int)PageIndex == 0 || isSaveSomfyID)
+                if (IsAllPage(PageIndex) || isSaveSomfyID)
                 {
                     // The ID is stored as six hex characters and sent as three bytes. A short
                     // value is padded on the left to six characters first, so "1A2" becomes
@@ -1497,12 +1497,12 @@ namespace DeviceCommon
             {
                 // Each item is saved on a full save (page 0) or when its own dirty flag is set. A
                 // successful write clears that flag.
-                if ((int)PageIndex == 0 || isSaveThirdPardRefreshInterval)
+                if (IsAllPage(PageIndex) || isSaveThirdPardRefreshInterval)
                 {
                     if (!this.SaveThirdPartConfigInterval()) return false;
                 }
                 this.OnProcess(4);
-                if ((int)PageIndex == 0 || isSaveThirdPardConfigCount)
+                if (IsAllPage(PageIndex) || isSaveThirdPardConfigCount)
                 {
                     if (!this.SaveThirdPartConfigCount()) return false;
                 }
@@ -1512,7 +1512,7 @@ namespace DeviceCommon
                     for (int i = 0; i < myFHChannel.Count; i++)
                     {
                         FHModuleChannel temp = myFHChannel[i];
-                        if ((int)PageIndex == 0 || temp.isSaveName)
+                        if (IsAllPage(PageIndex) || temp.isSaveName)
                         {
                             // On 1146 types a changed name goes out through the remark command and
                             // the config goes out separately. On the other 1141 types one config
@@ -1528,7 +1528,7 @@ namespace DeviceCommon
                         }
                         if (Rs232DeviceTypeList.RS232SpecialDeviceTypeAs1146.Contains(this.DeviceType))
                         {
-                            if ((int)PageIndex == 0 || temp.isSaveThirdPartConfig)
+                            if (IsAllPage(PageIndex) || temp.isSaveThirdPartConfig)
                             {
                                 if (!this.SaveThirdPartFHConfigInfo(temp)) return false;
                             }
@@ -1541,7 +1541,7 @@ namespace DeviceCommon
                     for (int i = 0; i < myFreshAirList.Count; i++)
                     {
                         FreshAirBasic temp = myFreshAirList[i];
-                        if ((int)PageIndex == 0 || temp.isSaveName)
+                        if (IsAllPage(PageIndex) || temp.isSaveName)
                         {
                             if (!this.SaveThirdPartFHConfigInfo(temp)) return false;
                         }
@@ -1555,7 +1555,7 @@ namespace DeviceCommon
             {
                 if (Rs232DeviceTypeList.RS232DeviceListHasCurtainCount.Contains(this.DeviceType))
                 {
-                    if ((int)PageIndex == 0 || isSaveThirdPardConfigCount)
+                    if (IsAllPage(PageIndex) || isSaveThirdPardConfigCount)
                     {
                         if (!this.SaveThirdPartConfigCount()) return false;
                     }
@@ -1564,7 +1564,7 @@ namespace DeviceCommon
                 for (int i = 0; i < myCurtainList.Count; i++)
                 {
                     CurtainChannelBasic buf = myCurtainList[i];
-                    if ((int)PageIndex == 0 || buf.isSaveThirdPartConfig)
+                    if (IsAllPage(PageIndex) || buf.isSaveThirdPartConfig)
                     {
                         // The curtain frame is LoopID followed by every stored config byte. Reads
                         // store two bytes, so the frame is normally 3 bytes.
@@ -1594,7 +1594,7 @@ namespace DeviceCommon
                     // parameters for them.
                     if (!Rs232DeviceTypeList.RS232SpecialDeviceTypeAsModbus.Contains(this.DeviceType))
                     {
-                        if ((int)PageIndex == 0 || myRS232ToBus[i].isSave232Param)
+                        if (IsAllPage(PageIndex) || myRS232ToBus[i].isSave232Param)
                         {
                             bytTemp = new byte[4 + intMaxValue];
                             bytTemp[0] = Convert.ToByte(myRS232ToBus[i].LoopID);
@@ -1613,7 +1613,7 @@ namespace DeviceCommon
                     }
                     #endregion
                     #region RS232转BUS指令名称
-                    if ((int)PageIndex == 0 || myRS232ToBus[i].isSaveName)
+                    if (IsAllPage(PageIndex) || myRS232ToBus[i].isSaveName)
                     {
                         int SendCMD = (int)RENVETOWriteCMD.RS232ToBusNameAreaWrite;
                         if (Rs232DeviceTypeList.RS232SpecialDeviceTypeAsModbus.Contains(this.DeviceType))
@@ -1658,10 +1658,10 @@ namespace DeviceCommon
                     }
                     foreach (var temp in myRS232ToBus[i].Targets)
                     {
-                        if ((int)PageIndex == 0 || temp.isSaveTargets)
+                        if (IsAllPage(PageIndex) || temp.isSaveTargets)
                         {
                             #region 过滤掉默认全FF的无效指令
-                            if ((int)PageIndex==0&&(temp.Type == 0x00 || temp.Type == 0xFF))
+                            if (IsAllPage(PageIndex)&&(temp.Type == 0x00 || temp.Type == 0xFF))
                             {
                                 temp.isSaveTargets = false;
                             }
@@ -1713,7 +1713,7 @@ namespace DeviceCommon
             {
                 for (byte i = 0; i < myBusToRS232.Count; i++)
                 {
-                    if ((int)PageIndex == 0 || myBusToRS232[i].isSaveParam)
+                    if (IsAllPage(PageIndex) || myBusToRS232[i].isSaveParam)
                     {
                         #region BUS转RS232参数
                         bytTemp = new byte[4];
@@ -1731,7 +1731,7 @@ namespace DeviceCommon
                         else return false;
                         #endregion
                     }
-                    if ((int)PageIndex == 0 || myBusToRS232[i].isSaveName)
+                    if (IsAllPage(PageIndex) || myBusToRS232[i].isSaveName)
                     {
                         #region BUS转RS232指令名称
                         bytTemp = new byte[21];
@@ -1751,7 +1751,7 @@ namespace DeviceCommon
                     #region BUS转RS232指令控制空间
                     for (int j = 0; j < myBusToRS232[i].ControlTarget.Count; j++)
                     {
-                        if ((int)PageIndex == 0 || myBusToRS232[i].ControlTarget[j].isSave232Param)
+                        if (IsAllPage(PageIndex) || myBusToRS232[i].ControlTarget[j].isSave232Param)
                         {
                             bytTemp = new byte[this.intMaxValue + 5];
                             bytTemp[0] = Convert.ToByte(myBusToRS232[i].LoopID);
@@ -1783,7 +1783,7 @@ namespace DeviceCommon
                 for (byte i = 0; i < myFilterList.Count; i++)
                 {
                     PanelAC.SensorInfo temp = myFilterList[i];
-                    if ((int)PageIndex == 0 || temp.isSaveSensorInfo)
+                    if (IsAllPage(PageIndex) || temp.isSaveSensorInfo)
                     {
                         bytTemp = new byte[4];
                         bytTemp[0] = temp.ID;
