@@ -1159,11 +1159,11 @@ namespace DeviceCommon
             while (j < KeyTargets.Count)
             {
                 ControlTargets myKeyTarget = KeyTargets[j];
-                if ((int)PageIndex == 0 || myKeyTarget.isSaveTargets)
+                if (PageIndex == DeviceBasic.DeviceReadPageDefine.AllInfo || myKeyTarget.isSaveTargets)
                 {
                     // On a full upload, targets of type 0x00 or 0xFF are not sent; they only have
                     // their dirty flag cleared.
-                    if ((int)PageIndex == 0 && (myKeyTarget.Type == 0x00 || myKeyTarget.Type == 0xFF))
+                    if (PageIndex == DeviceBasic.DeviceReadPageDefine.AllInfo && (myKeyTarget.Type == 0x00 || myKeyTarget.Type == 0xFF))
                     {
                         myKeyTarget.isSaveTargets = false;    // when read from device  and first use
                     }
