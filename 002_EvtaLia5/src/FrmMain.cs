@@ -619,7 +619,7 @@ namespace EvtaLia._5
                     this.tsmiChinese.Checked = true;
                     this.tsmiEnglish.Checked = false;
                     this.Text = PublicVariable.ProgramName + " " + PublicVariable.ProgramVersion;
-                    PublicVariable.iniDefault.WriteValue("Language", "LanguageID", "1");
+                    PublicVariable.iniDefault.WriteValue("Language", "LanguageID", PublicVariable.constChanese);
                     ControlCommonCscont.DefaultIni.IniWriteValue("LanguageID", "Value", "1");
                     PublicVariable.iniOthers = new IniReaderWriter(Application.StartupPath + "\\Language\\Chn.ini");
                     SetSkinTest();
@@ -646,7 +646,7 @@ namespace EvtaLia._5
                     this.tsmiChinese.Checked = false;
                     this.tsmiEnglish.Checked = true;
                     this.Text = PublicVariable.ProgramName + " " + PublicVariable.ProgramVersion;
-                    PublicVariable.iniDefault.WriteValue("Language", "LanguageID", "0");
+                    PublicVariable.iniDefault.WriteValue("Language", "LanguageID", PublicVariable.constEnglish);
                     ControlCommonCscont.DefaultIni.IniWriteValue("LanguageID", "Value", "0");
                     SetSkinTest();
                     PublicVariable.iniOthers = new IniReaderWriter(Application.StartupPath + "\\Language\\Eng.ini");
