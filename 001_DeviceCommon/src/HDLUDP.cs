@@ -106,23 +106,23 @@ namespace DeviceCommon
                 {
                     if (CsConst.CurrentRemoteGateway.aesKey != null && CsConst.CurrentRemoteGateway.aesKey != "")
                     {
-                        var aa = AesDecryptByte(e.ApplicationMessage.Payload, CsConst.CurrentRemoteGateway.aesKey);
-                        if (aa != null)
+                        var payload = AesDecryptByte(e.ApplicationMessage.Payload, CsConst.CurrentRemoteGateway.aesKey);
+                        if (payload != null)
                         {
-                            AppSession tey = new AppSession();
-                            tey.BytesData = aa;
-                            tey.ReceiveLength = tey.BytesData.Length;
-                            tey.ReceivedTime = DateTime.Now;
-                            RevBuf(tey);
+                            AppSession session = new AppSession();
+                            session.BytesData = payload;
+                            session.ReceiveLength = session.BytesData.Length;
+                            session.ReceivedTime = DateTime.Now;
+                            RevBuf(session);
                         }
                     }
                 }
                 else if (e.ApplicationMessage.Topic.Contains("app/ota/device/progress/up"))//OTA升级的代码
                 {
-                    var aa = AesDecryptByte(e.ApplicationMessage.Payload, GetAesKey(CsConst.CurrentRemoteGateway.homeId.ToString()));
-                    if (aa != null)
+                    var payload = AesDecryptByte(e.ApplicationMessage.Payload, GetAesKey(CsConst.CurrentRemoteGateway.homeId.ToString()));
+                    if (payload != null)
                     {
-                        var strContent = Encoding.UTF8.GetString(aa);
+                        var strContent = Encoding.UTF8.GetString(payload);
                         UDPReceive.OTAProcess.Add(strContent);
                     }
                 }
@@ -130,32 +130,32 @@ namespace DeviceCommon
                 {
                     if (CsConst.CurrentRemoteGateway.aesKey != null && CsConst.CurrentRemoteGateway.aesKey != "")
                     {
-                        var aa = AesDecryptByte(e.ApplicationMessage.Payload, CsConst.CurrentRemoteGateway.aesKey);
-                        if (aa != null)
+                        var payload = AesDecryptByte(e.ApplicationMessage.Payload, CsConst.CurrentRemoteGateway.aesKey);
+                        if (payload != null)
                         {
-                            var strContent = Encoding.UTF8.GetString(aa);
+                            var strContent = Encoding.UTF8.GetString(payload);
                             if (e.ApplicationMessage.Topic.Contains("slaveoid"))
                             {
                                 if (strContent.Contains("custom/gateway/get_reply"))
                                 {
-                                    AppSession tey = new AppSession();
-                                    tey.strContext = strContent.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries)[2];
-                                    UDPReceive.SearchQueue.Add(tey);
+                                    AppSession session = new AppSession();
+                                    session.strContext = strContent.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries)[2];
+                                    UDPReceive.SearchQueue.Add(session);
                                 }
                             }
                             else
                             {
                                 if (strContent.Contains("custom/gateway/search_reply"))
                                 {
-                                    AppSession tey = new AppSession();
-                                    tey.strContext = strContent.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries)[2];
-                                    UDPReceive.SearchQueue.Add(tey);
+                                    AppSession session = new AppSession();
+                                    session.strContext = strContent.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries)[2];
+                                    UDPReceive.SearchQueue.Add(session);
                                 }
                             }
                             GateWayCommon gateWayObject = GetGateWayCommonByGateWayId(e.ApplicationMessage.Topic);
                             if (gateWayObject != null)
                             {
-                                gateWayObject.ReceiveMessageDel(aa.Length, aa);
+                                gateWayObject.ReceiveMessageDel(payload.Length, payload);
                             }
                         }
                     }
@@ -164,20 +164,20 @@ namespace DeviceCommon
                 {
                     if (CsConst.CurrentRemoteGateway.aesKey != null && CsConst.CurrentRemoteGateway.aesKey != "")
                     {
-                        var aaa = AesDecryptByte(e.ApplicationMessage.Payload, CsConst.CurrentRemoteGateway.aesKey);
-                        if (aaa != null)
+                        var payload = AesDecryptByte(e.ApplicationMessage.Payload, CsConst.CurrentRemoteGateway.aesKey);
+                        if (payload != null)
                         {
-                            var strContent = Encoding.UTF8.GetString(aaa);
+                            var strContent = Encoding.UTF8.GetString(payload);
                             GateWayCommon gateWayObject = GetGateWayCommonByGateWayId(e.ApplicationMessage.Topic);
                             if (e.ApplicationMessage.Topic.Contains("custom/gateway/search_reply"))
                             {
-                                AppSession tey = new AppSession();
-                                tey.strContext = strContent;
-                                UDPReceive.SearchQueue.Add(tey);
+                                AppSession session = new AppSession();
+                                session.strContext = strContent;
+                                UDPReceive.SearchQueue.Add(session);
                             }
                             if (gateWayObject != null)
                             {
-                                GateWayCommon.Receive(gateWayObject, e.ApplicationMessage.Topic, aaa.Length, strContent, aaa);
+                                GateWayCommon.Receive(gateWayObject, e.ApplicationMessage.Topic, payload.Length, strContent, payload);
                             }
                         }
                     }
@@ -626,12 +626,12 @@ namespace DeviceCommon
                     }
                     if (myWaitParam.Count > 0)
                     {
-                        var aa = myWaitParam.Where(p => p != null && p.watiforResponse && p.waitCommand == mhjCommand && p.waitNetid == revBuf[17] && p.waitDevid == revBuf[18]).ToList();
-                        if (aa != null && aa.Count > 0)
+                        var waiters = myWaitParam.Where(p => p != null && p.watiforResponse && p.waitCommand == mhjCommand && p.waitNetid == revBuf[17] && p.waitDevid == revBuf[18]).ToList();
+                        if (waiters != null && waiters.Count > 0)
                         {
-                            lock (aa)
+                            lock (waiters)
                             {
-                                foreach (WaitSession tmpParam in aa)
+                                foreach (WaitSession tmpParam in waiters)
                                 {
                                     if (tmpParam.isCheckF5orF8)
                                     {
