@@ -1515,10 +1515,10 @@ namespace DeviceCommon
                 if (PageIndex == DeviceReadPageDefine.AllInfo
                  || isSaveChannelTargetEnable)
                 {
-                    Byte[] aa = new byte[2];
-                    aa[0] = FHTargetEnable;
-                    aa[1] = RelayTargetEnable;
-                    if (HDLUDP.AddBufToSndList(ref aa,
+                    Byte[] enableFlags = new byte[2];
+                    enableFlags[0] = FHTargetEnable;
+                    enableFlags[1] = RelayTargetEnable;
+                    if (HDLUDP.AddBufToSndList(ref enableFlags,
                                         0x1CE8,
                                         SubnetID,
                                         DeviceID,
