@@ -2431,9 +2431,9 @@ namespace DeviceCommon
         public bool SaveSceneInfo(DeviceReadPageDefine PageIndex, byte bytProcess)
         {
             byte[] bytSend = null;
-            for (int cji = 0; cji < myLightSceneClass.Count; cji++)
+            for (int sceneIndex = 0; sceneIndex < myLightSceneClass.Count; sceneIndex++)
             {
-                var myEachLightSceneClass = myLightSceneClass[cji];
+                var myEachLightSceneClass = myLightSceneClass[sceneIndex];
                 // Scenes with a zone of 0, or above TotalArea, are skipped and never written.
                 if (myEachLightSceneClass.ZoneID <= TotalArea && myEachLightSceneClass.ZoneID >= 1)
                 {
@@ -2496,14 +2496,14 @@ namespace DeviceCommon
                             int intFormIndex = 0;
                             //分区路号
                             List<byte> myLightDimmerListZoneID = myLightDimmerList.Select(p => p.ZoneID).ToList();
-                            for (int cjl = 0; cjl < myLightDimmerListZoneID.Count; cjl++)
+                            for (int channelIndex = 0; channelIndex < myLightDimmerListZoneID.Count; channelIndex++)
                             {
-                                if (myLightDimmerListZoneID[cjl] == myEachLightSceneClass.ZoneID)
+                                if (myLightDimmerListZoneID[channelIndex] == myEachLightSceneClass.ZoneID)
                                 {
                                     // The brightness list is indexed by the channel's position in
                                     // myLightDimmerList. Only channels in this scene's zone are
                                     // packed, one after another, from byte 5.
-                                    bytSend[5 + intFormIndex] = Convert.ToByte(myEachLightSceneClass.SceneBrightnessList[cjl]);
+                                    bytSend[5 + intFormIndex] = Convert.ToByte(myEachLightSceneClass.SceneBrightnessList[channelIndex]);
                                     intFormIndex++;
                                 }
                             }
@@ -2536,11 +2536,11 @@ namespace DeviceCommon
                                 int intFormIndex = 0;
                                 //分区路号
                                 List<byte> myLightDimmerListZoneID = myLightDimmerList.Select(p => p.ZoneID).ToList();
-                                for (int cjl = 0; cjl < myLightDimmerListZoneID.Count; cjl++)
+                                for (int channelIndex = 0; channelIndex < myLightDimmerListZoneID.Count; channelIndex++)
                                 {
-                                    if (myLightDimmerListZoneID[cjl] == myEachLightSceneClass.ZoneID)
+                                    if (myLightDimmerListZoneID[channelIndex] == myEachLightSceneClass.ZoneID)
                                     {
-                                        bytSend[3 + intFormIndex] = Convert.ToByte(myEachLightSceneClass.SceneBrightnessList[cjl]);
+                                        bytSend[3 + intFormIndex] = Convert.ToByte(myEachLightSceneClass.SceneBrightnessList[channelIndex]);
                                         intFormIndex++;
                                     }
                                 }
@@ -2552,11 +2552,11 @@ namespace DeviceCommon
                                 int intFormIndex = 0;
                                 //分区路号
                                 List<byte> myLightDimmerListZoneID = myLightDimmerList.Select(p => p.ZoneID).ToList();
-                                for (int cjl = 0; cjl < myLightDimmerListZoneID.Count; cjl++)
+                                for (int channelIndex = 0; channelIndex < myLightDimmerListZoneID.Count; channelIndex++)
                                 {
-                                    if (myLightDimmerListZoneID[cjl] == myEachLightSceneClass.ZoneID)
+                                    if (myLightDimmerListZoneID[channelIndex] == myEachLightSceneClass.ZoneID)
                                     {
-                                        bytSend[4 + intFormIndex] = Convert.ToByte(myEachLightSceneClass.SceneBrightnessList[cjl]);
+                                        bytSend[4 + intFormIndex] = Convert.ToByte(myEachLightSceneClass.SceneBrightnessList[channelIndex]);
                                         intFormIndex++;
                                     }
                                 }
@@ -2615,7 +2615,7 @@ namespace DeviceCommon
                 }
                 // Progress is spread over the scene list, so it goes from bytProcess up to just
                 // under bytProcess + 10.
-                OnProcess(bytProcess + cji * 10 / myLightSceneClass.Count);
+                OnProcess(bytProcess + sceneIndex * 10 / myLightSceneClass.Count);
             }
             if (PageIndex == DeviceReadPageDefine.All || isSavePowerOnRestoreFlag)
             {
@@ -2843,16 +2843,16 @@ namespace DeviceCommon
                     // Sequences stored above the count the device reports are reset to disabled
                     // and empty. They are marked unchanged so that saving does not write them
                     // back.
-                    foreach (LightSequenceClass cjm in myLightSequenceClass)
+                    foreach (LightSequenceClass sequence in myLightSequenceClass)
                     {
-                        if (cjm.ZoneID == intI && cjm.LoopID > intZoneLightCount)
+                        if (sequence.ZoneID == intI && sequence.LoopID > intZoneLightCount)
                         {
-                            cjm.SequenMode = 4;
-                            cjm.FunctionEnable = 0;
-                            cjm.Name = "";
-                            cjm.mySequenStepSetting.Clear();
-                            cjm.isSaveSequenConfig = false;
-                            cjm.isSaveName = false;
+                            sequence.SequenMode = 4;
+                            sequence.FunctionEnable = 0;
+                            sequence.Name = "";
+                            sequence.mySequenStepSetting.Clear();
+                            sequence.isSaveSequenConfig = false;
+                            sequence.isSaveName = false;
                         }
                     }
                     OnProcess(bytProcess + intI * 10 / TotalArea);
@@ -2960,9 +2960,9 @@ namespace DeviceCommon
                         else
                             return false;
                     }
-                    for (int cka = 0; cka < myEachLightSequenceClass.mySequenStepSetting.Count; cka++)
+                    for (int stepIndex = 0; stepIndex < myEachLightSequenceClass.mySequenStepSetting.Count; stepIndex++)
                     {
-                        if (PageIndex == DeviceReadPageDefine.All || myEachLightSequenceClass.mySequenStepSetting[cka].isSaveSequenStepSetting)
+                        if (PageIndex == DeviceReadPageDefine.All || myEachLightSequenceClass.mySequenStepSetting[stepIndex].isSaveSequenStepSetting)
                         {
                             bytSend = new byte[6];
                             if (DMXDeviceTypeList.DMXWith512DeviceType.Contains(DeviceType) || DMXDeviceTypeList.DMXWith512NormalDeviceType.Contains(DeviceType))
@@ -2970,21 +2970,21 @@ namespace DeviceCommon
                                 bytSend = new byte[7];
                                 bytSend[0] = myEachLightSequenceClass.ZoneID;
                                 bytSend[1] = (byte)myEachLightSequenceClass.LoopID;
-                                bytSend[2] = myEachLightSequenceClass.mySequenStepSetting[cka].SequenStepID;
-                                bytSend[3] = Convert.ToByte(myEachLightSequenceClass.mySequenStepSetting[cka].StepSenceID / 256);
-                                bytSend[4] = Convert.ToByte(myEachLightSequenceClass.mySequenStepSetting[cka].StepSenceID % 256);
-                                bytSend[5] = Convert.ToByte(myEachLightSequenceClass.mySequenStepSetting[cka].intRunTime / 256);
-                                bytSend[6] = Convert.ToByte(myEachLightSequenceClass.mySequenStepSetting[cka].intRunTime % 256);
+                                bytSend[2] = myEachLightSequenceClass.mySequenStepSetting[stepIndex].SequenStepID;
+                                bytSend[3] = Convert.ToByte(myEachLightSequenceClass.mySequenStepSetting[stepIndex].StepSenceID / 256);
+                                bytSend[4] = Convert.ToByte(myEachLightSequenceClass.mySequenStepSetting[stepIndex].StepSenceID % 256);
+                                bytSend[5] = Convert.ToByte(myEachLightSequenceClass.mySequenStepSetting[stepIndex].intRunTime / 256);
+                                bytSend[6] = Convert.ToByte(myEachLightSequenceClass.mySequenStepSetting[stepIndex].intRunTime % 256);
                             }
                             else
                             {
                                 bytSend = new byte[6];
                                 bytSend[0] = myEachLightSequenceClass.ZoneID;
                                 bytSend[1] = (byte)myEachLightSequenceClass.LoopID;
-                                bytSend[2] = myEachLightSequenceClass.mySequenStepSetting[cka].SequenStepID;
-                                bytSend[3] = Convert.ToByte(myEachLightSequenceClass.mySequenStepSetting[cka].StepSenceID);
-                                bytSend[4] = Convert.ToByte(myEachLightSequenceClass.mySequenStepSetting[cka].intRunTime / 256);
-                                bytSend[5] = Convert.ToByte(myEachLightSequenceClass.mySequenStepSetting[cka].intRunTime % 256);
+                                bytSend[2] = myEachLightSequenceClass.mySequenStepSetting[stepIndex].SequenStepID;
+                                bytSend[3] = Convert.ToByte(myEachLightSequenceClass.mySequenStepSetting[stepIndex].StepSenceID);
+                                bytSend[4] = Convert.ToByte(myEachLightSequenceClass.mySequenStepSetting[stepIndex].intRunTime / 256);
+                                bytSend[5] = Convert.ToByte(myEachLightSequenceClass.mySequenStepSetting[stepIndex].intRunTime % 256);
                             }
                             if (HDLUDP.AddBufToSndList(ref bytSend, 0x16, SubnetID, DeviceID, false, true, true, CsConst.minAllWirelessDeviceType.Contains(DeviceType), DeviceIP, this, false))
                             {
