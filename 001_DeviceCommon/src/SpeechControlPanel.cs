@@ -609,10 +609,10 @@ namespace DeviceCommon
             //清理待删除的对象
             for (int odsi = myGateway.OidLists.objects.Count - 1; odsi >= 0; odsi--)
             {
-                GateWayCommon.oidObject sjbttmp = myGateway.OidLists.objects[odsi];
-                if (sjbttmp.isDeletOidInfo)
+                GateWayCommon.oidObject oidEntry = myGateway.OidLists.objects[odsi];
+                if (oidEntry.isDeletOidInfo)
                 {
-                    myGateway.OidLists.objects.Remove(sjbttmp);
+                    myGateway.OidLists.objects.Remove(oidEntry);
                 }
             }
 
@@ -631,10 +631,10 @@ namespace DeviceCommon
             //清理待删除的对象
             for (int sidj = myGateway.SidLists.objects.Count - 1; sidj >= 0; sidj--)
             {
-                GateWayCommon.sidObject sjbttmp = myGateway.SidLists.objects[sidj];
-                if (sjbttmp.isDeleteSidInfo)
+                GateWayCommon.sidObject sidEntry = myGateway.SidLists.objects[sidj];
+                if (sidEntry.isDeleteSidInfo)
                 {
-                    myGateway.SidLists.objects.Remove(sjbttmp);
+                    myGateway.SidLists.objects.Remove(sidEntry);
                 }
             }
 
