@@ -122,38 +122,38 @@ namespace EvtaLia._5
         {
             try
             {
-                byte Ttype = 0;
-                byte TMang = 0;
+                byte targetKind = 0;
+                byte targetNumber = 0;
                 int TMinlevel = 0;
                 TMinlevel = Convert.ToInt32(sbmin.Value);
-                // Ttype is 1 for short address, 2 for group and 3 for broadcast. For broadcast the
+                // targetKind is 1 for short address, 2 for group and 3 for broadcast. For broadcast the
                 // address field is sent as 0.
                 if (Type == 0)
                 {
-                    Ttype = 1;
+                    targetKind = 1;
 
                     // "A12" splits into "" and "12", and the second split keeps only the part
                     // before any '_', giving address 12. If nothing is selected, [1] throws and
                     // the catch skips the send.
                     string[] sArray = cbSel.Text.Split('A');//分割
                     string[] sArray2 = sArray[1].Split('_');
-                    TMang = byte.Parse(sArray2[0]);
+                    targetNumber = byte.Parse(sArray2[0]);
                 }
                 else if (Type == 1)
                 {
-                    Ttype = 2;
+                    targetKind = 2;
                     // "Group3" splits on 'p' into "Grou" and "3". Subtracting 1 gives the
                     // zero-based group 2, because the list shows groups numbered from 1.
                     string[] sArray = cbSel.Text.Split('p');//分割
-                    TMang = Convert.ToByte(Convert.ToInt32(sArray[1]) - 1);
+                    targetNumber = Convert.ToByte(Convert.ToInt32(sArray[1]) - 1);
                 }
                 else
                 {
-                    Ttype = 3;
-                    TMang = 0;
+                    targetKind = 3;
+                    targetNumber = 0;
                 }
-                if (TMinlevel < DL.addressinfo[Ttype == 1 ? TMang : 0].PHYSICAL_MIN_LEVEL_POS)
-                    TMinlevel = DL.addressinfo[Ttype == 1 ? TMang : 0].PHYSICAL_MIN_LEVEL_POS;
+                if (TMinlevel < DL.addressinfo[targetKind == 1 ? targetNumber : 0].PHYSICAL_MIN_LEVEL_POS)
+                    TMinlevel = DL.addressinfo[targetKind == 1 ? targetNumber : 0].PHYSICAL_MIN_LEVEL_POS;
                 // The flag is cleared before the first send so that a confirmation left over from
                 // an earlier command is not taken as the answer to this one.
                 PublicVariable.IsModifyMinLevelSuccess = false;
@@ -172,7 +172,7 @@ namespace EvtaLia._5
                     // The request is a space-separated list of decimal bytes. The second field
                     // differs for min, max, power-on and failure, followed by target type, address
                     // and level, with the rest zero-padded.
-                    string txtgroups = "00 35 255 255 " + Ttype.ToString() + " " + TMang.ToString() + " " + TMinlevel.ToString() + " 0 0 0 0 0 0 0";
+                    string txtgroups = "00 35 255 255 " + targetKind.ToString() + " " + targetNumber.ToString() + " " + TMinlevel.ToString() + " 0 0 0 0 0 0 0";
                     DL._ptrGroupDataTransfer.Write(DL.Requeststring, Priority.pr_Low, 6, false, txtgroups);
                     // This loop never yields to the message pump, so nothing queued on the UI
                     // thread can run while it spins. Only code running on another thread can set
@@ -199,8 +199,8 @@ namespace EvtaLia._5
                 {
                     // Only short-address writes are copied into addressinfo. Group and broadcast
                     // writes leave the cached per-device levels unchanged.
-                    if (Ttype == 1)
-                        DL.addressinfo[TMang].MIN_LEVEL_POS = Convert.ToByte(TMinlevel);
+                    if (targetKind == 1)
+                        DL.addressinfo[targetNumber].MIN_LEVEL_POS = Convert.ToByte(TMinlevel);
                 }
 
             }
@@ -218,30 +218,30 @@ namespace EvtaLia._5
         {
             try
             {
-                byte Ttype = 0;
-                byte TMang = 0;
+                byte targetKind = 0;
+                byte targetNumber = 0;
                 int TMaxlevel = 0;
                 TMaxlevel = Convert.ToInt32(sbmax.Value);
                 if (Type == 0)
                 {
-                    Ttype = 1;
+                    targetKind = 1;
                     string[] sArray = cbSel.Text.Split('A');//分割
                     string[] sArray2 = sArray[1].Split('_');
-                    TMang = byte.Parse(sArray2[0]);
+                    targetNumber = byte.Parse(sArray2[0]);
                 }
                 else if (Type == 1)
                 {
-                    Ttype = 2;
+                    targetKind = 2;
                     string[] sArray = cbSel.Text.Split('p');//分割
-                    TMang = Convert.ToByte(Convert.ToInt32(sArray[1]) - 1);
+                    targetNumber = Convert.ToByte(Convert.ToInt32(sArray[1]) - 1);
                 }
                 else
                 {
-                    Ttype = 3;
-                    TMang = 0;
+                    targetKind = 3;
+                    targetNumber = 0;
                 }
-                if (TMaxlevel < DL.addressinfo[Ttype == 1 ? TMang : 0].PHYSICAL_MIN_LEVEL_POS)
-                    TMaxlevel = DL.addressinfo[Ttype == 1 ? TMang : 0].PHYSICAL_MIN_LEVEL_POS;
+                if (TMaxlevel < DL.addressinfo[targetKind == 1 ? targetNumber : 0].PHYSICAL_MIN_LEVEL_POS)
+                    TMaxlevel = DL.addressinfo[targetKind == 1 ? targetNumber : 0].PHYSICAL_MIN_LEVEL_POS;
                 PublicVariable.IsModifyMaxLevelSuccess = false;
                 int n = 0;
                 this.Enabled = false;
@@ -252,9 +252,9 @@ namespace EvtaLia._5
                     resend = false;
                     DateTime dt1 = DateTime.Now;
                     DateTime dt2 = DateTime.Now;
-                    // The level is clamped to the physical minimum held in addressinfo[TMang]
+                    // The level is clamped to the physical minimum held in addressinfo[targetNumber]
                     // after the short address is parsed from the selection.
-                    string txtgroups = "0 37 255 255 " + Ttype.ToString() + " " + TMang.ToString() + " " + TMaxlevel.ToString() + " 0 0 0 0 0 0 0";
+                    string txtgroups = "0 37 255 255 " + targetKind.ToString() + " " + targetNumber.ToString() + " " + TMaxlevel.ToString() + " 0 0 0 0 0 0 0";
                     DL._ptrGroupDataTransfer.Write(DL.Requeststring, Priority.pr_Low, 6, false, txtgroups);
                     while (!PublicVariable.IsModifyMaxLevelSuccess)
                     {
@@ -276,8 +276,8 @@ namespace EvtaLia._5
                 }
                 if (PublicVariable.IsModifyMaxLevelSuccess)
                 {
-                    if (Ttype == 1)
-                        DL.addressinfo[TMang].MAX_LEVEL_POS = Convert.ToByte(TMaxlevel);
+                    if (targetKind == 1)
+                        DL.addressinfo[targetNumber].MAX_LEVEL_POS = Convert.ToByte(TMaxlevel);
                 }
             }
             catch
@@ -292,29 +292,29 @@ namespace EvtaLia._5
         {
             try
             {
-                byte Ttype = 0;
-                byte TMang = 0;
+                byte targetKind = 0;
+                byte targetNumber = 0;
                 int TPoweOnlevel = 0;
                 // Power-on and failure levels are sent as set on the bar, with no clamp to the
                 // physical minimum.
                 TPoweOnlevel = Convert.ToInt32(sbPoweOn.Value);
                 if (Type == 0)
                 {
-                    Ttype = 1;
+                    targetKind = 1;
                     string[] sArray = cbSel.Text.Split('A');//分割
                     string[] sArray2 = sArray[1].Split('_');
-                    TMang = byte.Parse(sArray2[0]);
+                    targetNumber = byte.Parse(sArray2[0]);
                 }
                 else if (Type == 1)
                 {
-                    Ttype = 2;
+                    targetKind = 2;
                     string[] sArray = cbSel.Text.Split('p');//分割
-                    TMang = Convert.ToByte(Convert.ToInt32(sArray[1]) - 1);
+                    targetNumber = Convert.ToByte(Convert.ToInt32(sArray[1]) - 1);
                 }
                 else
                 {
-                    Ttype = 3;
-                    TMang = 0;
+                    targetKind = 3;
+                    targetNumber = 0;
                 }
                 PublicVariable.IsModifyPowerOnLevelSuccess = false;
                 int n = 0;
@@ -326,7 +326,7 @@ namespace EvtaLia._5
                     resend = false;
                     DateTime dt1 = DateTime.Now;
                     DateTime dt2 = DateTime.Now;
-                    string txtgroups = "0 31 255 255 " + Ttype.ToString() + " " + TMang.ToString() + " " + TPoweOnlevel.ToString() + " 0 0 0 0 0 0 0";
+                    string txtgroups = "0 31 255 255 " + targetKind.ToString() + " " + targetNumber.ToString() + " " + TPoweOnlevel.ToString() + " 0 0 0 0 0 0 0";
                     DL._ptrGroupDataTransfer.Write(DL.Requeststring, Priority.pr_Low, 6, false, txtgroups);
                     while (!PublicVariable.IsModifyPowerOnLevelSuccess)
                     {
@@ -348,8 +348,8 @@ namespace EvtaLia._5
                 }
                 if (PublicVariable.IsModifyPowerOnLevelSuccess)
                 {
-                    if (Ttype == 1)
-                        DL.addressinfo[TMang].POWER_ON_LEVEL_POS = Convert.ToByte(TPoweOnlevel);
+                    if (targetKind == 1)
+                        DL.addressinfo[targetNumber].POWER_ON_LEVEL_POS = Convert.ToByte(TPoweOnlevel);
                 }
             }
             catch
@@ -364,27 +364,27 @@ namespace EvtaLia._5
         {
             try
             {
-                byte Ttype = 0;
-                byte TMang = 0;
+                byte targetKind = 0;
+                byte targetNumber = 0;
                 int TFailurelevel = 0;
                 TFailurelevel = Convert.ToInt32(sbFailure.Value);
                 if (Type == 0)
                 {
-                    Ttype = 1;
+                    targetKind = 1;
                     string[] sArray = cbSel.Text.Split('A');//分割
                     string[] sArray2 = sArray[1].Split('_');
-                    TMang = byte.Parse(sArray2[0]);
+                    targetNumber = byte.Parse(sArray2[0]);
                 }
                 else if (Type == 1)
                 {
-                    Ttype = 2;
+                    targetKind = 2;
                     string[] sArray = cbSel.Text.Split('p');//分割
-                    TMang = Convert.ToByte(Convert.ToInt32(sArray[1]) - 1);
+                    targetNumber = Convert.ToByte(Convert.ToInt32(sArray[1]) - 1);
                 }
                 else
                 {
-                    Ttype = 3;
-                    TMang = 0;
+                    targetKind = 3;
+                    targetNumber = 0;
                 }
                 PublicVariable.IsModifyFaiLureLevelSuccess = false;
                 int n = 0;
@@ -396,7 +396,7 @@ namespace EvtaLia._5
                     resend = false;
                     DateTime dt1 = DateTime.Now;
                     DateTime dt2 = DateTime.Now;
-                    string txtgroups = "0 33 255 255 " + Ttype.ToString() + " " + TMang.ToString() + " " + TFailurelevel.ToString() + " 0 0 0 0 0 0 0";
+                    string txtgroups = "0 33 255 255 " + targetKind.ToString() + " " + targetNumber.ToString() + " " + TFailurelevel.ToString() + " 0 0 0 0 0 0 0";
                     DL._ptrGroupDataTransfer.Write(DL.Requeststring, Priority.pr_Low, 6, false, txtgroups);
                     while (!PublicVariable.IsModifyFaiLureLevelSuccess)
                     {
@@ -418,8 +418,8 @@ namespace EvtaLia._5
                 }
                 if (PublicVariable.IsModifyFaiLureLevelSuccess)
                 {
-                    if (Ttype == 1)
-                        DL.addressinfo[TMang].SYSTEM_FAILURE_LEVEL_POS = Convert.ToByte(TFailurelevel);
+                    if (targetKind == 1)
+                        DL.addressinfo[targetNumber].SYSTEM_FAILURE_LEVEL_POS = Convert.ToByte(TFailurelevel);
                 }
             }
             catch
@@ -555,17 +555,17 @@ namespace EvtaLia._5
                 // 'A', so [1] throws and the catch leaves the bars as they were.
                 string[] sArray = cbSel.Text.Split('A');//分割
                 string[] sArray2 = sArray[1].Split('_');
-                byte TMang = byte.Parse(sArray2[0]);
+                byte address = byte.Parse(sArray2[0]);
 
                 // Minimum must be set before Value, because the scrollbar throws when Value is
                 // below Minimum. If a cached level is below the physical minimum, the throw skips
                 // the remaining assignments.
-                sbmin.Minimum = DL.addressinfo[TMang].PHYSICAL_MIN_LEVEL_POS;
-                sbmax.Minimum = DL.addressinfo[TMang].PHYSICAL_MIN_LEVEL_POS;
-                sbmin.Value = DL.addressinfo[TMang].MIN_LEVEL_POS;
-                sbmax.Value = DL.addressinfo[TMang].MAX_LEVEL_POS;
-                sbPoweOn.Value = DL.addressinfo[TMang].POWER_ON_LEVEL_POS;
-                sbFailure.Value = DL.addressinfo[TMang].SYSTEM_FAILURE_LEVEL_POS;
+                sbmin.Minimum = DL.addressinfo[address].PHYSICAL_MIN_LEVEL_POS;
+                sbmax.Minimum = DL.addressinfo[address].PHYSICAL_MIN_LEVEL_POS;
+                sbmin.Value = DL.addressinfo[address].MIN_LEVEL_POS;
+                sbmax.Value = DL.addressinfo[address].MAX_LEVEL_POS;
+                sbPoweOn.Value = DL.addressinfo[address].POWER_ON_LEVEL_POS;
+                sbFailure.Value = DL.addressinfo[address].SYSTEM_FAILURE_LEVEL_POS;
                 // ValueChanged does not fire when a value is assigned unchanged, so the labels are
                 // refreshed explicitly.
                 sbmin_ValueChanged(null, null);
