@@ -310,7 +310,7 @@ namespace EvtaLia._5
 
                 // The secondary code sits to the right of the main one. With the defaults its x is
                 // 10 + 30 + 100 = 140.
-                vectShapes1.s.CommonQrSpenl((int)numericUpDown4.Value, (int)numericUpDown5.Value, (int)xnmp.Value + 30 + (int)nudInterval.Value, 3, 
+                vectShapes1.s.CommonQrSpenl((int)numericUpDown4.Value, (int)numericUpDown5.Value, (int)nudXOffset.Value + 30 + (int)nudInterval.Value, 3, 
                  snText.Text, snText.Text, fMasterQrFontSize);
 
 
@@ -374,7 +374,7 @@ namespace EvtaLia._5
             // 副码
             fMasterQrFontSize = 5.5f;
 
-            vectShapes1.s.CommonQrSpenl((int)numericUpDown4.Value, (int)numericUpDown5.Value, (int)xnmp.Value + 30 + (int)nudInterval.Value, 3,
+            vectShapes1.s.CommonQrSpenl((int)numericUpDown4.Value, (int)numericUpDown5.Value, (int)nudXOffset.Value + 30 + (int)nudInterval.Value, 3,
              snText.Text, snText.Text, fMasterQrFontSize);
 
 
@@ -1064,7 +1064,7 @@ namespace EvtaLia._5
         private Label label31;
         private NumericUpDown nudInterval;
         private Label label32;
-        private NumericUpDown xnmp;
+        private NumericUpDown nudXOffset;
         private Label label33;
         private NumericUpDown ynmp;
         private GroupBox prinCodeBox;
@@ -1158,7 +1158,7 @@ namespace EvtaLia._5
             this.label31 = new System.Windows.Forms.Label();
             this.nudInterval = new System.Windows.Forms.NumericUpDown();
             this.label32 = new System.Windows.Forms.Label();
-            this.xnmp = new System.Windows.Forms.NumericUpDown();
+            this.nudXOffset = new System.Windows.Forms.NumericUpDown();
             this.label33 = new System.Windows.Forms.Label();
             this.ynmp = new System.Windows.Forms.NumericUpDown();
             this.prinCodeBox = new System.Windows.Forms.GroupBox();
@@ -1238,7 +1238,7 @@ namespace EvtaLia._5
             this.label1 = new System.Windows.Forms.Label();
             this.deviceInfoComboxs = new System.Windows.Forms.ComboBox();
             ((System.ComponentModel.ISupportInitialize)(this.nudInterval)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.xnmp)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.nudXOffset)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.ynmp)).BeginInit();
             this.prinCodeBox.SuspendLayout();
             this.printPage.SuspendLayout();
@@ -1351,24 +1351,24 @@ namespace EvtaLia._5
             this.label32.TabIndex = 202;
             this.label32.Text = "X偏移";
             // 
-            // xnmp
+            // nudXOffset
             // 
-            this.xnmp.Font = new System.Drawing.Font("宋体", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.xnmp.Location = new System.Drawing.Point(110, 331);
-            this.xnmp.Maximum = new decimal(new int[] {
+            this.nudXOffset.Font = new System.Drawing.Font("宋体", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.nudXOffset.Location = new System.Drawing.Point(110, 331);
+            this.nudXOffset.Maximum = new decimal(new int[] {
             9999,
             0,
             0,
             0});
-            this.xnmp.Minimum = new decimal(new int[] {
+            this.nudXOffset.Minimum = new decimal(new int[] {
             10,
             0,
             0,
             -2147483648});
-            this.xnmp.Name = "xnmp";
-            this.xnmp.Size = new System.Drawing.Size(64, 26);
-            this.xnmp.TabIndex = 201;
-            this.xnmp.Value = new decimal(new int[] {
+            this.nudXOffset.Name = "nudXOffset";
+            this.nudXOffset.Size = new System.Drawing.Size(64, 26);
+            this.nudXOffset.TabIndex = 201;
+            this.nudXOffset.Value = new decimal(new int[] {
             10,
             0,
             0,
@@ -1449,7 +1449,7 @@ namespace EvtaLia._5
             this.print.Controls.Add(this.label34);
             this.print.Controls.Add(this.label33);
             this.print.Controls.Add(this.numericUpDown3);
-            this.print.Controls.Add(this.xnmp);
+            this.print.Controls.Add(this.nudXOffset);
             this.print.Controls.Add(this.numericUpDown2);
             this.print.Controls.Add(this.label32);
             this.print.Controls.Add(this.label31);
@@ -2313,7 +2313,7 @@ namespace EvtaLia._5
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.FrmSequence_FormClosed);
             this.Load += new System.EventHandler(this.FrmSequence_Load);
             ((System.ComponentModel.ISupportInitialize)(this.nudInterval)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.xnmp)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.nudXOffset)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.ynmp)).EndInit();
             this.prinCodeBox.ResumeLayout(false);
             this.printPage.ResumeLayout(false);
