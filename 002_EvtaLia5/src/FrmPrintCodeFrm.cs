@@ -444,8 +444,8 @@ namespace EvtaLia._5
                 }
                 // IsCheckPass runs first so a rejected number logs "无法打印" and nothing is generated
                 // or printed. btnCode_Click then repeats the checks and adds the prefix check.
-                bool BenPan = IsCheckPass();
-                if (!BenPan)
+                bool checkPassed = IsCheckPass();
+                if (!checkPassed)
                 {
                     this.writeLog(Color.Red, Font_10F, "无法打印");
                     return;
@@ -907,13 +907,13 @@ namespace EvtaLia._5
                             applicationTboxHex.Text += objs[4].ToString("X").PadLeft(2, '0');
 
                             // The label is chosen by the sum of the first two bytes. sApp joins
-                            // bytes 2 and 3 without padding, so 0x1B,0x05 gives "1B5". sA6 0x12 is
+                            // bytes 2 and 3 without padding, so 0x1B,0x05 gives "1B5". appVersionHex 0x12 is
                             // shown as "V1.2".
-                            string sSimens = objs[0] + objs[1] == 1 ? "Siemens" : "Unknown";
+                            string manufacturer = objs[0] + objs[1] == 1 ? "Siemens" : "Unknown";
                             string sApp = objs[2].ToString("X") + objs[3].ToString("X");
-                            string sA6 = GlobalClass.AddLeftZero(objs[4].ToString("X"),2);
-                            applicationTbox.Text = sSimens + " " + sApp + " V" + sA6.ToCharArray()[0].ToString() + "."
-                                + sA6.ToCharArray()[1].ToString();
+                            string appVersionHex = GlobalClass.AddLeftZero(objs[4].ToString("X"),2);
+                            applicationTbox.Text = manufacturer + " " + sApp + " V" + appVersionHex.ToCharArray()[0].ToString() + "."
+                                + appVersionHex.ToCharArray()[1].ToString();
 
                             //检测mask信息是否正确
                             if ("00019A2601" != applicationTboxHex.Text.Trim())
@@ -1003,13 +1003,13 @@ namespace EvtaLia._5
                     // digits or fewer are shown unpadded.
                     if (unMac > 99999999999999999)
                     {
-                        string sM = unMac.ToString();
-                        if (sM.Length == 19)
-                            this.tbMacDec.Text = "3" + sM;
-                        else if (sM.Length == 18)
-                            this.tbMacDec.Text = "30" + sM;
+                        string macDecimal = unMac.ToString();
+                        if (macDecimal.Length == 19)
+                            this.tbMacDec.Text = "3" + macDecimal;
+                        else if (macDecimal.Length == 18)
+                            this.tbMacDec.Text = "30" + macDecimal;
                         else
-                            this.tbMacDec.Text = sM;
+                            this.tbMacDec.Text = macDecimal;
                     }
                     else
                         this.tbMacDec.Text = unMac.ToString();
