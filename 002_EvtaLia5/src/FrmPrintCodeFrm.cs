@@ -343,7 +343,7 @@ namespace EvtaLia._5
         /// The caller has already rejected index 0. SelectedIndex must be a key of startSnCheck or
         /// the lookup throws.
         /// </summary>
-        private void TestPrint_Click()
+        private void PrintTestLabel()
         {
 
             if (!snText.Text.Trim().StartsWith(startSnCheck[this.deviceInfoComboxs.SelectedIndex]))
@@ -438,7 +438,7 @@ namespace EvtaLia._5
                 }
                 if (testPrint.Contains(snText.Text))
                 {
-                    TestPrint_Click();
+                    PrintTestLabel();
                     vectShapes1.Stampa();
                     return;
                 }
