@@ -75,15 +75,15 @@ namespace EvtaLia._5.DB.SFactoryDB
         {
             List<RenvetoProductDcm> dcmList= new List<RenvetoProductDcm>();
             int dcm = startNo;
-            foreach (ProductSN snS in list)
+            foreach (ProductSN productSn in list)
             {
-                RenvetoProductDcm dcmOii = new RenvetoProductDcm();
+                RenvetoProductDcm dcmRow = new RenvetoProductDcm();
                 // Ids come from the clock at the moment each record is built, offset by list position.
-                dcmOii.Id = DateTime.Now.Ticks + (dcm - startNo);
-                dcmOii.SnId = snS.Id;
-                dcmOii.Sn = snS.SN;
-                dcmOii.Dcm = dcm;
-                dcmList.Add(dcmOii);
+                dcmRow.Id = DateTime.Now.Ticks + (dcm - startNo);
+                dcmRow.SnId = productSn.Id;
+                dcmRow.Sn = productSn.SN;
+                dcmRow.Dcm = dcm;
+                dcmList.Add(dcmRow);
                 dcm++;
             }
             using (SqlConnection conn = new SqlConnection(connectionString))
