@@ -671,17 +671,17 @@ namespace EvtaLia._5
                     if (PublicVariable.groupAddressInfo[GroupID, i] == 1){
                     Button btnBuff = (Button)Controls.Find("btnA" + Convert.ToString(i), true)[0];
                     btnBuff.Text = "+";
-                    Button bht = (Button)Controls.Find("pnlA" + Convert.ToString(i), true)[0];
-                    bht.Image = Image.FromFile(Application.StartupPath + "\\1.png");
+                    Button addressImageButton = (Button)Controls.Find("pnlA" + Convert.ToString(i), true)[0];
+                    addressImageButton.Image = Image.FromFile(Application.StartupPath + "\\1.png");
                     if (buff.isBarretterBreak)
                     {
-                        bht.Image = Image.FromFile(Application.StartupPath + "\\18.png");
+                        addressImageButton.Image = Image.FromFile(Application.StartupPath + "\\18.png");
                     }
                     if (buff.isLampBreak)
                     {
-                        bht.Image = Image.FromFile(Application.StartupPath + "\\19.png");
+                        addressImageButton.Image = Image.FromFile(Application.StartupPath + "\\19.png");
                     }
-                    bht.Image.Tag = 1;
+                    addressImageButton.Image.Tag = 1;
                     PublicVariable.groupAddressInfo[GroupID, i] = 0;
                     }
                 }
@@ -704,11 +704,11 @@ namespace EvtaLia._5
             for (int i = 0; i < 16; i++)
             {
                 Button btnBuff = (Button)Controls.Find("btnG" + Convert.ToString(i), true)[0];
-                Button bht = (Button)Controls.Find("pnlG" + Convert.ToString(i), true)[0];
+                Button groupImageButton = (Button)Controls.Find("pnlG" + Convert.ToString(i), true)[0];
                 btnBuff.Text = "+";
                 // Only group buttons in state 2 are re-evaluated. A group with no members left
                 // becomes state 0 (3.png), and one with members becomes state 1 (4.png).
-                if (Convert.ToInt32(bht.Image.Tag) == 2)
+                if (Convert.ToInt32(groupImageButton.Image.Tag) == 2)
                 {
                     bool IsLigjtBreak = true;
                     for (int j = 0; j < 64; j++)
@@ -721,13 +721,13 @@ namespace EvtaLia._5
                     }
                     if (IsLigjtBreak)
                     {
-                        bht.Image = Image.FromFile(Application.StartupPath + "\\3.png");
-                        bht.Image.Tag = 0;
+                        groupImageButton.Image = Image.FromFile(Application.StartupPath + "\\3.png");
+                        groupImageButton.Image.Tag = 0;
                     }
                     else
                     {
-                        bht.Image = Image.FromFile(Application.StartupPath + "\\4.png");
-                        bht.Image.Tag = 1;
+                        groupImageButton.Image = Image.FromFile(Application.StartupPath + "\\4.png");
+                        groupImageButton.Image.Tag = 1;
                     }
                 }
             }
