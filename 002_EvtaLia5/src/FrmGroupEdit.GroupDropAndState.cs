@@ -652,8 +652,8 @@ namespace EvtaLia._5
                         // Group names are shown 1-based, so index 0 appears as G1, while addresses
                         // keep their 0-based index, so index 0 appears as A0.
                         a += (i + 1).ToString();
-                        object[] ttt = { a };
-                        dgvState.Rows.Add(ttt);
+                        object[] row = { a };
+                        dgvState.Rows.Add(row);
                     }
                 }
                 // The header shows a localized label followed by the row count, for example
@@ -671,8 +671,8 @@ namespace EvtaLia._5
                     {
                         string a = "A";
                         a += i.ToString();
-                        object[] ttt = { a };
-                        dgvState.Rows.Add(ttt);
+                        object[] row = { a };
+                        dgvState.Rows.Add(row);
                     }
                 }
                 cl1.HeaderText = PublicVariable.iniOthers.ReadValue("Public", "00034") + "/" + dgvState.RowCount.ToString();
