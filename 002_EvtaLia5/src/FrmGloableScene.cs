@@ -86,18 +86,18 @@ namespace EvtaLia._5
 
             // The global keyboard hook runs for as long as the form is open and is stopped in
             // FrmGloableScene_FormClosing.
-            choosesc = new UserActivityHook();
-            choosesc.KeyDownEvent += new KeyEventHandler(MyKeyDown);
-            choosesc.KeyPressEvent += new KeyPressEventHandler(MyKeyPress);
-            choosesc.KeyUpEvent += new KeyEventHandler(MyKeyUp);
-            choosesc.Start();
+            keyboardHook = new UserActivityHook();
+            keyboardHook.KeyDownEvent += new KeyEventHandler(MyKeyDown);
+            keyboardHook.KeyPressEvent += new KeyPressEventHandler(MyKeyPress);
+            keyboardHook.KeyUpEvent += new KeyEventHandler(MyKeyUp);
+            keyboardHook.Start();
 
             txtScene.KeyPress += new KeyPressEventHandler(PublicFunction.txt_KeyPress);
             txtScene.KeyUp += new KeyEventHandler(PublicFunction.txt_KeyUp);
         }
 
         #region ctr右键选择所有功能
-        UserActivityHook choosesc;
+        UserActivityHook keyboardHook;
         public void MyKeyDown(object sender, KeyEventArgs e)
         {
             try
@@ -894,8 +894,8 @@ namespace EvtaLia._5
         {
             // Upload opens only if some existing address has a scene marked for upload, for either
             // level or colour.
-            bool IsAblua = oDALI.addressinfo.Where(P => P.IsExsit).ToList().Where(P => P.mySceneInfo.Where(S => S.isSaveScenePercent || S.isSaveColorTemperature).Count() > 0).Count() > 0;
-            if (!IsAblua)
+            bool hasScenesToUpload = oDALI.addressinfo.Where(P => P.IsExsit).ToList().Where(P => P.mySceneInfo.Where(S => S.isSaveScenePercent || S.isSaveColorTemperature).Count() > 0).Count() > 0;
+            if (!hasScenesToUpload)
             {
                 System.Windows.Forms.MessageBox.Show(PublicVariable.iniOthers.ReadValue("FrmLamTest", "00002"), PublicVariable.StrInformation, MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button2);
                 return;
@@ -946,7 +946,7 @@ namespace EvtaLia._5
         }
         private void FrmGloableScene_FormClosing(object sender, FormClosingEventArgs e)
         {
-            choosesc.Stop();
+            keyboardHook.Stop();
             // Lets a worker that is still running leave its loop.
             isStopBackground = true;
         }
