@@ -456,7 +456,7 @@ namespace EvtaLia._5
             catch { }
             return isSuccess;
         }
-        bool ReadSeqNnum_Click(Boolean isNeedShowMessageBox = false)
+        bool ReadSerialNumber(Boolean isNeedShowMessageBox = false)
         {
             Boolean isSuccess = false;
             if (!PublicVariable.isNeedCheckUpradeFirmware)
@@ -559,7 +559,7 @@ namespace EvtaLia._5
                 var isR1 = ReadMac(true);
                 //查询seqrum
                 Thread.Sleep(3000);
-                var isR2 = ReadSeqNnum_Click(true);
+                var isR2 = ReadSerialNumber(true);
                 if (isR1 & isR2)
                 {
                     if (PublicVariable.isNeedCheckUpradeFirmware)
@@ -925,7 +925,7 @@ namespace EvtaLia._5
 
                         string strSeqnumNow = strSeqnumBeforeUpgrade;
                         //查询seqrum
-                        var isR2 = ReadSeqNnum_Click();
+                        var isR2 = ReadSerialNumber();
                         if (isR2)
                         {
                             if (strSeqnumNow != strSeqnumBeforeUpgrade)
