@@ -556,11 +556,11 @@ namespace EvtaLia._5
                     return;
                 }
                 //查询mac
-                var isR1 = ReadMac(true);
+                var macRead = ReadMac(true);
                 //查询seqrum
                 Thread.Sleep(3000);
-                var isR2 = ReadSerialNumber(true);
-                if (isR1 & isR2)
+                var serialRead = ReadSerialNumber(true);
+                if (macRead & serialRead)
                 {
                     if (PublicVariable.isNeedCheckUpradeFirmware)
                     {
@@ -899,19 +899,19 @@ namespace EvtaLia._5
                         System.Diagnostics.Stopwatch _StopwatchTime = new System.Diagnostics.Stopwatch();
                         _StopwatchTime.Start();
 
-                        var isR1 = false;
+                        var macRead = false;
                         while (_StopwatchTime.Elapsed.TotalSeconds < 120)
                         {
                             Thread.Sleep(3000);
-                            isR1 = ReadMac();
-                            if (isR1)
+                            macRead = ReadMac();
+                            if (macRead)
                             {
                                 break;
                             }
                         }
                         if (strMACNow != strMacBeforeUpgrade)
                         {
-                            if (isR1)
+                            if (macRead)
                             {
                                 strMacBeforeUpgrade = strMACNow;
                                 btnModifyMAC();
@@ -925,8 +925,8 @@ namespace EvtaLia._5
 
                         string strSeqnumNow = strSeqnumBeforeUpgrade;
                         //查询seqrum
-                        var isR2 = ReadSerialNumber();
-                        if (isR2)
+                        var serialRead = ReadSerialNumber();
+                        if (serialRead)
                         {
                             if (strSeqnumNow != strSeqnumBeforeUpgrade)
                             {
