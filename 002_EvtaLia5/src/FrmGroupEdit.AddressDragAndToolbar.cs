@@ -304,8 +304,8 @@ namespace EvtaLia._5
                 string StrValue = "0";
                 // Tag 0 sends the cbMin level and Tag 1 sends the cbMax level. Any other Tag sends
                 // "0".
-                if (Convert.ToInt32((sender as ToolStripButton).Tag) == 0) StrValue = getValueByPerson(cbMin.SelectedIndex, DL.bytCurrentDeviceType);
-                if (Convert.ToInt32((sender as ToolStripButton).Tag) == 1) StrValue = getValueByPerson(cbMax.SelectedIndex, DL.bytCurrentDeviceType);
+                if (Convert.ToInt32((sender as ToolStripButton).Tag) == 0) StrValue = GetLevelForPercent(cbMin.SelectedIndex, DL.bytCurrentDeviceType);
+                if (Convert.ToInt32((sender as ToolStripButton).Tag) == 1) StrValue = GetLevelForPercent(cbMax.SelectedIndex, DL.bytCurrentDeviceType);
                 
                 // Example: GroupID 3 with value 254 gives "0 13 255 255 2 3 1 254 0 0 0 0 0 0".
                 string requeststring = "0 13 255 255 2 " + GroupID.ToString() + " 1 " + StrValue + " 0 0 0 0 0 0";
@@ -338,8 +338,8 @@ namespace EvtaLia._5
                 }
                 Cursor.Current = Cursors.WaitCursor;
                 string StrValue = "0";
-                if (SwitchID == 0) StrValue = getValueByPerson(cbMin.SelectedIndex, DL.bytCurrentDeviceType);
-                if (SwitchID == 1) StrValue = getValueByPerson(cbMax.SelectedIndex, DL.bytCurrentDeviceType);
+                if (SwitchID == 0) StrValue = GetLevelForPercent(cbMin.SelectedIndex, DL.bytCurrentDeviceType);
+                if (SwitchID == 1) StrValue = GetLevelForPercent(cbMax.SelectedIndex, DL.bytCurrentDeviceType);
                 
                 string  requeststring = "0 13 255 255 2 " + GroupID.ToString() + " 1 " + StrValue + " 0 0 0 0 0 0";
                 DL._ptrGroupDataTransfer.Write(DL.Requeststring, EIBA.Interop.Falcon.Priority.Priority_Low, 6, false, requeststring);

@@ -29,12 +29,12 @@ namespace EvtaLia._5
                     // so on.
                     if (PublicVariable.LampFlickerStatue[address] == 0)
                     {
-                        value = getValueByPerson(cbMax.SelectedIndex, DL.bytCurrentDeviceType);
+                        value = GetLevelForPercent(cbMax.SelectedIndex, DL.bytCurrentDeviceType);
                         PublicVariable.LampFlickerStatue[address] = 1;
                     }
                     else if (PublicVariable.LampFlickerStatue[address] == 1)
                     {
-                        value = getValueByPerson(cbMin.SelectedIndex, DL.bytCurrentDeviceType);
+                        value = GetLevelForPercent(cbMin.SelectedIndex, DL.bytCurrentDeviceType);
                         PublicVariable.LampFlickerStatue[address] = 0;
                     }
                 }
@@ -44,13 +44,13 @@ namespace EvtaLia._5
                     // lamp array.
                     if (PublicVariable.GroupFlickerStatue[address] == 0)
                     {
-                        value = getValueByPerson(cbMax.SelectedIndex, DL.bytCurrentDeviceType);
+                        value = GetLevelForPercent(cbMax.SelectedIndex, DL.bytCurrentDeviceType);
                         PublicVariable.GroupFlickerStatue[address] = 1;
 
                     }
                     else if (PublicVariable.GroupFlickerStatue[address] == 1)
                     {
-                        value = getValueByPerson(cbMin.SelectedIndex, DL.bytCurrentDeviceType);
+                        value = GetLevelForPercent(cbMin.SelectedIndex, DL.bytCurrentDeviceType);
                         PublicVariable.GroupFlickerStatue[address] = 0;
                     }
                 }
@@ -74,11 +74,11 @@ namespace EvtaLia._5
                         DALI.AddressInfo a = DL.addressinfo[SelAddressTag];
                         if (PublicVariable.DALIAddressStatue[SelAddressTag] == 1)
                         {
-                            value = getValueByPerson(cbMax.SelectedIndex, DL.bytCurrentDeviceType);
+                            value = GetLevelForPercent(cbMax.SelectedIndex, DL.bytCurrentDeviceType);
                         }
                         else if (PublicVariable.DALIAddressStatue[SelAddressTag] == 0)
                         {
-                            value = getValueByPerson(cbMin.SelectedIndex, DL.bytCurrentDeviceType);
+                            value = GetLevelForPercent(cbMin.SelectedIndex, DL.bytCurrentDeviceType);
                         }
                         if (PublicVariable.DALIAddressStatue[SelAddressTag] == 1)
                         {
@@ -121,11 +121,11 @@ namespace EvtaLia._5
                         Button dg = (Button)this.Controls.Find("pnlG" + Convert.ToString(GroupID), true)[0];
                         if (PublicVariable.DALIGroupStatue[GroupID] == 1)
                         {
-                            value = getValueByPerson(cbMax.SelectedIndex, DL.bytCurrentDeviceType);
+                            value = GetLevelForPercent(cbMax.SelectedIndex, DL.bytCurrentDeviceType);
                         }
                         else if (PublicVariable.DALIGroupStatue[GroupID] == 0)
                         {
-                            value = getValueByPerson(cbMin.SelectedIndex, DL.bytCurrentDeviceType);
+                            value = GetLevelForPercent(cbMin.SelectedIndex, DL.bytCurrentDeviceType);
                         }
                         if (PublicVariable.DALIGroupStatue[GroupID] == 1)
                         {
@@ -202,11 +202,11 @@ namespace EvtaLia._5
                             DALI.AddressInfo a = DL.addressinfo[SelAddressBeforFlicker];
                             if (PublicVariable.DALIAddressStatue[SelAddressBeforFlicker] == 1)
                             {
-                                value = getValueByPerson(cbMax.SelectedIndex, DL.bytCurrentDeviceType);
+                                value = GetLevelForPercent(cbMax.SelectedIndex, DL.bytCurrentDeviceType);
                             }
                             else if (PublicVariable.DALIAddressStatue[SelAddressBeforFlicker] == 0)
                             {
-                                value = getValueByPerson(cbMin.SelectedIndex, DL.bytCurrentDeviceType);
+                                value = GetLevelForPercent(cbMin.SelectedIndex, DL.bytCurrentDeviceType);
                             }
                             if (PublicVariable.DALIAddressStatue[SelAddressBeforFlicker] == 1)
                             {
@@ -251,11 +251,11 @@ namespace EvtaLia._5
                             Button dg = (Button)this.Controls.Find("pnlG" + Convert.ToString(SelAddressBeforFlicker), true)[0];
                             if (PublicVariable.DALIGroupStatue[SelAddressBeforFlicker] == 1)
                             {
-                                value = getValueByPerson(cbMax.SelectedIndex, DL.bytCurrentDeviceType);
+                                value = GetLevelForPercent(cbMax.SelectedIndex, DL.bytCurrentDeviceType);
                             }
                             else if (PublicVariable.DALIGroupStatue[SelAddressBeforFlicker] == 0)
                             {
-                                value = getValueByPerson(cbMin.SelectedIndex, DL.bytCurrentDeviceType);
+                                value = GetLevelForPercent(cbMin.SelectedIndex, DL.bytCurrentDeviceType);
                             }
                             if (PublicVariable.DALIGroupStatue[SelAddressBeforFlicker] == 1)
                             {
@@ -558,7 +558,7 @@ namespace EvtaLia._5
         /// ArayDALIPercent: index 50 reads entry 50*255/100 = 127, and index 100 reads entry 255.
         /// If the lookup fails, "254" is returned.
         /// </summary>
-        private string getValueByPerson(int SelectIndex, byte bytDeviceType)
+        private string GetLevelForPercent(int SelectIndex, byte bytDeviceType)
         {
             string value = "254";
             if (bytDeviceType >= 21)

@@ -482,9 +482,9 @@ namespace EvtaLia._5
                 Cursor.Current = Cursors.WaitCursor;
                 string tmpValue = "0";
                 if (PublicVariable.DALIAddressStatue[SelAddressTag] == 0)
-                    tmpValue = getValueByPerson(cbMax.SelectedIndex, DL.bytCurrentDeviceType);
+                    tmpValue = GetLevelForPercent(cbMax.SelectedIndex, DL.bytCurrentDeviceType);
                 else
-                    tmpValue = getValueByPerson(cbMin.SelectedIndex, DL.bytCurrentDeviceType);
+                    tmpValue = GetLevelForPercent(cbMin.SelectedIndex, DL.bytCurrentDeviceType);
                 // The telegram is a space-separated string; only the address and the level vary.
                 string strTmp = "0 13 255 255 1 " + SelAddressTag.ToString() + " 1 " + tmpValue + " 0 0 0 0 0 0";
                 DL._ptrGroupDataTransfer.Write(DL.Requeststring, EIBA.Interop.Falcon.Priority.PriorityLow, 6, false, strTmp);
