@@ -23,7 +23,7 @@ namespace EvtaLia5.Tests
         private static object Call(object o, string method, params object[] args) =>
             o.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, args);
 
-        private static T C<T>(Form f, string name) where T : Control => (T)f.Controls.Find(name, true)[0];
+        private static T FindControl<T>(Form f, string name) where T : Control => (T)f.Controls.Find(name, true)[0];
 
         // A firmware file with the header frmUpgrade reads: marker, ID 12 34, version 1.3 revision 4, type (12 bytes, or
         // 16 for its wall panels), CPU.
@@ -103,10 +103,10 @@ namespace EvtaLia5.Tests
                 var choose = Application.OpenForms.OfType<FrmChooseFireWare>().FirstOrDefault();
                 if (choose == null) return;
                 chooser.Stop();
-                var grid = C<DataGridView>(choose, "dgvFireWare");
+                var grid = FindControl<DataGridView>(choose, "dgvFireWare");
                 offered = grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value).ToArray();
                 if (grid.RowCount == 0) choose.Close();
-                else { grid.CurrentCell = grid[0, 0]; C<Button>(choose, "btnOK").PerformClick(); }
+                else { grid.CurrentCell = grid[0, 0]; FindControl<Button>(choose, "btnOK").PerformClick(); }
             };
             try
             {
@@ -115,7 +115,7 @@ namespace EvtaLia5.Tests
                     f.Show();
                     Application.DoEvents();
                     Call(f, "btnRead_Click", null, EventArgs.Empty);
-                    Assert.Equal(type, C<Label>(f, "lbDeviceProductType").Text);
+                    Assert.Equal(type, FindControl<Label>(f, "lbDeviceProductType").Text);
                     Assert.True(frmUpgrade.InternetGetConnectedState(out _, 0)); // else the code stops at its network hint
                     chooser.Start();
                     Call(f, "FrmTmp_ChooseUgradeWay", 0, FrmChooseUpgradeWay.UpgradeWay.Online);
@@ -139,9 +139,9 @@ namespace EvtaLia5.Tests
                 string downloaded = null;
                 var offered = UpgradeOnline("1.1.116", "DALI-GW", baseUrl, f =>
                 {
-                    downloaded = C<TextBox>(f, "tbLocationA").Text;
+                    downloaded = FindControl<TextBox>(f, "tbLocationA").Text;
                     Assert.Equal(new[] { "1234", "01.03-04", "DALI-GW", "STM32" },
-                        new[] { "ProductIDH", "ProductVersion", "ProductType", "CPU" }.Select(n => C<Label>(f, n).Text));
+                        new[] { "ProductIDH", "ProductVersion", "ProductType", "CPU" }.Select(n => FindControl<Label>(f, n).Text));
                 });
                 Assert.Equal(new[] { "DALI-GW.bin" }, offered);
                 Assert.Equal(Firmware("DALI-GW"), File.ReadAllBytes(downloaded));
@@ -159,7 +159,7 @@ namespace EvtaLia5.Tests
             WithCloud(baseUrl =>
             {
                 var offered = UpgradeOnline("1.1.118", "HKLS-WK-RM401", baseUrl, f =>
-                    Assert.Equal(new[] { "HKLS-WK-RM401", "STM32" }, new[] { "ProductType", "CPU" }.Select(n => C<Label>(f, n).Text)));
+                    Assert.Equal(new[] { "HKLS-WK-RM401", "STM32" }, new[] { "ProductType", "CPU" }.Select(n => FindControl<Label>(f, n).Text)));
                 Assert.Equal(new[] { "HKLS-WK-RM401.bin" }, offered);
                 Assert.Equal(panel, (byte[])Memory("1.1.118").Read(panel.Length, 0x1000));
             }, null, ("HKLS-WK-RM401.bin", panel), ("DALI-GW.bin", Firmware("DALI-GW")));

@@ -21,8 +21,8 @@ namespace EvtaLia5.Tests
             PublicVariable.iniOthers = new IniReaderWriter(Path.Combine(Path.GetTempPath(), "forms-no-language.ini"));
         }
 
-        private static T C<T>(Form f, string name) where T : Control => (T)f.Controls.Find(name, true)[0];
-        private static void Click(Form f, string name) => C<Button>(f, name).PerformClick();
+        private static T FindControl<T>(Form f, string name) where T : Control => (T)f.Controls.Find(name, true)[0];
+        private static void Click(Form f, string name) => FindControl<Button>(f, name).PerformClick();
         private static T Shown<T>(T f) where T : Form { f.Show(); Application.DoEvents(); return f; }
 
         // Collects the group telegrams another party sees on the line.
@@ -49,14 +49,14 @@ namespace EvtaLia5.Tests
             PublicVariable.iniDefault = new IniReaderWriter(ini);
             using (var f = Shown(new FrmPassword()))
             {
-                C<TextBox>(f, "txtPassword").Text = "";
+                FindControl<TextBox>(f, "txtPassword").Text = "";
                 Click(f, "btnOK");
                 Assert.NotEqual(DialogResult.OK, f.DialogResult); // none set: every entry refused
                 PublicVariable.iniDefault.WriteValue("AutoTest", "Password", "s3cret");
-                C<TextBox>(f, "txtPassword").Text = "wrong";
+                FindControl<TextBox>(f, "txtPassword").Text = "wrong";
                 Click(f, "btnOK");
                 Assert.NotEqual(DialogResult.OK, f.DialogResult);
-                C<TextBox>(f, "txtPassword").Text = "s3cret";
+                FindControl<TextBox>(f, "txtPassword").Text = "s3cret";
                 Click(f, "btnOK");
                 Assert.Equal(DialogResult.OK, f.DialogResult);
             }
@@ -70,12 +70,12 @@ namespace EvtaLia5.Tests
             DeviceInfo.Delete(DeviceInfo.Exists("1.1.231") ? Convert.ToInt32(DeviceInfo.GetDeviceInfobyAddress("1.1.231")[0]) : -1);
             using (var f = Shown(new FrmAddDevice(grid)))
             {
-                C<ComboBox>(f, "cbType").SelectedItem = "DALI Gateway 02";
-                C<TextBox>(f, "txtAddress").Text = "1.1";
+                FindControl<ComboBox>(f, "cbType").SelectedItem = "DALI Gateway 02";
+                FindControl<TextBox>(f, "txtAddress").Text = "1.1";
                 Click(f, "btnAdd");
                 Assert.Equal(0, grid.RowCount); // malformed address
-                C<TextBox>(f, "txtAddress").Text = "1.1.231";
-                C<TextBox>(f, "txtRemark").Text = "hall";
+                FindControl<TextBox>(f, "txtAddress").Text = "1.1.231";
+                FindControl<TextBox>(f, "txtRemark").Text = "hall";
                 Click(f, "btnAdd");
                 Assert.Equal(1, grid.RowCount);
                 Assert.Equal("DALI Gateway 02", grid[2, 0].Value);
@@ -91,13 +91,13 @@ namespace EvtaLia5.Tests
         {
             using (var f = Shown(new FrmInputAddress(0)))
             {
-                C<TextBox>(f, "txtAddress").Text = "1.1.300";
+                FindControl<TextBox>(f, "txtAddress").Text = "1.1.300";
                 Click(f, "btnOK");
-                Assert.DoesNotContain("DALI-GW", C<Label>(f, "lbInfo").Text);
-                C<TextBox>(f, "txtAddress").Text = "1.1.7";
+                Assert.DoesNotContain("DALI-GW", FindControl<Label>(f, "lbInfo").Text);
+                FindControl<TextBox>(f, "txtAddress").Text = "1.1.7";
                 Click(f, "btnOK");
-                Assert.Contains("DALI-GW", C<Label>(f, "lbInfo").Text);
-                Assert.Contains("STM32", C<Label>(f, "lbInfo").Text);
+                Assert.Contains("DALI-GW", FindControl<Label>(f, "lbInfo").Text);
+                Assert.Contains("STM32", FindControl<Label>(f, "lbInfo").Text);
             }
         }
 
@@ -108,11 +108,11 @@ namespace EvtaLia5.Tests
             PublicVariable.OnBootModeDeviceList = new List<string>();
             using (var f = Shown(new FrmCheckAddress(1)))
             {
-                C<NumericUpDown>(f, "nuFrom").Value = 41;
-                C<NumericUpDown>(f, "nuTo").Value = 44;
+                FindControl<NumericUpDown>(f, "nuFrom").Value = 41;
+                FindControl<NumericUpDown>(f, "nuTo").Value = 44;
                 Click(f, "btnCheck");
                 Assert.Equal(new[] { "1.1.43" }, PublicVariable.OnBootModeDeviceList);
-                C<NumericUpDown>(f, "nuFrom").Value = 50;
+                FindControl<NumericUpDown>(f, "nuFrom").Value = 50;
                 Click(f, "btnCheck"); // from above to: nothing is scanned
                 Assert.Equal(new[] { "1.1.43" }, PublicVariable.OnBootModeDeviceList);
             }
@@ -126,7 +126,7 @@ namespace EvtaLia5.Tests
             using (var f = Shown(new FrmChooseUpgradeWay()))
             {
                 f.ChooseUgradeWay += (row, w) => way = w;
-                C<RadioButton>(f, "rbOnline").Checked = true;
+                FindControl<RadioButton>(f, "rbOnline").Checked = true;
                 Click(f, "btnOK");
             }
             Assert.Equal(FrmChooseUpgradeWay.UpgradeWay.Online, way);
@@ -144,7 +144,7 @@ namespace EvtaLia5.Tests
             using (var f = Shown(new FrmChooseFireWare("DALI-GW", "STM32", "1.0", list)))
             {
                 f.ChooseFireWareEvent += (row, mark, ver, md5, url) => chosen = row + mark + ver + md5 + url;
-                var grid = C<DataGridView>(f, "dgvFireWare");
+                var grid = FindControl<DataGridView>(f, "dgvFireWare");
                 grid.CurrentCell = grid[0, 1];
                 Click(f, "btnOK");
             }
@@ -157,14 +157,14 @@ namespace EvtaLia5.Tests
             DALI dl = Gateway("3/1/1", "3/1/2");
             using (var f = Shown(new FrmLevelList(dl)))
             {
-                var grid = C<DataGridView>(f, "dgvLevel");
+                var grid = FindControl<DataGridView>(f, "dgvLevel");
                 Assert.Equal(8, grid.RowCount);
                 grid.CurrentCell = grid[1, 0];
                 grid.BeginEdit(true);
                 grid.EditingControl.Text = "300"; // typed into the cell
                 grid.EndEdit();
                 Click(f, "btnModify");
-                Assert.EndsWith(" A0", C<Label>(f, "lbStatus").Text); // the range error, not "OK"
+                Assert.EndsWith(" A0", FindControl<Label>(f, "lbStatus").Text); // the range error, not "OK"
                 Assert.Equal(1, dl.addressinfo[0].MIN_LEVEL_POS); // out of range: nothing sent
                 grid[1, 0].Value = "20";
                 grid[4, 2].Value = "100";
@@ -200,7 +200,7 @@ namespace EvtaLia5.Tests
             {
                 Click(f, "btnOK");
                 Assert.Equal(0, f.Index); // empty name refused
-                C<TextBox>(f, "txtName").Text = "kitchen";
+                FindControl<TextBox>(f, "txtName").Text = "kitchen";
                 Click(f, "btnOK");
                 Assert.True(f.Index > 0);
                 var rows = OledbHelper.SearchResultsSQLDB("select Address from BagLink where ID=" + f.Index, OledbHelper.DbDataConnString).Tables[0];
@@ -215,21 +215,21 @@ namespace EvtaLia5.Tests
             var seen = Listen("2/0/1", got);
             using (var f = Shown(new frmSendDataTest()))
             {
-                C<TextBox>(f, "txtGroupAddress").Text = "2/9/1";
-                C<TextBox>(f, "txtData").Text = "1 2 3";
+                FindControl<TextBox>(f, "txtGroupAddress").Text = "2/9/1";
+                FindControl<TextBox>(f, "txtData").Text = "1 2 3";
                 Click(f, "btnSend");
                 Assert.False(got.Wait(300)); // malformed group address
-                C<TextBox>(f, "txtGroupAddress").Text = "2/0/1";
+                FindControl<TextBox>(f, "txtGroupAddress").Text = "2/0/1";
                 Click(f, "btnSend");
                 Assert.True(got.Wait(2000));
             }
             got.Reset();
             using (var f = Shown(new FrmRGB()))
             {
-                C<TextBox>(f, "txtGroupAddress").Text = "2/0/1";
-                C<NumericUpDown>(f, "nuRed").Value = 10;
-                C<NumericUpDown>(f, "nuGreen").Value = 20;
-                C<NumericUpDown>(f, "nuBlue").Value = 30;
+                FindControl<TextBox>(f, "txtGroupAddress").Text = "2/0/1";
+                FindControl<NumericUpDown>(f, "nuRed").Value = 10;
+                FindControl<NumericUpDown>(f, "nuGreen").Value = 20;
+                FindControl<NumericUpDown>(f, "nuBlue").Value = 30;
                 Click(f, "btnSend");
                 Assert.True(got.Wait(2000));
             }
@@ -238,7 +238,7 @@ namespace EvtaLia5.Tests
             {
                 Click(f, "btnOn");
                 Assert.False(got.Wait(300)); // not a group address
-                C<TextBox>(f, "txtGroupAddress").Text = "2/0/1";
+                FindControl<TextBox>(f, "txtGroupAddress").Text = "2/0/1";
                 Click(f, "btnOn");
                 Assert.True(got.Wait(2000));
             }
@@ -258,13 +258,13 @@ namespace EvtaLia5.Tests
             PublicVariable.myIRACCUpgradeList = new List<PublicVariable.UpgradeList>();
             using (var f = Shown(new FrmUpgradeIRACC()))
             {
-                C<TextBox>(f, "txtAddress").Text = "1.1";
-                C<TextBox>(f, "txtFile").Text = file;
+                FindControl<TextBox>(f, "txtAddress").Text = "1.1";
+                FindControl<TextBox>(f, "txtFile").Text = file;
                 Click(f, "btnUpgrade");
                 Assert.Empty(PublicVariable.myIRACCUpgradeList); // malformed address
-                C<TextBox>(f, "txtAddress").Text = "1.1.45";
+                FindControl<TextBox>(f, "txtAddress").Text = "1.1.45";
                 Click(f, "btnUpgrade");
-                Assert.Equal(1, C<DataGridView>(f, "dgvList").RowCount);
+                Assert.Equal(1, FindControl<DataGridView>(f, "dgvList").RowCount);
             }
             Assert.Equal("OK", PublicVariable.myIRACCUpgradeList[0].obj[3]);
             Assert.Equal("1.1.45", PublicVariable.myIRACCUpgradeList[0].obj[1]);
@@ -276,15 +276,15 @@ namespace EvtaLia5.Tests
             new MemorryReadAndWrite().Run("1.1.47", 9, 0);
             using (var f = Shown(new FrmAutoTest()))
             {
-                C<TextBox>(f, "txtAddress").Text = "x";
+                FindControl<TextBox>(f, "txtAddress").Text = "x";
                 Click(f, "btnStart");
-                Assert.Empty(C<ListBox>(f, "lbResult").Items);
-                C<TextBox>(f, "txtAddress").Text = "1.1.46";
+                Assert.Empty(FindControl<ListBox>(f, "lbResult").Items);
+                FindControl<TextBox>(f, "txtAddress").Text = "1.1.46";
                 Click(f, "btnStart");
-                Assert.Equal("PASS", C<Label>(f, "lbStatus").Text);
-                C<TextBox>(f, "txtAddress").Text = "1.1.47";
+                Assert.Equal("PASS", FindControl<Label>(f, "lbStatus").Text);
+                FindControl<TextBox>(f, "txtAddress").Text = "1.1.47";
                 Click(f, "btnStart");
-                Assert.Equal("FAIL", C<Label>(f, "lbStatus").Text);
+                Assert.Equal("FAIL", FindControl<Label>(f, "lbStatus").Text);
             }
             new MemorryReadAndWrite().Run("1.1.47", 8, 0);
         }
@@ -297,14 +297,14 @@ namespace EvtaLia5.Tests
             PublicVariable.iniOthers.WriteValue("FrmTest", "00001", "unlisted");
             using (var f = Shown(new FrmTest()))
             {
-                C<TextBox>(f, "txtAddress").Text = "1.1.9";
-                C<TextBox>(f, "txtData").Text = "1 2 999";
+                FindControl<TextBox>(f, "txtAddress").Text = "1.1.9";
+                FindControl<TextBox>(f, "txtData").Text = "1 2 999";
                 Click(f, "btnDownload");
-                Assert.Equal("bad", C<Label>(f, "lbStatus").Text);
-                C<TextBox>(f, "txtAddress").Text = "1.15.249";
-                C<TextBox>(f, "txtData").Text = "1 2 3";
+                Assert.Equal("bad", FindControl<Label>(f, "lbStatus").Text);
+                FindControl<TextBox>(f, "txtAddress").Text = "1.15.249";
+                FindControl<TextBox>(f, "txtData").Text = "1 2 3";
                 Click(f, "btnDownload");
-                Assert.Equal("unlisted", C<Label>(f, "lbStatus").Text);
+                Assert.Equal("unlisted", FindControl<Label>(f, "lbStatus").Text);
             }
         }
 
@@ -316,13 +316,13 @@ namespace EvtaLia5.Tests
             DeviceInfo.Exists("1.1.1"); // makes sure the database file exists
             using (var f = Shown(new FrmProject()))
             {
-                C<TextBox>(f, "txtPath").Text = file;
+                FindControl<TextBox>(f, "txtPath").Text = file;
                 Click(f, "btnSave");
-                Assert.Equal("OK", C<Label>(f, "lbStatus").Text);
+                Assert.Equal("OK", FindControl<Label>(f, "lbStatus").Text);
                 Assert.True(File.Exists(file));
-                C<TextBox>(f, "txtPath").Text = file + ".missing";
+                FindControl<TextBox>(f, "txtPath").Text = file + ".missing";
                 Click(f, "btnOpen");
-                Assert.NotEqual("OK", C<Label>(f, "lbStatus").Text);
+                Assert.NotEqual("OK", FindControl<Label>(f, "lbStatus").Text);
             }
         }
     }
