@@ -668,9 +668,9 @@ namespace DeviceCommon
         /// <param name="editcene"></param>
         public bool EditScne(List<sceneObj> editcene)
         {
-            sceneListsForUpload clouudScene = new sceneListsForUpload();
-            clouudScene.id = getMessageID();
-            clouudScene.time_stamp=CommonFunction.ConvertDateTimeLong13().ToString();
+            sceneListsForUpload upload = new sceneListsForUpload();
+            upload.id = getMessageID();
+            upload.time_stamp=CommonFunction.ConvertDateTimeLong13().ToString();
             for (int i = 0; i < editcene.Count; i++)
             {
                 sceneObjForUplpoad objTmp = new sceneObjForUplpoad();
@@ -701,10 +701,10 @@ namespace DeviceCommon
                 {
                     objTmp.uids.Add(editcene[i].uids[j]);
                 }
-                clouudScene.objects.Add(objTmp);
+                upload.objects.Add(objTmp);
             }
             string sSend=null;
-            if(KNXUDP.FinalTcpSendArray(ref sSend,this.tcpClient,clouudScene,clouudScene.id,editSceneTopic,this,true,null)){
+            if(KNXUDP.FinalTcpSendArray(ref sSend,this.tcpClient,upload,upload.id,editSceneTopic,this,true,null)){
                 CommonFunction.TimeBetwnNext(20, this);
             }
             else{
