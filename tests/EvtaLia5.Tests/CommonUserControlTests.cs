@@ -12,7 +12,7 @@ using Xunit;
 
 namespace EvtaLia5.Tests
 {
-    // Tests of the CommonUserControl and Shared stand-ins (stubs/) and of the cloud helpers (001 CloudHelpers.cs).
+    // Tests of the CommonUserControl and Shared stand-ins (stubs/) and of the cloud helpers (stubs/Cloud/CloudHelpers.cs).
     public class CommonUserControlTests
     {
         [Fact]
