@@ -129,14 +129,21 @@ namespace EvtaLia5.Tests
             return flag();
         }
 
-        [Fact]
-        public void DaliAddressChangeIsAnswered()
+        // The gateway's ballast 3 is moved to address 20 and the addresses are read back.
+        private static DALI GatewayWithBallast3MovedTo20(string req, string resp)
         {
-            DALI dl = Gateway("2/1/1", "2/1/2");
+            DALI dl = Gateway(req, resp);
             PublicVariable.IsAddressManageSuccess = false;
             dl._ptrGroupDataTransfer.Write(dl.Requeststring, Priority.Priority_Low, 6, false, "0 2 255 255 3 20 0 0 0 0 0 0 0 0");
             Assert.True(WaitFor(() => PublicVariable.IsAddressManageSuccess));
             Assert.True(dl.readAddressInfoAsUSB());
+            return dl;
+        }
+
+        [Fact]
+        public void DaliAddressChangeIsAnswered()
+        {
+            DALI dl = GatewayWithBallast3MovedTo20("2/1/1", "2/1/2");
             Assert.True(dl.addressinfo[20].IsExsit);
             Assert.False(dl.addressinfo[3].IsExsit);
         }
@@ -235,11 +242,7 @@ namespace EvtaLia5.Tests
         [Fact]
         public void DaliSwappedAddressesKeepTheirRemarks()
         {
-            DALI dl = Gateway("2/7/1", "2/7/2");
-            PublicVariable.IsAddressManageSuccess = false;
-            dl._ptrGroupDataTransfer.Write(dl.Requeststring, Priority.Priority_Low, 6, false, "0 2 255 255 3 20 0 0 0 0 0 0 0 0");
-            Assert.True(WaitFor(() => PublicVariable.IsAddressManageSuccess));
-            Assert.True(dl.readAddressInfoAsUSB());
+            DALI dl = GatewayWithBallast3MovedTo20("2/7/1", "2/7/2");
             var remarks = new string[64];
             remarks[4] = "r4";
             remarks[20] = "r20";
