@@ -395,8 +395,7 @@ namespace EvtaLia._5
                                     var Parameters = iCM.Item(i).Parameters;
                                     Dictionary<string, string> strDictionary = ParseToDictionary(Parameters.ToString());
                                     strDictionary.TryGetValue("IpAddr", out strConfig);
-                                    Guid pros = iCM.Item(i).guidEdi;
-                                    res = conn.Open2(pros, Parameters);
+                                    res = conn.Open2(iCM.Item(i).guidEdi, Parameters);
                                     break;
                                 }
                             }
@@ -731,8 +730,7 @@ namespace EvtaLia._5
                                 {
                                     isNotFindInterface = false;
                                     var Parameters = iCM.Item(i).Parameters;
-                                    Guid pros = iCM.Item(i).guidEdi;
-                                    res = conn.Open2(pros, Parameters);
+                                    res = conn.Open2(iCM.Item(i).guidEdi, Parameters);
                                     break;
                                 }
                             }

@@ -288,8 +288,7 @@ namespace KnxCommunication
 
                                 ptrConnection.Mode = ConnectionMode.CM_eTpduBusmonitor;
 
-                                string strDstAddress = param.DstAddress;
-                                ptrConnection.TargetAddress = strDstAddress;
+                                ptrConnection.TargetAddress = param.DstAddress;
                                 if (strInterface == null || strInterface == "")
                                 {
                                     object Params = m_Falconconnections.GetDefaultConnection().Parameters;
@@ -305,8 +304,7 @@ namespace KnxCommunication
                                         {
                                             isOpen = false;
                                             object Params = m_Falconconnections.Item(i as object).Parameters;
-                                            Guid Guids = m_Falconconnections.Item(i as object).guidEdi;
-                                            deviceError = ptrConnection.Open2(Guids, Params);
+                                            deviceError = ptrConnection.Open2(m_Falconconnections.Item(i as object).guidEdi, Params);
 
                                             break;
                                         }
