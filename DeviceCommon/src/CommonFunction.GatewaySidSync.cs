@@ -39,14 +39,7 @@ namespace DeviceCommon
                     {
                         //取有Master标记并且为true的第1个网关
                         DeviceBasic deviceMaster = ProjectStructTmp.myDeviceList.Where(p => p is GateWayCommon && (p as GateWayCommon).objects.master != null && (p as GateWayCommon).objects.master == "true").FirstOrDefault();
-                        if (deviceMaster != null)
-                        {
-                            gatewayTmp = (GateWayCommon)deviceMaster;
-                        }
-                        else
-                        {
-                            gatewayTmp = (GateWayCommon)ProjectStructTmp.myDeviceList.Where(p => p is GateWayCommon).FirstOrDefault();
-                        }
+                        gatewayTmp = (GateWayCommon)(deviceMaster ?? ProjectStructTmp.myDeviceList.Where(p => p is GateWayCommon).FirstOrDefault());
                     }
                 }
             }
