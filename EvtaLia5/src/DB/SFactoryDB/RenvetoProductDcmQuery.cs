@@ -78,8 +78,9 @@ namespace EvtaLia._5.DB.SFactoryDB
             foreach (ProductSN productSn in list)
             {
                 RenvetoProductDcm dcmRow = new RenvetoProductDcm();
-                // Ids come from the clock at the moment each record is built, offset by list position.
-                dcmRow.Id = DateTime.Now.Ticks + (dcm - startNo);
+                // Ids come from the clock at the moment each record is built, kept rising as
+                // ProductBatchQuery's are, so records built in one tick get distinct ids.
+                dcmRow.Id = ProductBatchQuery.NextId();
                 dcmRow.SnId = productSn.Id;
                 dcmRow.Sn = productSn.SN;
                 dcmRow.Dcm = dcm;
