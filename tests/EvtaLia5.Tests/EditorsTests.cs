@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
@@ -26,14 +27,14 @@ namespace EvtaLia5.Tests
             return DeviceInfo.Add(address, model, "r");
         }
 
-        private static CompleteStatus Download(string address, int type, byte[] data)
+        private static CompleteStatus Download(string address, int type, byte[] data, List<PicInfo> pics = null)
         {
             var knx = new KnxFalconCommunicate();
             var done = new ManualResetEventSlim();
             CompleteStatus result = CompleteStatus.Error;
             knx.ProgressChanged += e => { };
             knx.DownloadResult += e => { result = e.Result; done.Set(); };
-            knx.DownloadInfoToDevice(0, address, data, null, 0x0E57, 0, type, null);
+            knx.DownloadInfoToDevice(0, address, data, null, 0x0E57, 0, type, pics);
             // The editor made this thread a WinForms thread: the worker posts its result to its message loop.
             var watch = System.Diagnostics.Stopwatch.StartNew();
             while (!done.IsSet && watch.ElapsedMilliseconds < 5000) { Application.DoEvents(); Thread.Sleep(5); }
@@ -74,6 +75,60 @@ namespace EvtaLia5.Tests
             Assert.Single(pics);
             Assert.Equal(Color.Blue.ToArgb(), new Bitmap(pics[0].Img).GetPixel(3, 3).ToArgb());
             Assert.Equal(CompleteStatus.Success, Download("1.1.20", 14, frm.GetDownloadData()));
+        }
+
+        [Fact]
+        public void ShortDownloadsSucceedAndEachDownloadOnOneInstanceReportsOnce()
+        {
+            // data shorter than one frame: a 4-byte file to the preset MPTLC, 3 bytes to a plain device
+            System.IO.File.Delete(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(SimulatedLine).Assembly.Location), "FalconConnections.xml"));
+            Assert.Equal(CompleteStatus.Success, Download("1.1.20", 14, new byte[] { 1, 0, 1, 0, 4, 9, 8, 7, 6 }));
+            var knx = new KnxFalconCommunicate();
+            var results = new List<CompleteStatus>();
+            knx.ProgressChanged += e => { };
+            knx.DownloadResult += e => results.Add(e.Result);
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            for (int n = 1; n <= 2; n++)
+            {
+                knx.DownloadInfoToDevice(0, "1.1.106", new byte[] { 1, 2, 3 }, null, 0x0E57, 0, 0, null);
+                while (results.Count < n && watch.ElapsedMilliseconds < 5000 * n) { Application.DoEvents(); Thread.Sleep(5); }
+            }
+            for (int i = 0; i < 40; i++) { Application.DoEvents(); Thread.Sleep(5); }
+            Assert.Equal(new List<CompleteStatus> { CompleteStatus.Success, CompleteStatus.Success }, results);
+        }
+
+        [Fact]
+        public void PictureMode32SendsEachRunFromItsOwnOffset()
+        {
+            // a type 8 device (its signature at address 0) takes a 2x1 picture: a black pixel, then one colour
+            Func<Color, byte[]> send = colour =>
+            {
+                var memory = CloudTests.Memory("1.1.107");
+                memory.Write(0, "7 36 16 16 0 0 0 0");
+                var pic = new Bitmap(2, 1);
+                pic.SetPixel(0, 0, Color.Black);
+                pic.SetPixel(1, 0, colour);
+                var pics = new List<PicInfo> { new PicInfo { Img = pic, Width = 2, Height = 1, ImagPosition = 5, Mode = 32 } };
+                Assert.Equal(CompleteStatus.Success, Download("1.1.107", 8, new byte[0], pics));
+                return (byte[])memory.Read(7, 0);
+            };
+            // the last frame: position 5, offset 2 (the pixel's), then the pixel's two bytes
+            Assert.Equal(new byte[] { 0, 5, 0, 0, 2, 0xF8, 0 }, send(Color.Red));
+            Assert.Equal(new byte[] { 0, 5, 0, 0, 2, 0, 0x1F }, send(Color.Blue));
+
+            // an interface whose APDU leaves no room for a picture byte ends the download as failed
+            string settings = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(SimulatedLine).Assembly.Location), "FalconConnections.xml");
+            System.IO.File.WriteAllText(settings, "<FalconConnections Default=\"Short\"><Connection Name=\"Short\" Parameters=\"Line=Simulated;MaxApdu=15\" LocalAddress=\"4607\" /></FalconConnections>");
+            try
+            {
+                CloudTests.Memory("1.1.107").Write(0, "7 36 16 16 0");
+                var pics = new List<PicInfo> { new PicInfo { Img = new Bitmap(2, 1), Width = 2, Height = 1, Mode = 32 } };
+                Assert.Equal(CompleteStatus.Error, Download("1.1.107", 8, new byte[0], pics));
+            }
+            finally
+            {
+                System.IO.File.Delete(settings);
+            }
         }
 
         [Fact]

@@ -141,10 +141,10 @@ namespace KnxCommunication
         {
             #region 释放资源
 
-            // The same COM object can be held in both memory-access fields. Each is released only
-            // if it is not null, and each field is cleared afterwards.
+            // The same COM object can be held in both memory-access fields; it is released once.
             if (this._ptrMemoryAccess2 != null)
             {
+                if (this._ptrMemoryAccess == this._ptrMemoryAccess2) this._ptrMemoryAccess = null;
                 if (Marshal.IsComObject(this._ptrMemoryAccess2)) Marshal.ReleaseComObject(this._ptrMemoryAccess2);
                 this._ptrMemoryAccess2 = null;
             }
@@ -182,9 +182,11 @@ namespace KnxCommunication
         {
 
             GlobalClass.IsDownloadReturn = false;
-            // Each call adds the handlers again to the same worker, so a second Run on one
-            // instance makes the events fire twice. Calling RunWorkerAsync while the worker is
-            // busy also throws.
+            // The handlers of an earlier Run on this instance are removed first, so each event
+            // fires once. Calling RunWorkerAsync while the worker is busy throws.
+            this.calculationWorker.DoWork -= new DoWorkEventHandler(this.calculationWorker_DoWork);
+            this.calculationWorker.ProgressChanged -= new ProgressChangedEventHandler(this.calculationWorker_ProgressChanged);
+            this.calculationWorker.RunWorkerCompleted -= new RunWorkerCompletedEventHandler(this.calculationWorker_RunWorkerCompleted);
             this.calculationWorker.DoWork += new DoWorkEventHandler(this.calculationWorker_DoWork);
             this.calculationWorker.ProgressChanged += new ProgressChangedEventHandler(this.calculationWorker_ProgressChanged);
             this.calculationWorker.WorkerReportsProgress = true;
@@ -391,8 +393,8 @@ namespace KnxCommunication
                                     string strInfo = "";
 
 
-                                    // Both fields now point to the same COM object, and
-                                    // CloseConnection releases it through each field.
+                                    // Both fields now point to the same COM object, which
+                                    // CloseConnection releases once.
                                     this._ptrMemoryAccess2 = this._ptrMemoryAccess;
                                     string DownloadStr, strValue;
                                     int maxLength, lineNum, index1, index2;
@@ -627,6 +629,8 @@ namespace KnxCommunication
                                                 // offset where its run starts.
                                                 if (pInfo.Mode == 32)
                                                 {
+                                                    // With an APDU of 27 or less no picture byte fits a frame: the download fails.
+                                                    if (maxLength <= 27) throw new InvalidOperationException("APDU length " + maxLength + " is too short for picture mode 32");
                                                     PublicFunction.TimeBetwnNext(1000);
                                                     int roundIndex = 0;
                                                     int picAddr = 0;
@@ -647,6 +651,9 @@ namespace KnxCommunication
                                                                 // Bytes are handled as 16-bit pixel pairs. A high
                                                                 // byte followed by a zero low byte still sends that
                                                                 // pixel as a pair, and the next run starts after it.
+                                                                // The frame's offset is the start of its first pair.
+                                                                if (strInfo == "")
+                                                                    picAddr = j - j % 2;
                                                                 if (j % 2 == 0)
                                                                 {
                                                                     strInfo += AryPic[j].ToString() + " ";
@@ -665,7 +672,7 @@ namespace KnxCommunication
                                                                 {
                                                                     if (strInfo == "")
                                                                     {
-                                                                        strInfo = "0 " + strInfo + " ";
+                                                                        strInfo = "0 " + AryPic[j].ToString() + " ";
                                                                     }
                                                                     else
                                                                     {
@@ -690,6 +697,7 @@ namespace KnxCommunication
                                                         else
                                                         {
                                                             isbreak = true;
+                                                            roundIndex = j;
                                                             break;
                                                         }
                                                     }
@@ -697,9 +705,6 @@ namespace KnxCommunication
                                                     #region 若有内容则下载
                                                     if (strInfo.Trim() != "")
                                                     {
-                                                        // The start offset is worked out from where the run
-                                                        // ended, minus the number of tokens sent, minus one.
-                                                        picAddr = roundIndex - strInfo.Trim().Split(' ').Length - 1;
                                                         strInfo = "" + (pInfo.ImagPosition / 256).ToString() + " " + (pInfo.ImagPosition % 256).ToString() + " " + ((picAddr / 256 / 256) % 256).ToString() + " " + ((picAddr / 256) % 256).ToString() + " " + ((picAddr) % 256).ToString() + " "+ strInfo.Trim();
    
                                                         _ptrMemoryAccess.Write(param.StartAddress, strInfo);
@@ -874,10 +879,9 @@ namespace KnxCommunication
                                                     strInfo = (strValue.Length / 2).ToString() + " " + strInfo;
                                                     
                                                     _ptrMemoryAccess.Write(param.StartAddress, strInfo); //下载
-                                                    // The progress formula divides by the frame count. A
-                                                    // file shorter than one frame makes that count 0 and
-                                                    // throws a divide-by-zero.
-                                                    this.calculationWorker.ReportProgress(index3 * 99 / param.DownloadData[0] / (DownloadStr.Length / maxLength) + 99 * (index1 - 1) / param.DownloadData[0], strValue); 
+                                                    // The progress formula divides by the frame count,
+                                                    // at least 1 for a file shorter than one frame.
+                                                    this.calculationWorker.ReportProgress(index3 * 99 / param.DownloadData[0] / Math.Max(1, DownloadStr.Length / maxLength) + 99 * (index1 - 1) / param.DownloadData[0], strValue); 
                                                     #endregion
                                                 }
                                                 else
@@ -885,8 +889,7 @@ namespace KnxCommunication
 
                                                     #region 其他6.2
                                                     // Other types send fixed 24-character frames (12
-                                                    // bytes) with no length prefix. Data under 12 bytes
-                                                    // makes the progress formula divide by zero.
+                                                    // bytes) with no length prefix.
                                                     if (DownloadStr.Length > 24 * (index3 + 1))
                                                     {
                                                         strValue = DownloadStr.Substring(index3 * 24, 24);
@@ -903,7 +906,7 @@ namespace KnxCommunication
                                                     strInfo = strInfo.Trim();
                                                    
                                                     _ptrMemoryAccess.Write(param.StartAddress, strInfo); //下载
-                                                    this.calculationWorker.ReportProgress(index3 * 100 / (DownloadStr.Length / 24), strValue); 
+                                                    this.calculationWorker.ReportProgress(index3 * 100 / Math.Max(1, DownloadStr.Length / 24), strValue); 
                                                     #endregion
                                                 }
                                                 index3++;
@@ -930,8 +933,8 @@ namespace KnxCommunication
                                     }
                                    #endregion
                                     // The device is reset only after a complete download. The
-                                    // connection is then released here directly, while the
-                                    // variable still holds it.
+                                    // connection is then released here directly, and the variable
+                                    // cleared so the final CloseConnection does not release it again.
                                     if (downFinished)
                                     {
                                         //复位命令
@@ -939,6 +942,7 @@ namespace KnxCommunication
                                         idevice.Connection = (IConnection)ptrConnection;
                                         idevice.Reset();
                                         if (Marshal.IsComObject(ptrConnection)) Marshal.ReleaseComObject(ptrConnection);
+                                        ptrConnection = null;
 
                                         this.calculationWorker.ReportProgress(100, strValue);
                                     }
@@ -986,8 +990,10 @@ namespace KnxCommunication
 
             // Only the caller's copy of the connection is released. Setting the parameter to null
             // does not clear the caller's variable, so the caller must not use it afterwards.
+            // The same COM object can be held in both memory-access fields; it is released once.
             if (this._ptrMemoryAccess2 != null)
             {
+                if (this._ptrMemoryAccess == this._ptrMemoryAccess2) this._ptrMemoryAccess = null;
                 if (Marshal.IsComObject(this._ptrMemoryAccess2)) Marshal.ReleaseComObject(this._ptrMemoryAccess2);
                 this._ptrMemoryAccess2 = null;
             }
