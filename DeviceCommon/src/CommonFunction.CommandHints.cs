@@ -471,10 +471,9 @@ namespace DeviceCommon
         public static string GetFurtherPanelControlHintFromParames(byte Param1, byte Param2, byte Param3, byte Param4)
         {
             string strTemp = "";
+            // The hint starts from the panel control kind's name; the branches below append
+            // comma-separated detail to it.
             strTemp += CsConst.PanelControlTypeList.Where(p => p.ID == Param1).FirstOrDefault()?.strCurrent;
-            // The panel hint text always starts from the entry whose KeyFunType is 95, whatever
-            // Param1 is; the branches below only append comma-separated detail to it.
-            strTemp = CsConst.TargetControlTypeList.Where(p => p.KeyFunType == 95).FirstOrDefault().strCurrent;
 
             // These kinds are read as a switch: Param2 == 1 chooses the first text and every other
             // value the second. Kind 20 also adds a channel from Param3.

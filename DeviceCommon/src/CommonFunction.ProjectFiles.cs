@@ -319,9 +319,7 @@ namespace DeviceCommon
         /// <returns>输出结果</returns>
         public static int ClearBit(int b, int index)
         {
-            // The mask is built from 0xFFFF, so the result always loses bits 16 and above of b,
-            // whatever the index.
-            return b & (0xffff - (1 << index));
+            return b & ~(1 << index);
         }
         /// <summary>
         /// 反转bit
@@ -813,28 +811,28 @@ namespace DeviceCommon
         {
             if (temp.ProjectSavePath == null || temp.ProjectSavePath == "")
                 return true;
-            // This re-entry guard returns true without saving. An exception before the try, such
-            // as a failed copy, leaves isSavingFile set, and later saves are then skipped.
+            // This re-entry guard returns true without saving. A failure anywhere in the save,
+            // the folder, backup copy and truncate included, clears isSavingFile again below.
             if (temp.isSavingFile)
                 return true;
             temp.isSavingFile = true;
             bool wFlag = true;
-            if (!Directory.Exists(CommonHelper.strDefaultHomeSavePath + "\\" + temp.CompanyProjectGuid.ToString()))
-            {
-                Directory.CreateDirectory(CommonHelper.strDefaultHomeSavePath + "\\" + temp.CompanyProjectGuid.ToString());
-            }
-            if (!File.Exists(temp.ProjectSavePath))
-            {
-                FileStream fs1 = new FileStream(temp.ProjectSavePath, FileMode.Create);
-                fs1.Close();
-            }
-            // The last saved file is copied to the backup path before truncating, so a failed
-            // write can be recovered from strBackUPPath.
-            File.Copy(temp.ProjectSavePath, temp.strBackUPPath, true);
-            FileStream fs = new FileStream(temp.ProjectSavePath, FileMode.Truncate, FileAccess.ReadWrite);
-            fs.Close();
             try
             {
+                if (!Directory.Exists(CommonHelper.strDefaultHomeSavePath + "\\" + temp.CompanyProjectGuid.ToString()))
+                {
+                    Directory.CreateDirectory(CommonHelper.strDefaultHomeSavePath + "\\" + temp.CompanyProjectGuid.ToString());
+                }
+                if (!File.Exists(temp.ProjectSavePath))
+                {
+                    FileStream fs1 = new FileStream(temp.ProjectSavePath, FileMode.Create);
+                    fs1.Close();
+                }
+                // The last saved file is copied to the backup path before truncating, so a failed
+                // write can be recovered from strBackUPPath.
+                File.Copy(temp.ProjectSavePath, temp.strBackUPPath, true);
+                FileStream fs = new FileStream(temp.ProjectSavePath, FileMode.Truncate, FileAccess.ReadWrite);
+                fs.Close();
                 fs = new FileStream(temp.ProjectSavePath, FileMode.Append, FileAccess.Write);
                 StreamWriter sw = new StreamWriter(fs);
                 //记录总数据至文件strPath
@@ -922,9 +920,9 @@ namespace DeviceCommon
         public static void SaveOneProjectStructDeviceList(CompanyProject temp, ProjectStruct project)
         {
             GC.Collect();
-            // The save time is set before writing, so the LastModifyTime check counts this project
-            // as saved even if the write below throws.
-            project.LastAutoSaveTime = DateTime.Now;
+            // The save time is taken before writing and stamped only once the file is written,
+            // so a write that throws leaves the project counted as unsaved.
+            DateTime saveTime = DateTime.Now;
             string PathTmp = CommonHelper.strDefaultHomeSavePath + "\\" + temp.CompanyProjectGuid.ToString() + "\\" + project.ProjectGuid.ToString();
             FileStream fs = null;
             if (!File.Exists(PathTmp))
@@ -945,6 +943,7 @@ namespace DeviceCommon
             sw.Write(strTmp);
             sw.Close();
             fs.Close();
+            project.LastAutoSaveTime = saveTime;
             strTmp = "";
         }
         public static void AddProjectChangeAndSysGatewayspace(ProjectStruct project)

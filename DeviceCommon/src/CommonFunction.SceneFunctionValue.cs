@@ -281,9 +281,7 @@ namespace DeviceCommon
                     if (isSetParam)
                     {
                         List<byte> BytControl = Enumerable.ToList(CsConst.ArayACPanelControlTargetType);
-                        // This reads the byte at the Mode position, the same index the "mode" key
-                        // uses.
-                        int Index = BytControl.IndexOf(Convert.ToByte((int)ACPanelControlTargetType.Mode));
+                        int Index = BytControl.IndexOf(Convert.ToByte((int)ACPanelControlTargetType.Fan));
                         if (ChooseBitParam != null && ChooseBitParam.Length > Index)
                         {
                             // Fan bytes 1-3 map to high, medium and low. Any other byte gives

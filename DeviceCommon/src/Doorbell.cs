@@ -386,14 +386,13 @@ namespace DeviceCommon
                         // OverflowException.
                         SendBuf[1] = Convert.ToByte(TmpButton.OFFDelay / 256);
                         SendBuf[2] = Convert.ToByte(TmpButton.OFFDelay % 256);
-                        // A failure here does not stop the save. isSaveOFFDelay stays set and the
-                        // loop moves to the next button.
                         if (HDLUDP.AddBufToSndList(ref SendBuf, 0xda75, SubnetID, DeviceID, false, false, true,
                         CsConst.minAllWirelessDeviceType.Contains(DeviceType), DeviceIP, this, true, SendBuf[0],false))
                         {
                             TmpButton.isSaveOFFDelay = false;
                             CommonFunction.TimeBetwnNext(20, this);
                         }
+                        else return false;
                     }
                 }
                 //写关联设备数

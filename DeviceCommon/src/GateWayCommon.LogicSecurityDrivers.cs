@@ -856,11 +856,11 @@ namespace DeviceCommon
                         }
                         else if (arayTmp[indexStart] == 1 & arayTmp[indexStart + 1] == 0)//IDType
                         {
-                            for (byte x = 1; x < arayTmp[indexStart + 2]; x++)
+                            for (int x = 1; x <= arayTmp[indexStart + 2]; x++)
                             {
                                 LightDimmer myLightDimmer = new LightDimmer(DeviceGuid, ProjectGuid);
                                 myLightDimmer.Name = objects.device_name + "-" + CommonUserControl.ControlCommonCscont.myLanguageList[1757].CurrentDisplay + x.ToString();
-                                myLightDimmer.LoopID = x;
+                                myLightDimmer.LoopID = (byte)x;
                                 myBaseLightList.Add(myLightDimmer);
                             }
                         }

@@ -624,12 +624,12 @@ namespace DeviceCommon
 					{
 						if(logicOuputBindSceneItem.LogicOuputBindSceneNameDefine == HotelHostOwnerLogic.LogicOuputBindSceneName.OpenDoorOnScene)
 						{
-							if (!item.SaveOpenDoorOffScene(PageIndex, this, logicOuputBindSceneItem))
+							if (!item.SaveOpenDoorOnScene(PageIndex, this, logicOuputBindSceneItem))
 								return false;
 						}
 						else if(logicOuputBindSceneItem.LogicOuputBindSceneNameDefine == HotelHostOwnerLogic.LogicOuputBindSceneName.OpenDoorOffScene)
 						{
-							if (!item.SaveOpenDoorOnScene(PageIndex, this, logicOuputBindSceneItem))
+							if (!item.SaveOpenDoorOffScene(PageIndex, this, logicOuputBindSceneItem))
 								return false;
 						}
 					}

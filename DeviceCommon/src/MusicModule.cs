@@ -1374,14 +1374,14 @@ namespace DeviceCommon
                 oTemp.ID = (byte)(i + 1);
                 myFMList.Add(oTemp);
             }
-            // Reads up to 50 presets, one request per preset, using the zero-based index i as the
-            // preset selector. A run of more than three consecutive disabled presets ends the read
+            // Reads up to 50 presets, one request per preset, using the preset's one-based ID as
+            // the selector, as SaveFMListInfo writes it. A run of more than three consecutive disabled presets ends the read
             // early. The presets after that point keep their default values of Enable 0, Frequence
             // 0 and a null Remark.
             for (byte i = 0; i < (byte)myFMList.Count; i++)
             {
                 FMInfo oTemp = myFMList[i];
-                byte[] data = new byte[3] { 0x03, 0x01, i };
+                byte[] data = new byte[3] { 0x03, 0x01, oTemp.ID };
                 if (HDLUDP.AddBufToSndList(ref data, 0x00001362, SubnetID, DeviceID, false, true, true, false, DeviceIP, device))
                 {
                     oTemp.Enable = data[28];
@@ -1421,9 +1421,8 @@ namespace DeviceCommon
 
         public bool SaveFMListInfo(byte SubnetID, byte DeviceID, int DeviceType, string DeviceIP, DeviceBasic device, DeviceBasic.DeviceReadPageDefine PageIndex)
         {
-            // The request index here is oTemp.ID, which is one-based (i+1). ReadFMListInfo sends
-            // the zero-based i instead. Any change to either method must keep both consistent with
-            // what the device expects.
+            // The request index here is oTemp.ID, which is one-based (i+1), as ReadFMListInfo sends
+            // it.
             for (byte i = 0; i < (byte)myFMList.Count; i++)
             {
                 FMInfo oTemp = myFMList[i];

@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using CommonUserControl;
 using DeviceCommon;
 using Newtonsoft.Json;
 using Xunit;
@@ -50,6 +52,17 @@ namespace EvtaLia5.Tests
             var logic = Assert.Single(gateway.LogicResponse.objects);
             Assert.Equal(new[] { "1", "3" }, logic.cycle.value);
             Assert.Equal("b", Assert.Single(logic.output).sid);
+        }
+
+        [Fact]
+        public void ADimmerBlockOfThreeChannelsGivesThreeDimmers()
+        {
+            if (ControlCommonCscont.myLanguageList.Count == 0) LoadControlsText.LoadLanguageListFormDatabase();
+            var gateway = new GateWayCommon();
+            var info = new byte[47 + 3 + 2];
+            info[47] = 1; info[48] = 0; info[49] = 3; // ID type 1/0: dimmer, 3 channels
+            gateway.CheckMGWSIPDBaseInfo(info);
+            Assert.Equal(new[] { 1, 2, 3 }, gateway.myBaseLightList.OfType<LightDimmer>().Select(d => d.LoopID));
         }
 
         [Fact]

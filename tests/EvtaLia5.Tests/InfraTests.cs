@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using CommonUserControl;
 using DeviceCommon;
 using Newtonsoft.Json;
 using Xunit;
@@ -65,6 +66,76 @@ namespace EvtaLia5.Tests
             Assert.True(target.isValidTarget);
             Assert.Equal(5, ControlTargets.GetValueAfterChangeType(target.Type));
             Assert.Equal((byte)ControlTargets.ACPanelControlTargetType.Mode, CsConst.ArayACPanelControlTargetType[3]);
+        }
+
+        [Fact]
+        public void ClearingABitKeepsTheOtherBitsOfAnInt()
+        {
+            Assert.Equal(0x12344, CommonFunction.ClearBit(0x12345, 0));
+        }
+
+        [Fact]
+        public void AnAirConditionerSceneUploadsItsFanSpeedAndModeFromTheirOwnBytes()
+        {
+            // parameters by the position of the control type in CsConst.ArayACPanelControlTargetType: fan 3 (low), mode 1 (heat)
+            byte[] param = { 0, 0, 3, 1 };
+            var ac = new GateWayCommon.sidObject { spk = "ac.standard" };
+            var fan = new GateWayCommon.statusObj();
+            var mode = new GateWayCommon.statusObj();
+            CommonFunction.SetSceneFunctionValue(ac, "", new UploadProjectInfoToClound.Function { key = "fan" }, fan, ControlTargets.TargetValueEnum.ON, true, 0, 0, param);
+            CommonFunction.SetSceneFunctionValue(ac, "", new UploadProjectInfoToClound.Function { key = "mode" }, mode, ControlTargets.TargetValueEnum.ON, true, 0, 0, param);
+            Assert.Equal("low", fan.value);
+            Assert.Equal("heat", mode.value);
+        }
+
+        [Fact]
+        public void APanelControlHintNamesTheControlKind()
+        {
+            if (ControlCommonCscont.myLanguageList.Count == 0) LoadControlsText.LoadLanguageListFormDatabase();
+            var saved = CsConst.PanelControlTypeList;
+            CsConst.PanelControlTypeList = new List<PanelControlType> { new PanelControlType { ID = 1, NoteInEng = "Backlight", NoteInChn = "Backlight" } };
+            try
+            {
+                Assert.Equal("Backlight," + ControlCommonCscont.myLanguageList[114].CurrentDisplay, CommonFunction.GetFurtherPanelControlHintFromParames(1, 1, 0, 0));
+            }
+            finally
+            {
+                CsConst.PanelControlTypeList = saved;
+            }
+        }
+
+        [Fact]
+        public void AFailedProjectSaveReportsFalseAndTheNextSaveWritesTheProject()
+        {
+            var project = new ProjectStruct { ProjectGuid = Guid.NewGuid(), ProjectName = "Home", isLoadedFileFromLocal = true, LastModifyTime = DateTime.Now };
+            var company = new CompanyProject { CompanyProjectGuid = Guid.NewGuid(), ProjectSavePath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString(), "p.project") };
+            company.ProjectStructList.Add(project);
+            string folder = CommonHelper.strDefaultHomeSavePath + "\\" + company.CompanyProjectGuid;
+            string deviceFile = folder + "\\" + project.ProjectGuid;
+            string path = Path.GetTempFileName();
+            try
+            {
+                // the project file's folder is missing
+                Assert.False(CommonFunction.SaveOneCompanyProject(company));
+                // the device file can't be written: the project stays unsaved
+                company.ProjectSavePath = path;
+                Directory.CreateDirectory(deviceFile);
+                Assert.False(CommonFunction.SaveOneCompanyProject(company));
+                Assert.True(project.LastAutoSaveTime < project.LastModifyTime);
+                Directory.Delete(deviceFile);
+                // the failed attempt left its project file stream to the finalizer
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
+                Assert.True(CommonFunction.SaveOneCompanyProject(company));
+                Assert.Contains("Home", File.ReadAllText(path));
+                Assert.True(File.Exists(deviceFile));
+            }
+            finally
+            {
+                File.Delete(path);
+                if (Directory.Exists(folder)) Directory.Delete(folder, true);
+                File.Delete(company.strBackUPPath);
+            }
         }
 
         [Fact]
