@@ -404,8 +404,8 @@ namespace EvtaLia._5
         
 
         /// <summary>
-        /// Print errors are swallowed. The record's print status was already set when the label was
-        /// generated.
+        /// The record's print status was already set when the label was generated: a print error
+        /// is logged and clears it again, so the serial number can be printed once more.
         /// </summary>
         private void btnPrint_Click(object sender, EventArgs e)
         {
@@ -413,10 +413,10 @@ namespace EvtaLia._5
             {
                 vectShapes1.Stampa();
              }
-             catch 
+             catch (Exception ex)
             {
- 
-
+                ProductSNQuery.UpdateTestStatus(snText.Text, 1, 0);
+                this.writeLog(Color.Red, Font_10F, "打印失败：" + ex.Message);
             }
         }
 
@@ -507,7 +507,7 @@ namespace EvtaLia._5
                         }
                         else
                         {
-                            return;
+                            continue;
                         }
                         // CreateTime is read as a tick count.
                         DateTime dt =  new DateTime(productLog.CreateTime);

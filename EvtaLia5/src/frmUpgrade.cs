@@ -598,7 +598,7 @@ namespace EvtaLia._5
                     string strIDH = "";
                     string strType = "";
                     string strCPU = "";
-                    string strResult = PublicVariable.iniOthers.ReadValue("Public", "00047");
+                    string strResult = PublicVariable.iniOthers.ReadValue("Public", "00046");
                     string tmpVersion = "";
                     string curTimeTmp = System.DateTime.Now.Year.ToString() + "-" + System.DateTime.Now.Month.ToString() + "-" + System.DateTime.Now.Day.ToString() + "  " + System.DateTime.Now.Hour.ToString() + ":" + System.DateTime.Now.Minute.ToString() + ":" + System.DateTime.Now.Second.ToString();
                     if (PublicVariable.isNeedCheckUpradeFirmware)
@@ -1128,6 +1128,7 @@ namespace EvtaLia._5
         {
             if (way == FrmChooseUpgradeWay.UpgradeWay.Local)
             {
+                isDownloadFromClound = false;
                 btnFindA_Click(null, null);
             }
             else if (way == FrmChooseUpgradeWay.UpgradeWay.Online)

@@ -99,6 +99,15 @@ namespace EvtaLia5.Tests
         }
 
         [Fact]
+        public void ASerialNumberWithItsTestStatusIsMarkedUsed()
+        {
+            AddSn("30801318810100000501", 0x000100000501, 0, 1, 0);
+            Assert.Null(ProductSNQuery.findBySn("30801318810100000501"));
+            Assert.True(ProductSNQuery.UpdateTestStatus("30801318810100000501", 1));
+            Assert.Equal(1, ProductSNQuery.findBySn("30801318810100000501").Status);
+        }
+
+        [Fact]
         public void TheSPanelReadsThePresetDeviceAndFindsItsSerialNumberInTheDatabase()
         {
             AddSn("30801318810100000301", 0x000100000301, 1, 1, 0);

@@ -415,7 +415,7 @@ namespace EvtaLia._5.DB.SFactoryDB
 
         /// <summary>
         /// test_status appears only in the WHERE clause, so this overload selects rows that already
-        /// have that test status rather than setting it.
+        /// have that test status rather than setting it, and marks them used (status 1).
         /// </summary>
         public static bool UpdateTestStatus(string sn, int testStatus)
         {
@@ -429,6 +429,7 @@ namespace EvtaLia._5.DB.SFactoryDB
 
                 using (SqlCommand command = new SqlCommand(query, connection))
                 {
+                    command.Parameters.AddWithValue("@Status", 1);
                     command.Parameters.AddWithValue("@sn", sn);
                     command.Parameters.AddWithValue("@TestStatus", testStatus);
                     command.Parameters.AddWithValue("@Deleted", 0);
