@@ -108,6 +108,37 @@ namespace EvtaLia5.Tests
         }
 
         [Fact]
+        public void TheHistoryListsPrintedSerialNumbersPastAnUnprintedOne()
+        {
+            AddSn("30801318810100000601", 0x000100000601, 1, 1, 0);
+            Assert.True(ProductSNQuery.UpdateTestStatus("30801318810100000601", 1, 1));
+            AddSn("30801318810100000602", 0x000100000602, 1, 1, 0);
+            Assert.True(ProductSNQuery.UpdateTestStatus("30801318810100000602", 2, "retest")); // newest, so listed first
+            Assert.True(RenvetoLogQuery.Insert(new RenvetoLog { DoAction = "print", CreateTime = "1", ModifyTime = "1", ActionType = 1 }));
+            PublicVariable.iniOthers = new IniReaderWriter(Path.Combine(Path.GetTempPath(), "forms-no-language.ini"));
+            IniReaderWriter previous = PublicVariable.iniDefault;
+            string ini = Path.GetTempFileName();
+            PublicVariable.iniDefault = new IniReaderWriter(ini);
+            try
+            {
+                using (var f = new FrmPrintCodeFrm())
+                {
+                    ((TabControl)f.Controls.Find("printPage", true)[0]).SelectedIndex = 1;
+                    typeof(FrmPrintCodeFrm).GetMethod("printPage_SelectedIndexChanged", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(f, new object[] { null, EventArgs.Empty });
+                    var sns = ((DataGridView)f.Controls.Find("snDataGridview", true)[0]).Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value as string);
+                    Assert.Contains("30801318810100000601", sns);
+                    Assert.DoesNotContain("30801318810100000602", sns);
+                }
+            }
+            finally
+            {
+                PublicVariable.iniDefault = previous;
+                File.Delete(ini);
+            }
+        }
+
+        [Fact]
         public void TheSPanelReadsThePresetDeviceAndFindsItsSerialNumberInTheDatabase()
         {
             AddSn("30801318810100000301", 0x000100000301, 1, 1, 0);
