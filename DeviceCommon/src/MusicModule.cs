@@ -1375,9 +1375,9 @@ namespace DeviceCommon
                 myFMList.Add(oTemp);
             }
             // Reads up to 50 presets, one request per preset, using the preset's one-based ID as
-            // the selector, as SaveFMListInfo writes it. A run of more than three consecutive disabled presets ends the read
-            // early. The presets after that point keep their default values of Enable 0, Frequence
-            // 0 and a null Remark.
+            // the selector, as SaveFMListInfo writes it. A run of more than three consecutive
+            // disabled presets ends the read early. The presets after that point keep their default
+            // values of Enable 0, Frequence 0 and a null Remark.
             for (byte i = 0; i < (byte)myFMList.Count; i++)
             {
                 FMInfo oTemp = myFMList[i];

@@ -321,7 +321,7 @@ namespace EvtaLia._5
                 //保存打印信息
                 bool ok = ProductSNQuery.UpdateTestStatus(snText.Text, 1, 1);
                 // The print status was written here, before Stampa runs. From then on, the
-                // PrintStatus check refuses this serial number.
+                // PrintStatus check refuses this serial number, unless the print fails.
                 if (ok)
                     this.writeLog(Color.Green, Font_10F, "打印数据已更新，请打印");
                 else
