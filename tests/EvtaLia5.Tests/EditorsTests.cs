@@ -64,7 +64,7 @@ namespace EvtaLia5.Tests
         public void MptlcPictureIsSavedAndDownloaded()
         {
             // the simulated line's default settings preset the MPTLC signature the download checks at 1.1.20
-            System.IO.File.Delete(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(SimulatedLine).Assembly.Location), "FalconConnections.xml"));
+            System.IO.File.Delete(FalconStandInTests.Settings);
             int id = Device("1.1.20", "MPTLC 14");
             var frm = new FrmMPTLC(14, id, "1.1.20", "MPTLC 14", "r", Grid());
             var blue = new Bitmap(16, 16);
@@ -81,7 +81,7 @@ namespace EvtaLia5.Tests
         public void ShortDownloadsSucceedAndEachDownloadOnOneInstanceReportsOnce()
         {
             // data shorter than one frame: a 4-byte file to the preset MPTLC, 3 bytes to a plain device
-            System.IO.File.Delete(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(SimulatedLine).Assembly.Location), "FalconConnections.xml"));
+            System.IO.File.Delete(FalconStandInTests.Settings);
             Assert.Equal(CompleteStatus.Success, Download("1.1.20", 14, new byte[] { 1, 0, 1, 0, 4, 9, 8, 7, 6 }));
             var knx = new KnxFalconCommunicate();
             var results = new List<CompleteStatus>();
@@ -117,8 +117,7 @@ namespace EvtaLia5.Tests
             Assert.Equal(new byte[] { 0, 5, 0, 0, 2, 0, 0x1F }, send(Color.Blue));
 
             // an interface whose APDU leaves no room for a picture byte ends the download as failed
-            string settings = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(SimulatedLine).Assembly.Location), "FalconConnections.xml");
-            System.IO.File.WriteAllText(settings, "<FalconConnections Default=\"Short\"><Connection Name=\"Short\" Parameters=\"Line=Simulated;MaxApdu=15\" LocalAddress=\"4607\" /></FalconConnections>");
+            System.IO.File.WriteAllText(FalconStandInTests.Settings, "<FalconConnections Default=\"Short\"><Connection Name=\"Short\" Parameters=\"Line=Simulated;MaxApdu=15\" LocalAddress=\"4607\" /></FalconConnections>");
             try
             {
                 CloudTests.Memory("1.1.107").Write(0, "7 36 16 16 0");
@@ -127,7 +126,7 @@ namespace EvtaLia5.Tests
             }
             finally
             {
-                System.IO.File.Delete(settings);
+                System.IO.File.Delete(FalconStandInTests.Settings);
             }
         }
 

@@ -15,7 +15,7 @@ namespace EvtaLia5.Tests
     [Collection("Falcon")]
     public class FalconStandInTests
     {
-        private static readonly string Settings =
+        internal static readonly string Settings =
             Path.Combine(Path.GetDirectoryName(typeof(ConnectionManagerClass).Assembly.Location), "FalconConnections.xml");
 
         private static object Call(object o, string method, params object[] args) =>
